@@ -1,0 +1,51 @@
+using System;
+using DSCGEOMCOMLib;
+using AstSTEELAUTOMATIONLib;
+using ASBaseLibrary;
+using System.Windows.Forms;
+
+namespace BelraLix
+{
+    public partial class ZenreNiaSideRailAntiSagNew : SideAntiSagBase2, _ZenreNiaSideRailAntiSagNew
+    {
+        /// <summary>
+        /// Returns true when the distance across the rail along the CS Y axis is nearly the same at
+        /// refPoint and at a point moved dist along Z, within EPS. Example: 40 and 41.5 with EPS 3
+        /// give true.
+        /// </summary>
+        bool CheckRailFlange(CS3d thisCS, StraightBeam thisRail, Point3d refPoint, double dist, double EPS = 3)
+        {
+            double dist1, dist2;
+            Point3d intPt = new Point3d();
+            Axis thisAxis;
+            Point3d refPt;
+            Vector3d tmp;
+            refPt = new Point3d ();
+            thisAxis = new Axis ();
+            // Distance to Web
+            thisAxis = new Axis(thisCS.YAxis, refPoint);
+            // intPt is reused for the second cast, so dist1 must be taken before it is
+            // overwritten.
+            thisAxis.IntersectWithBeam(thisRail, ref intPt, eBodyContext.kNormal, true, false);
+            dist1 = refPoint.DistanceTo(intPt);
+            refPt.setFrom(refPoint);
+            tmp = new Vector3d();
+            tmp.setFrom(thisCS.ZAxis);
+            // Normalizing first makes the offset exactly dist, whatever the length of the Z axis.
+            tmp.Normalize();
+            tmp.Multiply(dist);
+            refPt.Add(tmp);
+            thisAxis = new Axis(thisCS.YAxis, refPt);
+            thisAxis.IntersectWithBeam(thisRail, ref intPt, eBodyContext.kNormal, true, false);
+            dist2 = refPt.DistanceTo(intPt);
+            if (Math.Abs(dist1 - dist2) < EPS)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+    }
+}
