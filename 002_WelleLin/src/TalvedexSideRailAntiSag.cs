@@ -5,8 +5,10 @@ namespace WelleLin
 	using ASBaseLibrary;
 	using AstSTEELAUTOMATIONLib;
 	using DSCGEOMCOMLib;
+	using Point3d = DSCGEOMCOMLib.Point3d;
+	using Vector3d = DSCGEOMCOMLib.Vector3d;
 
-	public partial class TalvedexSideRailAntiSag : SideAntiSagBase2, TalvedexSideRailAntiSag._TalvedexSideRailAntiSag
+	public partial class TalvedexSideRailAntiSag : SideAntiSagBase2, _TalvedexSideRailAntiSag
 	{
 		/// <summary>
 		/// Returns true when the rail's flange face stays at the same distance along the Y axis

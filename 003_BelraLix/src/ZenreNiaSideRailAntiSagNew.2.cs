@@ -3,6 +3,9 @@ using DSCGEOMCOMLib;
 using AstSTEELAUTOMATIONLib;
 using ASBaseLibrary;
 using System.Windows.Forms;
+using Point3d = DSCGEOMCOMLib.Point3d;
+using Vector3d = DSCGEOMCOMLib.Vector3d;
+using ZenreNiaSideRailAntiSag;
 
 namespace BelraLix
 {

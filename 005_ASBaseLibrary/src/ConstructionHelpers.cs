@@ -9,7 +9,7 @@ namespace ASBaseLibrary
 
         // Constants to set Attribures to read-only or allow editor to edit
         const int ATTRIBUTE_READ_ONLY = 0x0;
-        const int ATTRIBUTE_ALLOW_EDIT = 0x1;
+        internal const int ATTRIBUTE_ALLOW_EDIT = 0x1;
         /// <summary>
         /// Static and shared by every caller in the process. Each call to Initialise replaces the
         /// joint that all later ConstructRole calls use.
@@ -138,7 +138,7 @@ namespace ASBaseLibrary
         /// <param name="ClassType"></param>
         /// <param name="AllEditable"></param>
         /// <returns></returns>
-        public static AstSTEELAUTOMATIONLib.Role ConstructRole(string RoleName, AstSTEELAUTOMATIONLib.eClassType ClassType, bool AllEditable)
+        public static AstSTEELAUTOMATIONLib.Role ConstructRole(string RoleName, AstSTEELAUTOMATIONLib.eClassType ClassType, bool AllEditable = false)
         {
             // Needs Initialise to have run first. Otherwise m_Joint is null and this throws a
             // NullReferenceException. The role is created on whichever joint was passed to

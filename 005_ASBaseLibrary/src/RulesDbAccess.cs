@@ -7,6 +7,8 @@ namespace ASBaseLibrary
     public class RulesDbAccess
     {
         public static System.Data.Odbc.OdbcConnection ThisConnection;
+        /// <summary>The registry key whose DataPath value names the data folder.</summary>
+        public const string EnvironmentKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Graitec\\AdvanceSteel\\8.1\\Environment";
         [System.Diagnostics.DebuggerNonUserCode()]
         public RulesDbAccess()
         {
@@ -28,7 +30,7 @@ namespace ASBaseLibrary
                         // If the registry value is missing, the null result converts to an empty
                         // string, which the next check replaces with the fixed default data
                         // folder.
-                        string DataPath = Conversions.ToString(My.MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Graitec\\AdvanceSteel\\8.1\\Environment", "DataPath", null));
+                        string DataPath = Conversions.ToString(My.MyProject.Computer.Registry.GetValue(EnvironmentKey, "DataPath", null));
                         if (Operators.CompareString(DataPath, "", false) == 0)
                             DataPath = "C:\\Documents and Settings\\All Users\\Application Data\\Graitec\\AdvanceSteel\\8.1\\";
                         string AdvanceSteelRegistryDatabaseConfiguration_file = DataPath + "Configuration\\DatabaseConfiguration.xml";
