@@ -342,6 +342,7 @@ namespace DataDynamics.ActiveReports
 		public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
 	}
 
+	[System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 	public partial class Margins : LayoutElement
 	{
 		internal Margins(XmlElement element) : base(element) { }
