@@ -146,10 +146,10 @@ namespace DataDynamics.ActiveReports.Design
 		{
 			m_Report = report;
 			IsDirty = false;
-			Select(new object[0]);
+			SetSelection(new object[0]);
 		}
 
-		void Select(IEnumerable<object> items)
+		void SetSelection(IEnumerable<object> items)
 		{
 			m_Selection.m_List = new List<object>(items);
 			if (PropertyGrid != null) PropertyGrid.SelectedObjects = m_Selection.m_List.ToArray();
@@ -307,7 +307,7 @@ namespace DataDynamics.ActiveReports.Design
 			}
 			else if (!items.Contains(hit)) items = new List<object> { hit };
 			else if (e.Button == MouseButtons.Left) { items.Remove(hit); items.Insert(0, hit); }
-			Select(items);
+			SetSelection(items);
 			if (e.Button == MouseButtons.Right)
 			{
 				ContextMenuOpenArgs args = new ContextMenuOpenArgs();
@@ -348,7 +348,7 @@ namespace DataDynamics.ActiveReports.Design
 			section.Controls.m_List.Add(c);
 			ToolBoxItem = null;
 			Changed();
-			Select(new object[] { c });
+			SetSelection(new object[] { c });
 		}
 
 		ARControl FindControl(string name)
@@ -539,7 +539,7 @@ namespace DataDynamics.ActiveReports.Design
 			sections.Insert(detail, header);
 			sections.Insert(detail + 2 > sections.Count ? sections.Count : detail + 2, Section.Create(m_Report.Layout, SectionType.GroupFooter, "GroupFooter" + n));
 			Changed();
-			Select(new object[] { header });
+			SetSelection(new object[] { header });
 		}
 
 		static bool ShowDialog(Form form, Control content)
