@@ -1242,9 +1242,9 @@ namespace NAJointDesign
                 WCS_X_Axis.Multiply(-1);
             }
             AstSTEELAUTOMATIONLib.Point3d TopPoint = cs.Origin;
-            // The plane is moved 0.001 back from the cut origin along the axis, so the
-            // intersections stay inside the beam body.
-            WCS_X_Axis.Multiply(-0.001);
+            // The plane is moved 0.001 from the cut origin into the beam, along the axis pointing
+            // away from the joint, so the intersections stay inside the beam body.
+            WCS_X_Axis.Multiply(0.001);
             TopPoint.Add(WCS_X_Axis);
             zPlane.CreateFromPointAndNormal(TopPoint,TopDirOfCopeVect);
             yPlane.CreateFromPointAndNormal(secondaryBeam.PhysicalCSMid.Origin,secondaryBeam.PhysicalCSMid.XAxis);

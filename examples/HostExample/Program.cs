@@ -17,8 +17,9 @@ namespace HostExample
                     case "geometry": return Library.Geometry();
                     case "antisag": return Library.AntiSag(args);
                     case "roles": return Library.Roles(args);
+                    case "joint": return Joints.Run(args);
                 }
-                Console.WriteLine("usage: HostExample rules [dataFolder] | geometry | antisag <Class> <model.xml> | roles <model.xml>");
+                Console.WriteLine("usage: HostExample rules [dataFolder] | geometry | antisag <Class> <model.xml> | roles <model.xml> | joint <ModuleClass> check|presize|pages|situation|info <model.xml>");
                 return 2;
             }
             catch (Exception ex)

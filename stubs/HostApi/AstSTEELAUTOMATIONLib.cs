@@ -361,6 +361,28 @@ namespace AstSTEELAUTOMATIONLib
         eAttribBeamCoating
     }
 
+    /// <summary>A joint's state after a design module ran; each module spells the three states its own way.</summary>
+    public enum eJointStatus
+    {
+        eJointUndefined = 0, IDPL_STATUS_NOTDONE = 0, eJDS_NoResult = 0, JS_NO_STATUS = 0, eJntStatusNoProcessing = 0,
+        eJointAccepted = 1, IDPL_STATUS_OK = 1, JOINTSTATUS_SUCCESS = 1, eJDS_OK = 1, JS_CHECKED_OK = 1, eJntStatusBeingProcessed = 1,
+        eJointRejected = 2, IDPL_STATUS_ERROR = 2, JOINTSTATUS_INVALID = 2, eJDS_Fail = 2, JS_NOT_CHECKED = 2, eJntStatusFailed = 2,
+    }
+
+    /// <summary>A section's dimensions, under every spelling the modules use.</summary>
+    public enum eProfCommonData
+    {
+        eProfHeight = 0, PROFCD_H = 0, ePFCD_Depth = 0, eProfH = 0, eProfileHeight = 0,
+        eProfWidth = 1, PROFCD_W = 1, ePFCD_Width = 1, eProfB = 1, eProfileWidth = 1, eProfReferenceHeight = 1,
+        eProfWeb = 2, PROFCD_tw = 2, ePFCD_WebThickness = 2, eProfTW = 2, eProfileWebThickness = 2,
+        eProfFlange = 3, PROFCD_tf = 3, ePFCD_FlangeThickness = 3, eProfTF = 3, eProfileFlangeThickness = 3,
+        eProfRootRadius = 4, PROFCD_r = 4, eProfileRootRadius = 4,
+    }
+
+    public enum eBeamEnd { eStart = 0, eBeamEnd_1 = 0, eBeamEnd_2 = 1, END_END = 1, BEAM_END = 1 }
+    public enum eFeatureType { eOtherFeature = 0, eBeamShorteningFeature = 1, BEAMSHORTENING_FEATURE = 1, eBeamShorteningKind = 1 }
+    public enum eProfRefAxis { eProfAxisWeb = 0, profref_Web = 0, BOTTOM_CL_CF_REFAXIS = 1 }
+
     public enum eBeamClipNotches { eNoNotches = 0 }
     public enum eWeldShape { eTeeWeldType = 1 }
     public enum eWeldPreparation { eMachined = 2 }
@@ -384,9 +406,9 @@ namespace AstSTEELAUTOMATIONLib
     }
 
     [ComImport, Guid("6A1E0001-0000-4000-8000-000000000001"), CoClass(typeof(RoleClass))]
-    public interface Role
+    public interface Role : IRole
     {
-        string Name { get; set; }
+        new string Name { get; set; }
         eClassType ClassType { get; set; }
         int get_Attribute(eAttributeCodes Code);
         void set_Attribute(eAttributeCodes Code, int Value);
@@ -423,18 +445,18 @@ namespace AstSTEELAUTOMATIONLib
     }
 
     [ComImport, Guid("6A1E0003-0000-4000-8000-000000000003")]
-    public interface IPoint3d : DSCGEOMCOMLib.Point3d { }
+    public partial interface IPoint3d : DSCGEOMCOMLib.Point3d { }
     [ComImport, Guid("6A1E0004-0000-4000-8000-000000000004"), CoClass(typeof(DSCGEOMCOMLib.Point3dClass))]
     public interface Point3d : IPoint3d { }
     [ComImport, Guid("6A1E0005-0000-4000-8000-000000000005")]
-    public interface IVector3d : DSCGEOMCOMLib.Vector3d { }
+    public partial interface IVector3d : DSCGEOMCOMLib.Vector3d { }
     [ComImport, Guid("6A1E0006-0000-4000-8000-000000000006"), CoClass(typeof(DSCGEOMCOMLib.Vector3dClass))]
     public interface Vector3d : IVector3d { }
     [ComImport, Guid("6A1E0007-0000-4000-8000-000000000007")]
-    public interface ILine3d { }
+    public partial interface ILine3d { }
 
     [ComImport, Guid("6A1E0008-0000-4000-8000-000000000008")]
-    public interface IPoint3dArray
+    public partial interface IPoint3dArray
     {
         int Count { get; }
         Point3d this[int Index] { get; }
@@ -449,17 +471,14 @@ namespace AstSTEELAUTOMATIONLib
     }
 
     [ComImport, Guid("6A1E000A-0000-4000-8000-00000000000A"), CoClass(typeof(StraightBeamClass))]
-    public interface StraightBeam
-    {
-        object getAstModeler(eBodyContext Context);
-    }
+    public interface StraightBeam : IStraightBeam { }
 
     /// <summary>
     /// A straight beam from Start to End. Its local X runs along the beam, Z is the section's
     /// height direction and Y its width; the body is the section's bounding box (Height by
     /// Width, centred on the axis) extruded along the beam.
     /// </summary>
-    public class StraightBeamClass : StraightBeam
+    public partial class StraightBeamClass : StraightBeam
     {
         public string Id, ProfileName = "", Material = "";
         public double Height, Width;
@@ -475,7 +494,7 @@ namespace AstSTEELAUTOMATIONLib
     }
 
     /// <summary>Meets a line with a beam's box body (slab method); gives entry and exit points.</summary>
-    public class BoxModeler : IAstModeler
+    public partial class BoxModeler : IAstModeler
     {
         readonly StraightBeamClass beam;
         public BoxModeler(StraightBeamClass Beam) { beam = Beam; }
@@ -483,28 +502,50 @@ namespace AstSTEELAUTOMATIONLib
         public IPoint3dArray intersectWithLine(ILine3d Line)
         {
             var line = (DSCGEOMCOMLib.Line3d)Line;
+            var result = new Point3dArrayClass();
+            if (!Slab(line, new[] { 0.0, -beam.Width / 2, -beam.Height / 2 }, new[] { beam.Length, beam.Width / 2, beam.Height / 2 }, out double tMin, out double tMax))
+                return result;
+            // The body is the box less its copes: each cope's stretch of the line is cut out.
+            var pieces = new List<double[]> { new[] { tMin, tMax } };
+            foreach (var notch in beam.Notches)
+            {
+                if (!Slab(line, notch[0], notch[1], out double a, out double b)) continue;
+                var kept = new List<double[]>();
+                foreach (var piece in pieces)
+                {
+                    if (b <= piece[0] + 1e-9 || a >= piece[1] - 1e-9) { kept.Add(piece); continue; }
+                    if (a > piece[0] + 1e-9) kept.Add(new[] { piece[0], a });
+                    if (b < piece[1] - 1e-9) kept.Add(new[] { b, piece[1] });
+                }
+                pieces = kept;
+            }
+            foreach (var piece in pieces)
+            {
+                result.Add((Point3d)DSCGEOMCOMLib.Geom.Along(line.Origin, line.Direction, piece[0]));
+                if (piece[1] - piece[0] > 1e-9) result.Add((Point3d)DSCGEOMCOMLib.Geom.Along(line.Origin, line.Direction, piece[1]));
+            }
+            return result;
+        }
+
+        /// <summary>Meets the line with a box given in the beam's local axes (from its start point).</summary>
+        bool Slab(DSCGEOMCOMLib.Line3d line, double[] lo, double[] hi, out double tMin, out double tMax)
+        {
             var axes = new[] { beam.LocalX, beam.LocalY, beam.LocalZ };
-            var lo = new[] { 0.0, -beam.Width / 2, -beam.Height / 2 };
-            var hi = new[] { beam.Length, beam.Width / 2, beam.Height / 2 };
             var rel = DSCGEOMCOMLib.Geom.Between(beam.Start, line.Origin);
-            double tMin = double.NegativeInfinity, tMax = double.PositiveInfinity;
+            tMin = double.NegativeInfinity; tMax = double.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
                 double p = DSCGEOMCOMLib.Geom.Dot(rel, axes[i]), d = DSCGEOMCOMLib.Geom.Dot(line.Direction, axes[i]);
                 if (Math.Abs(d) < 1e-12)
                 {
-                    if (p < lo[i] - 1e-9 || p > hi[i] + 1e-9) return new Point3dArrayClass();
+                    if (p < lo[i] - 1e-9 || p > hi[i] + 1e-9) return false;
                     continue;
                 }
                 double t1 = (lo[i] - p) / d, t2 = (hi[i] - p) / d;
                 tMin = Math.Max(tMin, Math.Min(t1, t2));
                 tMax = Math.Min(tMax, Math.Max(t1, t2));
             }
-            var result = new Point3dArrayClass();
-            if (tMin > tMax + 1e-9) return result;
-            result.Add((Point3d)DSCGEOMCOMLib.Geom.Along(line.Origin, line.Direction, tMin));
-            if (tMax - tMin > 1e-9) result.Add((Point3d)DSCGEOMCOMLib.Geom.Along(line.Origin, line.Direction, tMax));
-            return result;
+            return tMin <= tMax + 1e-9;
         }
     }
 }

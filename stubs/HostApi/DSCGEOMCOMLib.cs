@@ -19,7 +19,7 @@ namespace DSCGEOMCOMLib
         void Add(Vector3d Offset);
     }
 
-    public class Point3dClass : AstSTEELAUTOMATIONLib.Point3d
+    public partial class Point3dClass : AstSTEELAUTOMATIONLib.Point3d
     {
         public double x { get; set; }
         public double y { get; set; }
@@ -36,7 +36,7 @@ namespace DSCGEOMCOMLib
     }
 
     [ComImport, Guid("6A1D0002-0000-4000-8000-000000000002"), CoClass(typeof(Vector3dClass))]
-    public interface Vector3d
+    public partial interface Vector3d
     {
         double x { get; set; }
         double y { get; set; }
@@ -48,7 +48,7 @@ namespace DSCGEOMCOMLib
         void Multiply(double Factor);
     }
 
-    public class Vector3dClass : AstSTEELAUTOMATIONLib.Vector3d
+    public partial class Vector3dClass : AstSTEELAUTOMATIONLib.Vector3d
     {
         public double x { get; set; }
         public double y { get; set; }
@@ -67,14 +67,14 @@ namespace DSCGEOMCOMLib
 
     /// <summary>An unbounded line: a point on it and its direction.</summary>
     [ComImport, Guid("6A1D0003-0000-4000-8000-000000000003"), CoClass(typeof(Line3dClass))]
-    public interface Line3d : AstSTEELAUTOMATIONLib.ILine3d
+    public partial interface Line3d : AstSTEELAUTOMATIONLib.ILine3d
     {
         Point3d Origin { get; }
         Vector3d Direction { get; }
         void CreateFromPoints(Point3d StartPoint, Point3d EndPoint);
     }
 
-    public class Line3dClass : Line3d
+    public partial class Line3dClass : Line3d
     {
         public Point3d Origin { get; private set; }
         public Vector3d Direction { get; private set; }
