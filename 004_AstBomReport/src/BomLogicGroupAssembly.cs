@@ -99,7 +99,7 @@ namespace AstBomReport
                     object varstrResult = null;
                     // The lookup is at assembly level; a null result means this mapping has no
                     // value at this level and is skipped.
-                    string strValue = TemplateMapping.FindMappingValue(mappingList[i], BomLogicAttributeSetEvaluator.Level.ASSEMBLY);
+                    string strValue = TemplateMapping.FindMappingValue(mappingList[i], (int)TemplateMapping.eParameters.kAssembly);
                     if (strValue != null)
                     {
                         StringWrap sVal = new StringWrap();

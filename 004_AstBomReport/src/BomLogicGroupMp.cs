@@ -225,7 +225,7 @@ namespace AstBomReport
                     int nDecision = 0;
                     object varstrResult = null;
                     // The lookup is at main part level; a null result skips this mapping.
-                    string strValue = TemplateMapping.FindMappingValue(mappingList[i], BomLogicAttributeSetEvaluator.Level.MAINPART);
+                    string strValue = TemplateMapping.FindMappingValue(mappingList[i], (int)TemplateMapping.eParameters.kMainPart);
                     if (strValue != null)
                     {
                         StringWrap sVal = new StringWrap();

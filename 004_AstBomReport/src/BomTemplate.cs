@@ -14,6 +14,7 @@ namespace AstBomReport
 	
 	public class BomTemplate : IDisposable
 	{
+		public enum eTreeviewStructure { eLevelCategory = 0, eLevelType = 1, eLevelSortingGroup = 2, eLevelTemplate = 3 }
 		const double EPS = 0.1f;
 		private ActiveReport3 rpt = new ActiveReport3();
 		//extensions - begin

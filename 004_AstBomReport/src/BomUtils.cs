@@ -9,6 +9,13 @@ namespace AstBomReport
     static class BomUtils
     {
         public static bool AutomaticTests = false;
+        // The operations ShowBom carries out; any other value (0) shows the viewer.
+        public const int kGRprintTc = 1;
+        public const int kPrintPreview = kGRprintTc;
+        public const int kSaveRdf = 2;
+        public const int kExcel = 3;
+        public const int kHtmlExport = 4;
+        public const int kTextExport = 5;
         /// <summary>
         /// Matches names case-insensitively by upper-casing both sides; returns the first match, or
         /// null when none matches.

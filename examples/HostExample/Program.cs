@@ -17,6 +17,7 @@ namespace HostExample
                     case "geometry": return Library.Geometry();
                     case "antisag": return Library.AntiSag(args);
                     case "roles": return Library.Roles(args);
+                    case "bom": return Bom.Run(args);
                 }
                 Console.WriteLine("usage: HostExample rules [dataFolder] | geometry | antisag <Class> <model.xml> | roles <model.xml>");
                 return 2;
