@@ -314,7 +314,7 @@ namespace AstBomReport
 			catch (System.Exception)
 			{
 			}
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(xslt);
+			if (System.Runtime.InteropServices.Marshal.IsComObject(xslt)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xslt);
 			return strXmlResult;
 		}
 		public Template getTemplate()
@@ -2323,8 +2323,8 @@ namespace AstBomReport
 				if(disposing)
 				{
 					rpt.Dispose();
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ModelExtract);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Template);
+					if (System.Runtime.InteropServices.Marshal.IsComObject(m_ModelExtract)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ModelExtract);
+					if (System.Runtime.InteropServices.Marshal.IsComObject(m_Template)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Template);
 				}
 			}
 			disposed = true;

@@ -149,14 +149,17 @@ namespace DSCROOTSCOMLib
         public void setKeys(int type, int repre, int prec) { m_type = type; m_repre = repre; m_prec = prec; }
         public void getKeys(out int type, out int repre, out int prec) { type = m_type; repre = m_repre; prec = m_prec; }
 
-        /// <summary>With cosmetic defaults on and trimLastZeros set, trailing decimal zeros are dropped.</summary>
+        /// <summary>
+        /// The value with the precision's decimals; trailing decimal zeros dropped when trimLastZeros
+        /// is set. Representation 1 groups thousands, as a cosmetic default (when those are on).
+        /// </summary>
         public string getDisplayString(double value, int trimLastZeros)
         {
             double factor;
             if (!Factors.TryGetValue(m_type, out factor)) factor = 1.0;
             NumberFormatInfo format = m_regional ? CultureInfo.CurrentCulture.NumberFormat : CultureInfo.InvariantCulture.NumberFormat;
-            string text = (value * factor).ToString("F" + Math.Abs(m_prec % 10), format);
-            if (m_cosmetic && trimLastZeros != 0 && text.Contains(format.NumberDecimalSeparator))
+            string text = (value * factor).ToString((m_cosmetic && m_repre == 1 ? "N" : "F") + Math.Abs(m_prec % 10), format);
+            if (trimLastZeros != 0 && text.Contains(format.NumberDecimalSeparator))
                 text = text.TrimEnd('0').TrimEnd(format.NumberDecimalSeparator.ToCharArray());
             return text == "-0" ? "0" : text;
         }
