@@ -685,11 +685,13 @@ namespace AstBomReport
 						strTmp = strTmp.Insert(0, "GRTC");
 						char[] c = strTmp.ToCharArray();
 						byte[] bTmp = new System.Text.ASCIIEncoding().GetBytes(c);
-						gr.AddMetafileComment(bTmp);
+						try { gr.AddMetafileComment(bTmp); } catch (System.NotImplementedException) { } // Mono adds no metafile comments
 						rpt.Document.Pages[nPage].Draw(gr, rc);
 	
 						mt.Dispose();
 						gr.Dispose();
+						if (0 == new System.IO.FileInfo(strFileName).Length) // Mono records metafiles without writing them
+							rpt.Document.Pages[nPage].SaveWmf(strFileName, bTmp);
 					}
 					g.ReleaseHdc(ptrHdc);
 					g.Dispose(); frm.Dispose();

@@ -40,7 +40,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void HtmlXlsAndRdfAreWrittenWhereTheOperationSays()
+        public void HtmlXlsRdfAndWmfPagesAreWrittenWhereTheOperationSays()
         {
             var (_, html, _) = Create(1, 4);
             Assert.Contains("IPE300", File.ReadAllText(Path.Combine(html, "Model", "BOM", "HtmlExport1.html")));
@@ -51,6 +51,9 @@ namespace Program.Tests
             var document = new DataDynamics.ActiveReports.Document.Document("rdf");
             document.Load(Path.Combine(rdf, "Report.rdf"));
             Assert.Contains(document.Pages[0].Items, item => item.Text == "HEA200");
+            var (wmf, _, _) = Create(1, 1);
+            string page = wmf.Split('\n').First(l => l.Contains("grWmfTemp_")).Split(' ')[1];
+            Assert.Contains("GRTC0210", Encoding.ASCII.GetString(File.ReadAllBytes(page)));   // carriage length: A4 width in mm
         }
 
         [Fact]
