@@ -14,6 +14,7 @@ namespace AstBomReport
 	
 	public class BomTemplate : IDisposable
 	{
+		public enum eTreeviewStructure { eLevelCategory = 0, eLevelType = 1, eLevelSortingGroup = 2, eLevelTemplate = 3 }
 		const double EPS = 0.1f;
 		private ActiveReport3 rpt = new ActiveReport3();
 		//extensions - begin
@@ -313,7 +314,7 @@ namespace AstBomReport
 			catch (System.Exception)
 			{
 			}
-			System.Runtime.InteropServices.Marshal.ReleaseComObject(xslt);
+			if (System.Runtime.InteropServices.Marshal.IsComObject(xslt)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xslt);
 			return strXmlResult;
 		}
 		public Template getTemplate()
@@ -684,11 +685,13 @@ namespace AstBomReport
 						strTmp = strTmp.Insert(0, "GRTC");
 						char[] c = strTmp.ToCharArray();
 						byte[] bTmp = new System.Text.ASCIIEncoding().GetBytes(c);
-						gr.AddMetafileComment(bTmp);
+						try { gr.AddMetafileComment(bTmp); } catch (System.NotImplementedException) { } // Mono adds no metafile comments
 						rpt.Document.Pages[nPage].Draw(gr, rc);
 	
 						mt.Dispose();
 						gr.Dispose();
+						if (0 == new System.IO.FileInfo(strFileName).Length) // Mono records metafiles without writing them
+							rpt.Document.Pages[nPage].SaveWmf(strFileName, bTmp);
 					}
 					g.ReleaseHdc(ptrHdc);
 					g.Dispose(); frm.Dispose();
@@ -2322,8 +2325,8 @@ namespace AstBomReport
 				if(disposing)
 				{
 					rpt.Dispose();
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ModelExtract);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Template);
+					if (System.Runtime.InteropServices.Marshal.IsComObject(m_ModelExtract)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ModelExtract);
+					if (System.Runtime.InteropServices.Marshal.IsComObject(m_Template)) System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Template);
 				}
 			}
 			disposed = true;

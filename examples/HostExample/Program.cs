@@ -18,6 +18,7 @@ namespace HostExample
                     case "antisag": return Library.AntiSag(args);
                     case "roles": return Library.Roles(args);
                     case "joint": return Joints.Run(args);
+                    case "bom": return Bom.Run(args);
                 }
                 Console.WriteLine("usage: HostExample rules [dataFolder] | geometry | antisag <Class> <model.xml> | roles <model.xml> | joint <ModuleClass> check|presize|pages|situation|info <model.xml>");
                 return 2;
