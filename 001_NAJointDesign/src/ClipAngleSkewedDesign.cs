@@ -16,6 +16,8 @@ using IPlane = AstSTEELAUTOMATIONLib.IPlane;
 using ILine3d = AstSTEELAUTOMATIONLib.ILine3d;
 using IProfType = AstSTEELAUTOMATIONLib.IProfType;
 using eProfCommonData = AstSTEELAUTOMATIONLib.eProfCommonData;
+using Point3d = AstSTEELAUTOMATIONLib.Point3d;
+using Vector3d = AstSTEELAUTOMATIONLib.Vector3d;
 
 namespace NAJointDesign
 {

@@ -268,7 +268,7 @@ namespace AstSTEELAUTOMATIONLib
         ICS3d PhysicalCSEnd { get; }
         IProfType getProfType();
         IFeatures getFeatures();
-        object getAstModeler(eBodyContext Context);
+        IAstModeler getAstModeler(eBodyContext Context);
         void getRefAxisWCS(eProfRefAxis Axis, ref Point3d Point, ref Vector3d Direction);
         void getCutOuterCS(bool Outer, IBeam Other, ref ICS3d FirstCS, ref ICS3d SecondCS, ref eBeamEnd FirstEnd, ref eBeamEnd SecondEnd, bool Physical);
     }

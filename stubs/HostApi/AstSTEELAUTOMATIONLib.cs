@@ -490,7 +490,7 @@ namespace AstSTEELAUTOMATIONLib
         public DSCGEOMCOMLib.Vector3d LocalZ { get { return DSCGEOMCOMLib.Geom.Cross(LocalX, LocalY); } }
         public double Length { get { return Start.DistanceTo(End); } }
 
-        public object getAstModeler(eBodyContext Context) { return new BoxModeler(this); }
+        public IAstModeler getAstModeler(eBodyContext Context) { return new BoxModeler(this); }
     }
 
     /// <summary>Meets a line with a beam's box body (slab method); gives entry and exit points.</summary>
