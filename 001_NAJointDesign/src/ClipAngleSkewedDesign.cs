@@ -989,7 +989,7 @@ namespace NAJointDesign
             double[] dfLoopedThickness = new double[2];
 
             dfLoopedThickness[0] = m_dfAngleThickness;
-            dfLoopedThickness[1] = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
+            dfLoopedThickness[1] = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
             dfFu[0] = m_AngleMaterial.Fu;
             dfFu[1] = m_SecBeamMaterial.Fu;
 
@@ -1520,9 +1520,10 @@ namespace NAJointDesign
             }
 
             IPoint3d pPoint = CSNewTop.Origin;
-            // The origin is stepped 0.001 back along the axis so the section plane lies just
-            // inside the material. A plane exactly on the cut face could miss the body.
-            vSecBeamXAxis.Multiply(-0.001);
+            // The origin is stepped 0.001 into the beam, along the axis pointing away from the
+            // joint, so the section plane lies just inside the material. A plane exactly on the
+            // cut face could miss the body.
+            vSecBeamXAxis.Multiply(0.001);
             pPoint.Add(vSecBeamXAxis);
             firstPlane.CreateFromPointAndNormal((Point3d)pPoint, (Vector3d)vNewTopNormal);
             secondPlane.CreateFromPointAndNormal((Point3d)SecBeam.PhysicalCSMid.Origin, (Vector3d)SecBeam.PhysicalCSMid.XAxis);
@@ -2273,7 +2274,7 @@ namespace NAJointDesign
             double[] dfLoopedThickness = new double[2];
 
             dfLoopedThickness[0] = m_dfAngleThickness;
-            dfLoopedThickness[1] = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
+            dfLoopedThickness[1] = ((IBeam)m_joint.InputObjects[bWeldOnMain ? 0 : 1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
 
             int nNumberOfIdenticalConnObjs;
             nNumberOfIdenticalConnObjs = (int)Utils.getJointParameter(m_joint, "NoAngles", 0) == 0 ? 2 : 1;

@@ -51,13 +51,14 @@ namespace NAJointDesign
         }
 
         /// <summary>
-        /// Whether beam b meets beam a on a's web: b's axis runs along a's Y axis, across the web.
-        /// With bEitherWay the two may point either way along it.
+        /// Whether beam b meets beam a on a's web: b's axis leans more to a's Y axis, across the web,
+        /// than to its Z axis, across the flanges, however skewed. With bEitherWay the two may point
+        /// either way along it.
         /// </summary>
         public static void isMainBeamRotated(IBeam a, IBeam b, out bool bRotated, bool bEitherWay)
         {
             double cos = Geom.Dot(b.PhysicalCSMid.XAxis, a.PhysicalCSMid.YAxis);
-            bRotated = (bEitherWay ? Math.Abs(cos) : cos) > Math.Cos(Math.PI / 12);
+            bRotated = (bEitherWay ? Math.Abs(cos) : cos) > Math.Abs(Geom.Dot(b.PhysicalCSMid.XAxis, a.PhysicalCSMid.ZAxis));
         }
 
         /// <summary>Sorts the points by their position along the direction.</summary>
