@@ -1118,7 +1118,7 @@ namespace NAJointDesign
         private void getBoltPatternOnMainBeam(out RectangularBoltPattern BoltPattern)
         {
             double dfAngleLeft, dfAngleRight;
-            getAngles(out dfAngleLeft, out dfAngleRight);
+            double dfAngle = getAngles(out dfAngleLeft, out dfAngleRight);
 
             double dfBoltDiameter = m_dfBoltDiameter;
 
@@ -1129,7 +1129,7 @@ namespace NAJointDesign
                 // the secondary web. The web thickness, stretched by 1/sin of the skew, is taken
                 // off and the rest is halved. Example: 100 mark, 10 web, 90 degrees gives (100 -
                 // 10) * 0.5 = 45 per angle.
-                dfHorizBackMark -= ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw) * (1.0 / Math.Sin(dfAngleLeft));
+                dfHorizBackMark -= ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw) * (1.0 / Math.Sin(dfAngle));
                 dfHorizBackMark *= 0.5;
             }
 
@@ -1138,7 +1138,7 @@ namespace NAJointDesign
             {
                 // A non-zero secondary clearance moves the first column inward by the clearance
                 // measured along the skew. Example: 5 at 30 degrees takes 10 off the back mark.
-                dfHorizBackMark -= (dfMainSlotBackMark / Math.Sin(dfAngleLeft));
+                dfHorizBackMark -= (dfMainSlotBackMark / Math.Sin(dfAngle));
             }
 
             int nNumberOfColumns = (int)Utils.getJointParameter(m_joint, "NoBoltsMainHoriz", 1);
@@ -1818,8 +1818,8 @@ namespace NAJointDesign
             dfOffsetForCope = 0.0;
 
             // Depth settings take effect only when both members are rotated. Setting 0 aligns with
-            // the main beam face, setting 1 with its flange underside, and setting 3 replaces the
-            // length with flange plus root radius.
+            // the main beam face, setting 1 with its flange underside, and setting 3 sets the depth
+            // to the flange plus root radius.
             if (bMainBeamIsRotated == true)
             {
                 if (bMainBeamIsRotated == false || (bMainBeamIsRotated == true && bSecBeamIsRotated == true))
@@ -1833,7 +1833,7 @@ namespace NAJointDesign
                             m_dfTopCopeDepth += -(dfMainBeamHeight - dfSecBeamHeight) / 2 + dfMainBeamFlangeThickness - dfOffsetForCope;
                             break;
                         case 3:
-                            m_dfTopCopeLength = dfSecBeamFlangeThickness + dfSecBeamRootRadius;
+                            m_dfTopCopeDepth = dfSecBeamFlangeThickness + dfSecBeamRootRadius;
                             break;
                     }
                 }
@@ -1852,7 +1852,7 @@ namespace NAJointDesign
                             m_dfBottomCopeDepth += -(dfMainBeamHeight - dfSecBeamHeight) / 2.0 + dfMainBeamFlangeThickness - dfOffsetForCope;
                             break;
                         case 3:
-                            m_dfBottomCopeLength = dfSecBeamFlangeThickness + dfSecBeamRootRadius;
+                            m_dfBottomCopeDepth = dfSecBeamFlangeThickness + dfSecBeamRootRadius;
                             break;
                     }
                 }
@@ -2023,6 +2023,8 @@ namespace NAJointDesign
             }
 
             double dfAngle = 0.0;
+            // The secondary bolts' offset takes the cut back along the skew, as checkBoltsOnSec does.
+            double dAngleLeft, dAngleRight;
             int nAlignToSlope;
             if (bBoltsOnMain == false)
             {
@@ -2085,7 +2087,7 @@ namespace NAJointDesign
                 }
                 else
                 {
-                    boltCheck.BoltHorizontalLeftOffset[1] = -m_dfCutBack;
+                    boltCheck.BoltHorizontalLeftOffset[1] = -1.0 * (m_dfCutBack * (1.0 / Math.Sin(getAngles(out dAngleLeft, out dAngleRight))));
                     boltCheck.UseElasticMethod = m_nBoltCheckMethod;
                 }
 
@@ -2188,7 +2190,7 @@ namespace NAJointDesign
                 }
                 else
                 {
-                    boltCheck.BoltHorizontalLeftOffset[1] = -m_dfCutBack;
+                    boltCheck.BoltHorizontalLeftOffset[1] = -1.0 * (m_dfCutBack * (1.0 / Math.Sin(getAngles(out dAngleLeft, out dAngleRight))));
                     boltCheck.UseElasticMethod = m_nBoltCheckMethod;
                 }
 
@@ -2605,7 +2607,7 @@ namespace NAJointDesign
             getAngleData();
             double dAngleRight;
             double dAngleLeft;
-            getAngles(out dAngleLeft, out dAngleRight);
+            double dAngle = getAngles(out dAngleLeft, out dAngleRight);
 
             m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", (double)Utils.getDefaultDBL("C401_Diameter"));
 
@@ -2615,7 +2617,7 @@ namespace NAJointDesign
             double dfMainHorizBackMarkDist = (double)Utils.getJointParameter(m_joint, "MainHorizBackMark", Utils.getUnitDependentValue(m_joint, 100.0, 101.6));
             if (1 == (int)Utils.getJointParameter(m_joint, "HorizSetOutMain", 1))
             {
-                dfMainHorizBackMarkDist -= dfMainBeamWebThickness * (1.0 / Math.Sin(dAngleLeft));
+                dfMainHorizBackMarkDist -= dfMainBeamWebThickness * (1.0 / Math.Sin(dAngle));
                 dfMainHorizBackMarkDist *= 0.5;
             }
 
