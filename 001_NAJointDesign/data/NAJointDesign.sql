@@ -62,3 +62,7 @@ CREATE TABLE ClipAngleGauges (GaugeType INTEGER PRIMARY KEY, AngleType TEXT, Ang
 INSERT INTO ClipAngleGauges VALUES (0, 'L', 'L4X3-1/2X3/8', 1, 0, 0, 130, 50, 1, 1, 75, 75);
 INSERT INTO ClipAngleGauges VALUES (1, 'L', 'L4X3-1/2X3/8', 1, 0, 1, 130, 50, 1, 1, 75, 75);
 INSERT INTO ClipAngleGauges VALUES (2, 'L', 'L5X3-1/2X1/2', 1, 0, 1, 130, 50, 1, 1, 75, 75);
+
+-- SpliceJointDesign: the plates' default thickness and material.
+INSERT OR IGNORE INTO Defaults VALUES ('C300_Thickness', '10');
+INSERT OR IGNORE INTO Defaults VALUES ('C300_Material', 'ASTMA36');

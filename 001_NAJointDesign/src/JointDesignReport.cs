@@ -26,7 +26,7 @@ namespace NAJointDesign
         }
     }
 
-    public class ReportChapter
+    public partial class ReportChapter
     {
         public string Title;
         public ReportSection[] Section = new ReportSection[0];

@@ -89,8 +89,9 @@ namespace NAJointDesign
 		private int m_nRecalculateSimpleMaxTorsor;
 		private int m_nDefaultUniformLoad;
 		/// <summary>
-		/// Loop flag for PresizeJoint. It is cleared at the start of each pass, and nothing in this
-		/// class sets it again, so a pass repeats only if something sets it while that pass runs.
+		/// Loop flag for PresizeJoint. It is cleared at the start of each pass and set when a
+		/// second-beam part raises a bolt diameter or plate thickness the main-beam part shares, so
+		/// the pass repeats with the raised values.
 		/// </summary>
 		private bool m_bRedoAllChecking;
 
@@ -890,8 +891,8 @@ namespace NAJointDesign
             string sChapterName,
             double dfWeldThick,
             double dfPlateThick,
-            double dfPlateLength,
-            double dfPlateWidth)
+            double dfPlateWidth,
+            double dfPlateLength)
 		{
 			eJointStatus Status = eJointStatus.JS_CHECKED_OK;
 			
@@ -1277,10 +1278,8 @@ namespace NAJointDesign
 			bool bCheckBlockShearRuptureStrength = true;
 			if ((nConnectionType == (int)Constants.FlangeSpliceConnectionType.ConnectionPlates) || (nConnectionType == (int)Constants.FlangeSpliceConnectionType.BoltedConnectionPlates))
 			{
-				// Passes bMainBeam = true, so the thicknesses and Fu of the main beam's flange are
-				// used for this second-beam check.
 				Status = checkBoltsOnFlange(Report, BoltPattern,
-												  true/*bMainBeam*/, 
+												  false/*bMainBeam*/, 
 												  true/*bTop*/, 
 												  "JCheck_BoltCheckingOnSecFlangeTop", 
 												  bCreateInnerPlates, 
@@ -1298,7 +1297,7 @@ namespace NAJointDesign
 			}
 
 			if (checkPlateOnFlange(Report, BoltPattern,
-								true/*bMainBeam*/, 
+								false/*bMainBeam*/, 
 								"JCheck_PlateCheckingOnSecFlangeTop", 
 								dfThickness, 
 								dfPlateWidth, 
@@ -1310,7 +1309,7 @@ namespace NAJointDesign
 			if ((nConnectionType == (int)Constants.FlangeSpliceConnectionType.ConnectionPlates) || (nConnectionType == (int)Constants.FlangeSpliceConnectionType.BoltedConnectionPlates))
 			{
 				if (checkBeamOnFlange(Report, BoltPattern,
-									true/*bMainBeam*/, 
+									false/*bMainBeam*/, 
 									"JCheck_SecBeamCheckingOnFlangeTop", 
 									dfThickness,
 									bCheckBlockShearRuptureStrength) == eJointStatus.JS_NOT_CHECKED)
@@ -1426,7 +1425,7 @@ namespace NAJointDesign
 			if ((nConnectionType == (int)Constants.FlangeSpliceConnectionType.ConnectionPlates) || (nConnectionType == (int)Constants.FlangeSpliceConnectionType.BoltedConnectionPlates))
 			{
 				Status = checkBoltsOnFlange(Report, BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					true/*bTop*/, 
 					"JCheck_BoltCheckingOnSecFlangeBottom", 
 					bCreateInnerPlates, 
@@ -1444,7 +1443,7 @@ namespace NAJointDesign
 			}
 
 			if (checkPlateOnFlange(Report, BoltPattern,
-				true/*bMainBeam*/, 
+				false/*bMainBeam*/, 
 				"JCheck_PlateCheckingOnSecFlangeBottom", 
 				dfThickness, 
 				dfPlateWidth, 
@@ -1456,7 +1455,7 @@ namespace NAJointDesign
 			if ((nConnectionType == (int)Constants.FlangeSpliceConnectionType.ConnectionPlates) || (nConnectionType == (int)Constants.FlangeSpliceConnectionType.BoltedConnectionPlates))
 			{
 				if (checkBeamOnFlange(Report, BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_SecBeamCheckingOnFlangeBottom", 
 					dfThickness,
 					bCheckBlockShearRuptureStrength) == eJointStatus.JS_NOT_CHECKED)
@@ -2293,7 +2292,7 @@ namespace NAJointDesign
 		}
 
         /// <summary>
-        /// Checks only block tension rupture of the flange against P_fl. Web thickness and flange
+        /// Checks only block tension rupture of the flange against P_fl. Flange thickness and flange
         /// width are passed as the check's geometry.
         /// </summary>
         private eJointStatus checkBeamOnFlange(JointDesignReport Report,
@@ -2309,12 +2308,12 @@ namespace NAJointDesign
 			double dfWeb_tw;
 			if (bMainBeam)
 			{
-				dfWeb_tw = m_MainBeamProfileData.tw;
+				dfWeb_tw = m_MainBeamProfileData.tf;
 				dfFlangeWidth = m_MainBeamProfileData.W;
 			}
 			else
 			{
-				dfWeb_tw = m_SecBeamProfileData.tw;
+				dfWeb_tw = m_SecBeamProfileData.tf;
 				dfFlangeWidth = m_SecBeamProfileData.W;
 			}
 			Report.AddChapter(Prompts.Instance[sChapterName]);
@@ -2387,12 +2386,12 @@ namespace NAJointDesign
 			dfTensileStrenghts[0] = m_PlateMaterial.Fu;
 			if (bMainBeam)
 			{
-				dfThickness[1] = m_MainBeamProfileData.tw;
+				dfThickness[1] = m_MainBeamProfileData.tf;
 				dfTensileStrenghts[1] = m_MainBeamMaterial.Fu;
 			}
 			else
 			{
-				dfThickness[1] = m_SecBeamProfileData.tw;
+				dfThickness[1] = m_SecBeamProfileData.tf;
 				dfTensileStrenghts[1] = m_SecBeamMaterial.Fu;
 			}
 			
@@ -3067,7 +3066,7 @@ namespace NAJointDesign
 				{
 					FakeReport.ConnectionCapacity.resetValues();
 					Status = checkBoltsOnFlange(FakeReport, BoltPattern,
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						true/*bTop*/, 
 						"JCheck_BoltCheckingOnSecFlangeTop", 
 						bCreateInnerPlates, 
@@ -3088,6 +3087,7 @@ namespace NAJointDesign
 					}
 					
 				} while((Status == eJointStatus.JS_NOT_CHECKED) && (bLoop == true));
+				m_bRedoAllChecking |= Status != eJointStatus.JS_NOT_CHECKED && !Utils.Equals(BoltPattern.BoltDiameter, dfOldBoltDiameter);
 				
 
 				if (Status == eJointStatus.JS_NOT_CHECKED)
@@ -3097,7 +3097,7 @@ namespace NAJointDesign
 					getBoltPattern_SecFlangeTop(out BoltPattern, out dfOffsetX, out dfOffsetY);
 					FakeReport.ConnectionCapacity.resetValues();
 					Status = checkBoltsOnFlange(FakeReport, BoltPattern,
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						true/*bTop*/, 
 						"JCheck_BoltCheckingOnSecFlangeTop", 
 						bCreateInnerPlates, 
@@ -3127,7 +3127,7 @@ namespace NAJointDesign
 			{
                 FakeReport.ConnectionCapacity.resetValues();
                 Status = checkPlateOnFlange(FakeReport, BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_PlateCheckingOnSecFlangeTop", 
 					dfThickness, 
 					dfPlateWidth, 
@@ -3148,7 +3148,7 @@ namespace NAJointDesign
 				dfThickness = dfOldThickness2;
                 FakeReport.ConnectionCapacity.resetValues();
                 Status = checkPlateOnFlange(FakeReport, BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_PlateCheckingOnSecFlangeTop", 
 					dfThickness, 
 					dfPlateWidth, 
@@ -3156,6 +3156,7 @@ namespace NAJointDesign
                     dfInnerPlateWidth,
                     dfGaugeDist);
 			}
+			m_bRedoAllChecking |= !Utils.Equals(dfThickness, dfOldThickness2);
 			m_joint.SetJointParam(dfThickness, "FlangePlateThicknessTop");
 			
             Report.ConnectionCapacity.setNecessaryValuesFrom(FakeReport.ConnectionCapacity);
@@ -3168,7 +3169,7 @@ namespace NAJointDesign
 			if ((nConnectionType == (int)Constants.FlangeSpliceConnectionType.ConnectionPlates) || (nConnectionType == (int)Constants.FlangeSpliceConnectionType.BoltedConnectionPlates))
 			{
 				if (checkBeamOnFlange(Report, BoltPattern,
-									true/*bMainBeam*/, 
+									false/*bMainBeam*/, 
 									"JCheck_SecBeamCheckingOnFlangeTop", 
 									dfThickness, 
 									bCheckBlockShearRuptureStrength) == eJointStatus.JS_NOT_CHECKED)
@@ -3340,7 +3341,7 @@ namespace NAJointDesign
 				{
 					FakeReport.ConnectionCapacity.resetValues();
 					Status = checkBoltsOnFlange(FakeReport, BoltPattern,
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						true/*bTop*/, 
 						"JCheck_BoltCheckingOnSecFlangeBottom", 
 						bCreateInnerPlates, 
@@ -3368,6 +3369,7 @@ namespace NAJointDesign
 					}
 					
 				} while((Status == eJointStatus.JS_NOT_CHECKED) && (bLoop == true));				
+				m_bRedoAllChecking |= Status != eJointStatus.JS_NOT_CHECKED && !Utils.Equals(BoltPattern.BoltDiameter, dfOldBoltDiameter);
 
 				if (Status == eJointStatus.JS_NOT_CHECKED)
 				{
@@ -3383,7 +3385,7 @@ namespace NAJointDesign
 					getBoltPattern_SecFlangeBottom(out BoltPattern, out dfOffsetX, out dfOffsetY);
 					FakeReport.ConnectionCapacity.resetValues();
 					Status = checkBoltsOnFlange(FakeReport, BoltPattern,
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						true/*bTop*/, 
 						"JCheck_BoltCheckingOnSecFlangeBottom", 
 						bCreateInnerPlates, 
@@ -3414,7 +3416,7 @@ namespace NAJointDesign
 			{
 				FakeReport.ConnectionCapacity.resetValues();
                 Status = checkPlateOnFlange(FakeReport, BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_PlateCheckingOnSecFlangeBottom", 
 					dfThickness, 
 					dfPlateWidth, 
@@ -3435,7 +3437,7 @@ namespace NAJointDesign
 				dfThickness = dfOldThickness3;
                 FakeReport.ConnectionCapacity.resetValues();
                 Status = checkPlateOnFlange(FakeReport, BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_PlateCheckingOnSecFlangeBottom", 
 					dfThickness, 
 					dfPlateWidth, 
@@ -3449,6 +3451,7 @@ namespace NAJointDesign
             Report.Chapter[Report.Chapter.Length - 1] = FakeReport.Chapter[FakeReport.Chapter.Length - 1];
 
 			
+			m_bRedoAllChecking |= !Utils.Equals(dfThickness, dfOldThickness3);
 			if (nFlangeSetting == (int)Constants.FlangeSetting.TopFlange)
 				m_joint.SetJointParam(dfThickness, "FlangePlateThicknessTop");
 			else
@@ -3460,7 +3463,7 @@ namespace NAJointDesign
 			if ((nConnectionType == (int)Constants.FlangeSpliceConnectionType.ConnectionPlates) || (nConnectionType == (int)Constants.FlangeSpliceConnectionType.BoltedConnectionPlates))
 			{
 				if (checkBeamOnFlange(Report, BoltPattern,
-									true/*bMainBeam*/, 
+									false/*bMainBeam*/, 
 									"JCheck_SecBeamCheckingOnFlangeBottom", 
 									dfThickness, 
 									bCheckBlockShearRuptureStrength) == eJointStatus.JS_NOT_CHECKED)
@@ -3716,8 +3719,7 @@ namespace NAJointDesign
 		}
 
 		/// <summary>
-		/// Presizes the second beam's web side. The bolt, plate and beam checks here pass bMainBeam
-		/// = true, so they use the main beam's web thickness and material.
+		/// Presizes the second beam's web side.
 		/// </summary>
 		private eJointStatus presizeJoint_SecWeb(JointDesignReport Report)
 		{
@@ -3754,7 +3756,7 @@ namespace NAJointDesign
 					FakeReport.ConnectionCapacity.resetValues();
 					Status = checkBoltsOnWeb(FakeReport, 
 						BoltPattern,
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						"JCheck_BoltCheckingOnSecWeb",
 						sStandard,
 						dfThickness);
@@ -3769,6 +3771,7 @@ namespace NAJointDesign
 						getBoltPattern_SecWeb(out BoltPattern);
 					}
 				} while((Status == eJointStatus.JS_NOT_CHECKED) && (bLoop == true));					
+				m_bRedoAllChecking |= Status != eJointStatus.JS_NOT_CHECKED && !Utils.Equals(BoltPattern.BoltDiameter, dfOldBoltDiameter);
 				
 				if ((Status == eJointStatus.JS_NOT_CHECKED) && (!bLoop))
 				{
@@ -3778,7 +3781,7 @@ namespace NAJointDesign
 					FakeReport.ConnectionCapacity.resetValues();
 					Status = checkBoltsOnWeb(FakeReport, 
 						BoltPattern,
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						"JCheck_BoltCheckingOnSecWeb",
 						sStandard,
 						dfThickness);
@@ -3804,7 +3807,7 @@ namespace NAJointDesign
                 FakeReport.ConnectionCapacity.resetValues();
                 Status = checkPlateOnWeb(FakeReport, 
 					BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_PlateCheckingOnSecWeb",
 					dfThickness,
 					dfPlateWidth);
@@ -3823,7 +3826,7 @@ namespace NAJointDesign
                 FakeReport.ConnectionCapacity.resetValues();
                 Status = checkPlateOnWeb(FakeReport, 
 					BoltPattern,
-					true/*bMainBeam*/, 
+					false/*bMainBeam*/, 
 					"JCheck_PlateCheckingOnSecWeb",
 					dfThickness,
 					dfPlateWidth);
@@ -3833,6 +3836,7 @@ namespace NAJointDesign
 			Report.AddChapter(FakeReport.Chapter[FakeReport.Chapter.Length - 1].Name);
 			Report.Chapter[Report.Chapter.Length - 1] = FakeReport.Chapter[FakeReport.Chapter.Length - 1];
 
+			m_bRedoAllChecking |= !Utils.Equals(dfThickness, dfOldThickness1);
 			m_joint.SetJointParam(
 				dfThickness, 
 				"ThicknessWebPlate");
@@ -3843,7 +3847,7 @@ namespace NAJointDesign
 			if (checkBeamOnWeb(
 				Report,
 				BoltPattern,
-				true/*bMainBeam*/, 
+				false/*bMainBeam*/, 
 				"JCheck_SecBeamCheckingOnWeb",
 				bCheckBlockShearRuptureStrength) == eJointStatus.JS_NOT_CHECKED)
 			{
@@ -3860,7 +3864,7 @@ namespace NAJointDesign
 					FakeReport.ConnectionCapacity.resetValues();
                     Status = checkWeldOnWeb(FakeReport, 
 						false, 
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						"JCheck_WeldCheckingOnSecWeb",
 						dfWeldThickness,
 						dfThickness,
@@ -3881,7 +3885,7 @@ namespace NAJointDesign
                     FakeReport.ConnectionCapacity.resetValues();
                     Status = checkWeldOnWeb(FakeReport, 
 						false, 
-						true/*bMainBeam*/, 
+						false/*bMainBeam*/, 
 						"JCheck_WeldCheckingOnSecWeb",
 						dfWeldThickness,
 						dfThickness,

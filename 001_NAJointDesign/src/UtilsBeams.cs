@@ -146,7 +146,7 @@ namespace NAJointDesign
         /// <summary>
         /// For the secondary beam as a simple span: the end reactions (N) of the uniform loads that
         /// bring it to its plastic and to its elastic design moment, its web's design shear strength,
-        /// and those design moments (N·mm). LRFD takes phi 0.9, ASD divides by omega 1.67.
+        /// and those design moments (N·m). LRFD takes phi 0.9, ASD divides by omega 1.67.
         /// </summary>
         public static void getBeamUniformLoadEffort(IStraightBeam main, IStraightBeam sec, NAStandard std, out double dfTRPlastic, out double dfTRElastic, out double dfVR,
             out double dfMPlastic, out double dfMElastic)
@@ -164,6 +164,9 @@ namespace NAJointDesign
             // A uniform load w with wL2/8 = M gives end reactions wL/2 = 4M/L.
             dfTRPlastic = 4 * dfMPlastic / span;
             dfTRElastic = 4 * dfMElastic / span;
+            // The moments in N·m, as the loading cases give them.
+            dfMPlastic /= 1000;
+            dfMElastic /= 1000;
             dfVR = factor * 0.6 * fy * p.H * p.tw;
         }
 

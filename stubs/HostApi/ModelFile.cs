@@ -15,7 +15,7 @@ namespace HostApi
     /// whose profile is in the profile table takes its height and width from it; a &lt;cope end="start|end"
     /// topDepth topLength bottomDepth bottomLength/&gt; child cuts its copes and adds a shortening there.
     /// For a design module the joint's attributes units="metric|imperial", detailedTorsors="0|1",
-    /// outputFolder, outputName, and &lt;input ref/&gt;, &lt;created role material/&gt;, &lt;param|situation|setting
+    /// outputFolder, outputName, and &lt;input ref/&gt;, &lt;created role material/&gt;, &lt;weld role material combiWelding/&gt;, &lt;param|situation|setting
     /// name value/&gt; and &lt;loadcase name M N T/&gt; (N·m, N) elements make StressJoint.
     /// </summary>
     public class ModelFile
@@ -67,6 +67,8 @@ namespace HostApi
                 sj.Inputs.Add(model.Beams[e.GetAttribute("ref")]);
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("created"))
                 sj.Created.Add(new CreatedObjectClass { RoleObject = new RoleClass { Name = e.GetAttribute("role") }, Material = e.GetAttribute("material") });
+            foreach (XmlElement e in doc.DocumentElement.SelectNodes("weld"))
+                sj.Created.Add(new WeldClass { RoleObject = new RoleClass { Name = e.GetAttribute("role") }, Material = e.GetAttribute("material"), CombiWelding = (int)Number(e, "combiWelding", 0) });
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("param"))
                 sj.Parameters[e.GetAttribute("name")] = Value(e.GetAttribute("value"));
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("situation"))
