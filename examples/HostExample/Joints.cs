@@ -38,6 +38,7 @@ namespace HostExample
             {
                 case "ClipAngleDesign": return new NAJointDesign.ClipAngleDesign();
                 case "ClipAngleSkewedDesign": return new NAJointDesign.ClipAngleSkewedDesign();
+                case "SpliceJointDesign": return new NAJointDesign.SpliceJointDesign();
             }
             throw new ArgumentException("unknown joint-design module " + className);
         }
