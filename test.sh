@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 
 need=()
-command -v mono >/dev/null && command -v csc >/dev/null || need+=(mono-devel)
+dpkg -s mono-devel >/dev/null 2>&1 || need+=(mono-devel)
 command -v Xvfb >/dev/null || need+=(xvfb)
 command -v xauth >/dev/null || need+=(xauth)
 command -v sqlite3 >/dev/null || need+=(sqlite3)
