@@ -32,7 +32,7 @@ namespace AstBomReport
     /// mappings; AstorBomUser the user's templates; AstorProject the project's templates, model
     /// extracts and reports.
     /// </summary>
-    public static class BomDbAccess
+    public static partial class BomDbAccess
     {
         public static OdbcConnection m_project;
         public static string[] SteelObjectNames = new string[0];

@@ -10,5 +10,18 @@ namespace AstBomReport
         {
             get { return System.Convert.ToString(Microsoft.Win32.Registry.GetValue(Key, "XSLTPath", "")); }
         }
+
+        /// <summary>The template the designer showed last, as "location/key"; null when none was.</summary>
+        public static string LastOpenTemplate
+        {
+            get { return (string)Microsoft.Win32.Registry.GetValue(Key, "LastOpenTemplate", null); }
+            set { Microsoft.Win32.Registry.SetValue(Key, "LastOpenTemplate", value); }
+        }
+
+        /// <summary>"1" lets the designer edit the Advance templates.</summary>
+        public static string DSCMode
+        {
+            get { return System.Convert.ToString(Microsoft.Win32.Registry.GetValue(Key, "DSCMode", "")); }
+        }
     }
 }
