@@ -5,8 +5,7 @@ namespace AstBomReport
 {
     /// <summary>
     /// What AsAccess.convertOldTemplates and verifyReportTemplatesTableValidity ask of the
-    /// databases. The conversion's translation and drawing-report members come with the work on
-    /// those jobs (issue 12); until then they say so when called.
+    /// databases.
     /// </summary>
     public static partial class BomDbAccess
     {
@@ -24,19 +23,39 @@ namespace AstBomReport
             }
         }
 
+        /// <summary>
+        /// The statement that copies the old template's names in every language (TemplateTranslations)
+        /// to its converted copy. The SQL takes its values as parameters: the text returned is the
+        /// statement with '?' markers, then each value on a line of its own, which copyReportTranslation
+        /// binds in that order.
+        /// </summary>
         public static string buildUpdateReportTranslationSQL(eReportLocation location, int oldKey, int newKey)
         {
-            throw new NotImplementedException("buildUpdateReportTranslationSQL");
+            return string.Join(SqlValueSeparator,
+                "INSERT OR IGNORE INTO TemplateTranslations (TemplateKey, LangId, sRunName) SELECT ?, LangId, sRunName FROM TemplateTranslations WHERE TemplateKey = ?",
+                newKey.ToString(), oldKey.ToString());
         }
 
+        const string SqlValueSeparator = "\n";
+
+        /// <summary>Runs each statement built by buildUpdateReportTranslationSQL with its values.</summary>
         public static void copyReportTranslation(eReportLocation location, string[] sqlCommands)
         {
-            throw new NotImplementedException("copyReportTranslation");
+            foreach (string sqlCommand in sqlCommands)
+            {
+                string[] parts = sqlCommand.Split(new[] { SqlValueSeparator }, StringSplitOptions.None);
+                object[] values = new object[parts.Length - 1];
+                for (int i = 1; i < parts.Length; i++)
+                    values[i - 1] = int.Parse(parts[i]);
+                Execute(Connection(location), parts[0], values);
+            }
         }
 
+        /// <summary>Deletes the templates of the drawing-report types that are still in the old separated form.</summary>
         public static void deleteOldRptOnDrawing(eReportLocation location, int[] reportTypeIds)
         {
-            throw new NotImplementedException("deleteOldRptOnDrawing");
+            foreach (int reportTypeId in reportTypeIds)
+                Execute(Connection(location), "DELETE FROM Templates WHERE Category = ? AND ReportHeader <> -1", reportTypeId);
         }
     }
 }
