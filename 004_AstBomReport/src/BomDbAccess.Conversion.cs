@@ -12,6 +12,9 @@ namespace AstBomReport
         /// <summary>True when the location's Templates table holds every column the templates are read from.</summary>
         public static bool verifyReportTemplatesTableValidity(eReportLocation location)
         {
+            // The host may ask before any job has taken the connections.
+            if (m_advance == null)
+                Init("");
             try
             {
                 Query(Connection(location), "SELECT \"Key\", sRunName, Xml, Category, ReportHeader, PageHeader, Data, PageFooter, ReportFooter FROM Templates WHERE \"Key\" = ?", -1);

@@ -18,13 +18,13 @@ namespace HostExample
             {
                 case "create": if (args.Length >= 6) return Create(args); break;
                 case "preview": if (args.Length >= 3) return Preview(args); break;
-                case "delete-data": return DeleteData();
+                case "delete-data": return DeleteData(args);
                 case "convert": return Convert();
                 case "verify": return Verify();
                 case "start": return StartCulture(args);
             }
             Console.WriteLine("usage: HostExample bom create <extract.xml> <templateKey> <operation> <outputPath>"
-                + " | bom preview <file.rdf> [step ...] | bom delete-data | bom convert | bom verify | bom start [langId]");
+                + " | bom preview <file.rdf> [step ...] | bom delete-data [<extract.xml> <templateKey> <outputPath>] | bom convert | bom verify | bom start [langId]");
             return 2;
         }
 
@@ -180,9 +180,14 @@ namespace HostExample
             }
         }
 
-        /// <summary>bom delete-data: AsAccess.DeleteDataSourceFile removes this process's processed XML.</summary>
-        static int DeleteData()
+        /// <summary>
+        /// bom delete-data [&lt;extract.xml&gt; &lt;templateKey&gt; &lt;outputPath&gt;]: AsAccess.DeleteDataSourceFile
+        /// removes this process's processed XML, which the text report asked for writes first.
+        /// </summary>
+        static int DeleteData(string[] args)
         {
+            if (args.Length >= 5)
+                Create(new[] { "bom", "create", args[2], args[3], "5", args[4] });
             AsAccess access = Start();
             string strXmlFile = BomUtils.GetProcessXMLFullPath();
             Console.WriteLine("processed XML " + strXmlFile + (File.Exists(strXmlFile) ? ": present" : ": none"));
@@ -220,19 +225,21 @@ namespace HostExample
         }
 
         /// <summary>
-        /// bom start [langId]: the installer's installation language (none: not set), then the host
-        /// creates AsAccess; prints the cultures it leaves.
+        /// bom start [langId]: the installer's installation language (none: not set) while the host
+        /// creates AsAccess, then removed again; prints the cultures the constructor leaves.
         /// </summary>
         static int StartCulture(string[] args)
         {
-            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ASBaseLibrary.RulesDbAccess.EnvironmentKey.Substring("HKEY_LOCAL_MACHINE\\".Length)))
-            {
+            string environment = ASBaseLibrary.RulesDbAccess.EnvironmentKey.Substring("HKEY_LOCAL_MACHINE\\".Length);
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(environment))
                 if (args.Length > 2)
                     key.SetValue("InstallationLangId", int.Parse(args[2]));
-                else
+            try { Start(); }
+            finally
+            {
+                using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(environment))
                     key.DeleteValue("InstallationLangId", false);
             }
-            Start();
             var thread = System.Threading.Thread.CurrentThread;
             Console.WriteLine("UI culture: '" + thread.CurrentUICulture.Name + "' (" + thread.CurrentUICulture.LCID + ")");
             Console.WriteLine("culture: '" + thread.CurrentCulture.Name + "', decimal separator '" + thread.CurrentCulture.NumberFormat.NumberDecimalSeparator + "', "
