@@ -62,3 +62,12 @@ CREATE TABLE ClipAngleGauges (GaugeType INTEGER PRIMARY KEY, AngleType TEXT, Ang
 INSERT INTO ClipAngleGauges VALUES (0, 'L', 'L4X3-1/2X3/8', 1, 0, 0, 130, 50, 1, 1, 75, 75);
 INSERT INTO ClipAngleGauges VALUES (1, 'L', 'L4X3-1/2X3/8', 1, 0, 1, 130, 50, 1, 1, 75, 75);
 INSERT INTO ClipAngleGauges VALUES (2, 'L', 'L5X3-1/2X1/2', 1, 0, 1, 130, 50, 1, 1, 75, 75);
+
+-- FrontPlateSplice: end plates' defaults, and their gauges by gauge type (0 girder or splice,
+-- 1 column or a narrower gauge).
+INSERT INTO Defaults VALUES ('C300_Thickness', '12.7');
+INSERT INTO Defaults VALUES ('C300_Material', 'ASTMA36');
+CREATE TABLE EndPlateGauges (GaugeType INTEGER PRIMARY KEY, PlateThickness REAL, ColumnGauges INTEGER, GaugeDist REAL,
+  BoltsPerSide INTEGER, HorizSpacing REAL);
+INSERT INTO EndPlateGauges VALUES (0, 12.7, 1, 140, 1, 75);
+INSERT INTO EndPlateGauges VALUES (1, 12.7, 1, 90, 1, 75);

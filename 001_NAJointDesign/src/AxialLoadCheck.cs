@@ -53,9 +53,10 @@ namespace NAJointDesign
                 double phi = m_NAStandard == NAStandard.LRFD ? 0.75 : 1 / 2.0;
                 double B = phi * Ft * Math.PI * d * d / 4;
                 double T = P / (n * main.nv * main.nh);
-                // b from the bolt to the face of the outstanding leg, a from the bolt to the toe (at most 1.25 b).
-                double b = main.ehL - t / 2 + AngularCoefficient;
-                double a = Math.Min(main.ehR, 1.25 * b);
+                // b from the bolt to the face of the outstanding leg (or web), a from the bolt to the toe or edge (at most 1.25 b).
+                double b, a;
+                getPryingDistances(main, t, out b, out a);
+                a = Math.Min(a, 1.25 * b);
                 double bp = b - d / 2, ap = a + d / 2, rho = bp / ap;
                 double p = main.nv > 1 ? main.VertLength / (main.nv - 1) : main.evT + main.evB;
                 double delta = 1 - hole / p;

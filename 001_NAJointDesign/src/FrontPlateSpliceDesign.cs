@@ -439,7 +439,7 @@ namespace NAJointDesign
 
   
 			// Check returns 0 on success. Any other value is a failure.
-			if(BoltCheck.Check(m_dfV) == 0)
+			if(BoltCheck.Check(m_dfV, 0, 0, 0) == 0)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -802,7 +802,7 @@ namespace NAJointDesign
 				BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
 				
 				//Shear force presize
-				hr = (BoltCheck.Check(dfV) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = (BoltCheck.Check(dfV, 0, 0, 0) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 
 				if(dfP > 0.0 && !Utils.Equals(dfP, 0.0))
 				{
@@ -861,7 +861,7 @@ namespace NAJointDesign
 					BoltCheck.OnlyShearForceExists = true;
 
 				BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
-				hr = (BoltCheck.Check(dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+				hr = (BoltCheck.Check(dfV, 0, 0, 0) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 				
 				if(dfP > 0.0 && !Utils.Equals(dfP, 0.0))
 				{
@@ -2365,7 +2365,7 @@ namespace NAJointDesign
 			double dfProfileWebHeight = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
 			double dfProfileWebWidth = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_WebThickness);
 
-			double dfType = (double)Utils.getJointParameter(m_joint, "PlateType", 0);			
+			double dfType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);			
 			double dfProjTop = (double)Utils.getJointParameter(m_joint, "ProjTop", 15.0);
 			double dfProjBottom = (double)Utils.getJointParameter(m_joint, "ProjBottom", 15.0);
 			

@@ -46,7 +46,7 @@ namespace NAJointDesign
         public double evT { get { return IntermedDistRows[0]; } set { IntermedDistRows[0] = value; } }
         public double evB { get { return IntermedDistRows[IntermedDistRows.Length - 1]; } }
         public double ehL { get { return IntermedDistCols[0]; } set { IntermedDistCols[0] = value; } }
-        public double ehR { get { return IntermedDistCols[IntermedDistCols.Length - 1]; } }
+        public double ehR { get { return IntermedDistCols[IntermedDistCols.Length - 1]; } set { IntermedDistCols[IntermedDistCols.Length - 1] = value; } }
         /// <summary>The row spacing (of the first group), 0 for a single row.</summary>
         public double sv { get { return nv > 1 ? IntermedDistRows[1] : 0; } }
         /// <summary>The column spacing, 0 for a single column.</summary>

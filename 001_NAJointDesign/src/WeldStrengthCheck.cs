@@ -42,10 +42,11 @@ namespace NAJointDesign
             double t = m_dfThicknesses[0];
             m_Report.AddSection(Prompts.Instance["JCheck_WeldSize"]);
             bRes |= Condition("JCheck_WeldMinSize", MinimumSize(Math.Min(t, m_dfThicknesses[1])), m_dfSize);
-            bRes |= Condition("JCheck_WeldMaxSize", m_dfSize, t < 6 ? t : t - 2);
+            if (doCheckMaxWeldSize)
+                bRes |= Condition("JCheck_WeldMaxSize", m_dfSize, t < 6 ? t : t - 2);
 
             double throat = m_dfSize * Math.Cos(Math.PI / 4);
-            double Rn = 0.6 * m_dfFEXX * throat * m_dfLength * m_nWeldLayout;
+            double Rn = 0.6 * m_dfFEXX * (throat * m_dfLength + AdditionalThroatArea) * m_nWeldLayout * DirectionalFactor;
             bRes |= LimitState("JCheck_WeldStrength", R, Rn, 0.75, 2.0, m_dfFEXX, throat, m_dfLength, Rn);
 
             // Each object's rupture along the weld; one web carrying two objects' welds counts once for both.

@@ -216,7 +216,7 @@ namespace AstSTEELAUTOMATIONLib
         Vector3d YAxis { get; }
         Vector3d ZAxis { get; }
     }
-    public class CS3dClass : ICS3d
+    public partial class CS3dClass : ICS3d
     {
         readonly DSCGEOMCOMLib.Point3d origin;
         readonly DSCGEOMCOMLib.Vector3d x, y, z;
