@@ -1,12 +1,5 @@
 using System;
 using System.Linq;
-using DSec = DesignSections8x64;
-using DTool = Debug.Tools;
-using Section = DesignSections8x64.Section;
-using SecLineForce = DesignSections8x64.SectionLineForce;
-using States = NAJointDesign.States;
-using UnitSet = AstraUtility.UnitSet;
-using UnitsManager = AstraUtility.UnitsManager;
 
 namespace NAJointDesign
 {
