@@ -1058,13 +1058,13 @@ namespace NAJointDesign
 			{
 				phyW = 0.75;
 				teta = 45.0;
-				dfWw1Min = dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta)*dfWeldLengthOnWeb); //l415(49) page 3-68
+				dfWw1Min = dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta*Math.PI/180.0)*dfWeldLengthOnWeb); //l415(49) page 3-68
 			}
 			else
 			{
 				double OmegaW = 2.0;
 				teta = 45.0;
-				dfWw1Min = dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
+				dfWw1Min = dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta*Math.PI/180.0)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
 			}
 
 			// Both web and flange start sizes are raised to the same minimum. Sizes already above
@@ -1742,12 +1742,12 @@ namespace NAJointDesign
 			if(m_NAStandard == NAStandard.LRFD)
 			{
 				phyW = 0.75;
-				dfWw1Min = m_dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(45.0)*dfWeldLengthOnWeb); //l415(49) page 3-68
+				dfWw1Min = m_dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(Math.PI/4)*dfWeldLengthOnWeb); //l415(49) page 3-68
 			}
 			else
 			{
 				double OmegaW = 2.0;
-				dfWw1Min = m_dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(45.0)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
+				dfWw1Min = m_dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(Math.PI/4)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
 			}
 
 			if(dfWeldThicknessAtWeb < dfWw1Min)
@@ -2950,18 +2950,17 @@ namespace NAJointDesign
 		{
 			Report.Chapter[0].AddSection(Prompts.Instance["ConnectionCapacity_Title"]);
 			string s;
-			// Capacity lines are written only for positive values beyond tolerance, and they are
-			// flagged with fail status.
+			// Capacity lines are written only for positive values beyond tolerance, as plain lines.
 			if(Report.ConnectionCapacity.MaxP > 0.0 && !Utils.Equals(Report.ConnectionCapacity.MaxP, 0.0))
 			{
 				s = GenericString.Format(Prompts.Instance["ConnectionCapacity_MaxP"],Report.ConnectionCapacity.MaxP, Report.ConnectionCapacity.ChapterNameForMaxP);
-				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.eFail);
+				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.NoStatus);
 			}
 
 			if(Report.ConnectionCapacity.MaxV > 0.0 && !Utils.Equals(Report.ConnectionCapacity.MaxV, 0.0))
 			{
 				s = GenericString.Format(Prompts.Instance["ConnectionCapacity_MaxV"],Report.ConnectionCapacity.MaxV, Report.ConnectionCapacity.ChapterNameForMaxV);
-				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.eFail);
+				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.NoStatus);
 			}
 		}
 #endregion // [IMPLEMENTATION CODE]

@@ -37,6 +37,7 @@ namespace HostExample
             switch (className)
             {
                 case "ClipAngleDesign": return new NAJointDesign.ClipAngleDesign();
+                case "FrontPlateSpliceDesign": return new NAJointDesign.FrontPlateSpliceDesign();
             }
             throw new ArgumentException("unknown joint-design module " + className);
         }
