@@ -1,0 +1,74 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class FrontPlateSpliceTests
+    {
+        static string Report(string name, string extension) { return Path.Combine(Path.GetTempPath(), "JointDesign", name + extension); }
+
+        [Fact]
+        public void CheckAcceptsALightSpliceRejectsAHeavyOneAndLeavesAOneInputJointWithoutResult()
+        {
+            foreach (string name in new[] { "frontplatesplice-light", "frontplatesplice-heavy", "frontplatesplice-one-input" })
+                File.Delete(Report(name, ".txt"));
+            var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "check", TestHost.Model("frontplatesplice-light.xml"));
+            Assert.Contains("CheckJoint: eJointAccepted", output);
+            string light = File.ReadAllText(Report("frontplatesplice-light", ".txt"));
+            Assert.Contains("Maximum shear force: 526.327 kN (governed by: Bolts)", light);
+            Assert.Contains("The joint is accepted.", light);
+            (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "check", TestHost.Model("frontplatesplice-heavy.xml"));
+            Assert.Contains("CheckJoint: eJointRejected", output);
+            string heavy = File.ReadAllText(Report("frontplatesplice-heavy", ".txt"));
+            Assert.Contains("Bolt shear strength (J3.6): 1400 kN <= 526.327 kN  FAILED", heavy);
+            Assert.Contains("Axial load  OK", heavy);
+            (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "check", TestHost.Model("frontplatesplice-one-input.xml"));
+            Assert.Contains("CheckJoint: eJointUndefined", output);
+            Assert.False(File.Exists(Report("frontplatesplice-one-input", ".txt")));
+        }
+
+        [Fact]
+        public void RowsBeyondTheBeamsDepthAreCheckedForTheFlangeForce()
+        {
+            var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "check", TestHost.Model("frontplatesplice-extended.xml"));
+            Assert.Contains("CheckJoint: eJointRejected", output);
+            string text = File.ReadAllText(Report("frontplatesplice-extended", ".html"));
+            // 40 kN m over 399 - 8.8 / 2 mm plus 20 kN / 2; 0.9 x 400 x 170 x 28^2 / (4 x 120) on the plate.
+            Assert.Contains("111.368 kN &lt;= 99.96 kN  FAILED", text);
+            Assert.Contains("Welds of the end plate on the flanges", text);
+        }
+
+        [Fact]
+        public void PresizeStepsUpBoltsPlateAndWeldsAndWritesThemBack()
+        {
+            var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "presize", TestHost.Model("frontplatesplice-heavy.xml"));
+            Assert.Contains("PresizeJoint: eJointAccepted", output);
+            Assert.Contains("parameter NoLinesGr1 = 4", output);
+            Assert.Contains("parameter BoltsDiameter = 30", output);
+            Assert.Contains("parameter PlateThickness = 15.7", output);
+            // The weld starts from V / (0.75 x 0.6 FEXX cos 45° L) = 6.78 mm and takes one 1 mm step.
+            Assert.Contains("parameter WeldThickAtWeb = 7.77", output);
+        }
+
+        [Fact]
+        public void PagesAndTheSituationDialogAreCreatedAndFreed()
+        {
+            var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "pages", TestHost.Model("frontplatesplice-extended.xml"));
+            Assert.Contains("page title 88136: TorsorsDlg", output);
+            Assert.Equal(3, output.Split(new[] { "after freeing: disposed" }, System.StringSplitOptions.None).Length - 1);
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = null;
+                foreach (Form form in Application.OpenForms) if (form.AcceptButton != null) dialog = form;
+                if (dialog != null) { timer.Stop(); dialog.AcceptButton.PerformClick(); }
+            };
+            timer.Start();
+            (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "situation", TestHost.Model("frontplatesplice-light.xml"));
+            timer.Dispose();
+            Assert.Contains("situation BoltsDiameter = 20", output);
+            Assert.Contains("situation BoltsStandard = ASTM A325", output);
+        }
+    }
+}
