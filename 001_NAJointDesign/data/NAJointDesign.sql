@@ -62,3 +62,15 @@ CREATE TABLE ClipAngleGauges (GaugeType INTEGER PRIMARY KEY, AngleType TEXT, Ang
 INSERT INTO ClipAngleGauges VALUES (0, 'L', 'L4X3-1/2X3/8', 1, 0, 0, 130, 50, 1, 1, 75, 75);
 INSERT INTO ClipAngleGauges VALUES (1, 'L', 'L4X3-1/2X3/8', 1, 0, 1, 130, 50, 1, 1, 75, 75);
 INSERT INTO ClipAngleGauges VALUES (2, 'L', 'L5X3-1/2X1/2', 1, 0, 1, 130, 50, 1, 1, 75, 75);
+
+-- SingleSideEndPlateDesign: end-plate gauges by gauge type (0 beam to girder, 1 beam to column):
+-- plate thickness, bolts on the main beam's gauge lines (1) or at the gauge width (0), the gauge
+-- width, bolt pairs per side and the distance between them.
+CREATE TABLE EndPlateGauges (GaugeType INTEGER PRIMARY KEY, PlateThickness REAL, BoltsOnGaugeLines INTEGER, GaugeWidth REAL,
+  PairsOfBolts INTEGER, IntermedDist REAL);
+INSERT INTO EndPlateGauges VALUES (0, 10, 0, 90, 1, 75);
+INSERT INTO EndPlateGauges VALUES (1, 12, 1, 140, 1, 75);
+INSERT INTO Defaults VALUES ('C0_MinEdgeDistanceHoles', '1.75');
+INSERT INTO Defaults VALUES ('C0_MinIntermedDistanceHoles', '3');
+INSERT INTO Defaults VALUES ('C300_Material', 'ASTMA36');
+INSERT INTO Defaults VALUES ('C300_Thickness', '10');

@@ -54,8 +54,8 @@ namespace NAJointDesign
                 double B = phi * Ft * Math.PI * d * d / 4;
                 double T = P / (n * main.nv * main.nh);
                 // b from the bolt to the face of the outstanding leg, a from the bolt to the toe (at most 1.25 b).
-                double b = main.ehL - t / 2 + AngularCoefficient;
-                double a = Math.Min(main.ehR, 1.25 * b);
+                double b = ObjectIsPlate ? PlateBoltToWeb(main) : main.ehL - t / 2 + AngularCoefficient;
+                double a = Math.Min(ObjectIsPlate ? main.ehL : main.ehR, 1.25 * b);
                 double bp = b - d / 2, ap = a + d / 2, rho = bp / ap;
                 double p = main.nv > 1 ? main.VertLength / (main.nv - 1) : main.evT + main.evB;
                 double delta = 1 - hole / p;

@@ -28,6 +28,7 @@ namespace NAJointDesign
             m_dfThicknesses = dfThicknesses;
             m_dfFus = dfFus;
             m_bWebWeld = bWebWeld;
+            doCheckMaxWeldSize = true;
         }
 
         /// <summary>The minimum fillet size (mm) for the thinner part joined (AISC Table J2.4).</summary>
@@ -42,16 +43,17 @@ namespace NAJointDesign
             double t = m_dfThicknesses[0];
             m_Report.AddSection(Prompts.Instance["JCheck_WeldSize"]);
             bRes |= Condition("JCheck_WeldMinSize", MinimumSize(Math.Min(t, m_dfThicknesses[1])), m_dfSize);
-            bRes |= Condition("JCheck_WeldMaxSize", m_dfSize, t < 6 ? t : t - 2);
+            if (doCheckMaxWeldSize)
+                bRes |= Condition("JCheck_WeldMaxSize", m_dfSize, t < 6 ? t : t - 2);
 
             double throat = m_dfSize * Math.Cos(Math.PI / 4);
-            double Rn = 0.6 * m_dfFEXX * throat * m_dfLength * m_nWeldLayout;
+            double Rn = 0.6 * m_dfFEXX * (throat * m_dfLength + AdditionalThroatLength) * m_nWeldLayout * DirectionalStrengthFactor;
             bRes |= LimitState("JCheck_WeldStrength", R, Rn, 0.75, 2.0, m_dfFEXX, throat, m_dfLength, Rn);
 
             // Each object's rupture along the weld; one web carrying two objects' welds counts once for both.
-            for (int i = 0; i < m_dfThicknesses.Length; i++)
+            for (int i = 0; i < (StrengthCheck1Obj ? 1 : m_dfThicknesses.Length); i++)
             {
-                double Rbase = 0.6 * m_dfFus[i] * m_dfThicknesses[i] * m_dfLength * m_nWeldLayout;
+                double Rbase = 0.6 * m_dfFus[i] * m_dfThicknesses[i] * (m_dfLength + WeldLengthAdditional) * m_nWeldLayout;
                 if (m_bWebWeld && i == 1)
                     Rbase /= NumberOfIdenticalConnObjs;
                 bRes |= LimitState(i == 0 ? "JCheck_WeldBaseMetalObject" : "JCheck_WeldBaseMetalBeam", R, Rbase, 0.75, 2.0, m_dfFus[i], m_dfThicknesses[i], m_dfLength, Rbase);
