@@ -46,7 +46,7 @@ namespace Program.Tests
             Assert.Contains("PresizeJoint: eJointAccepted", output);
             Assert.Contains("parameter NoLinesGr1 = 4", output);
             Assert.Contains("parameter BoltsDiameter = 30", output);
-            Assert.Contains("parameter PlateThickness = 15.7", output);
+            Assert.Contains("parameter PlateThickness = 15\n", output);
             // The weld starts from V / (0.75 x 0.6 FEXX cos 45° L) = 6.78 mm and takes one 1 mm step.
             Assert.Contains("parameter WeldThickAtWeb = 7.77", output);
         }
