@@ -2239,13 +2239,13 @@ namespace NAJointDesign
 				dfWeightCenter1 += dfTemp[i] + dfCurrentDist;
 				dfCurrentDist += dfTemp[i];
 				// Rows are added to the moment group up to the first row at or beyond that
-				// average. A row exactly on it is counted in the moment group and removed from the
-				// shear count.
+				// average. A row exactly on it is left out of the moment group and removed from
+				// the shear count.
 				if(dfCurrentDist > dfHalfHeight || Utils.Equals(dfCurrentDist, dfHalfHeight))
 				{
 					dfWeightCenter1 = dfPrevWeightCenter1;
 					nNumberOfMomentCapableBolts = i + 1;
-					if(!Utils.Equals(dfCurrentDist, dfWeightCenter1))
+					if(!Utils.Equals(dfCurrentDist, dfHalfHeight))
 						break;
 
 					bRowOnMiddle = true;
@@ -2262,7 +2262,7 @@ namespace NAJointDesign
 			if(bRowOnMiddle)
 				nNumberOfShearCapableBolts = nNumberOfShearCapableBolts - 1;
 
-			for(i = nRowNumber-2; i >= nNumberOfShearCapableBolts; i--)
+			for(i = nRowNumber-2; i >= nRowNumber-nNumberOfShearCapableBolts; i--)
 			{
 				dfWeightCenter2 += dfTemp[i] + dfCurrentDist;
 				dfCurrentDist += dfTemp[i];

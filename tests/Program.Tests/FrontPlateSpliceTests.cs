@@ -37,6 +37,9 @@ namespace Program.Tests
             // 40 kN m over 399 - 8.8 / 2 mm plus 20 kN / 2; 0.9 x 400 x 170 x 28^2 / (4 x 120) on the plate.
             Assert.Contains("111.368 kN &lt;= 99.96 kN  FAILED", text);
             Assert.Contains("Welds of the end plate on the flanges", text);
+            // Five rows: the two top rows take the moment, the mid-depth row neither part, the two
+            // bottom rows the shear: 8 bolts of 116.96 kN, 379 mm between the groups' centres.
+            Assert.Contains("80 kN &lt;= 701.769 kN  OK", text);
         }
 
         [Fact]
