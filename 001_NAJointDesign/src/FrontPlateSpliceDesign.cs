@@ -2551,10 +2551,10 @@ namespace NAJointDesign
 
 			bool b = false;
 			// With automatic values, V is the smaller of the two beams' shears, and M comes from
-			// the beam that gave that smaller shear. P is not set in this branch and keeps its
-			// previous value.
+			// the beam that gave that smaller shear. P is zero.
 			if(1 == dwImportDataSource)
 			{
+				m_dfP = 0.0;
 				if(m_nDefaultUniformLoad == 0)
 				{
 					m_dfV = Math.Min(m_dfVR, dfVR); 

@@ -43,6 +43,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AutomaticValuesTakeNoAxialForceFromAnEarlierManualCheck()
+        {
+            var model = HostApi.ModelFile.Load(TestHost.Model("frontplatesplice-heavy.xml"));
+            var module = new NAJointDesign.FrontPlateSpliceDesign { Joint = model.StressJoint };
+            module.CheckJoint();
+            Assert.Contains("Axial load", File.ReadAllText(Report("frontplatesplice-heavy", ".txt")));
+            model.StressJoint.ModuleSettings["AutomaticValues"] = 1;
+            module.CheckJoint();
+            Assert.DoesNotContain("Axial load", File.ReadAllText(Report("frontplatesplice-heavy", ".txt")));
+        }
+
+        [Fact]
         public void PresizeStepsUpBoltsPlateAndWeldsAndWritesThemBack()
         {
             var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "presize", TestHost.Model("frontplatesplice-heavy.xml"));
