@@ -7,7 +7,7 @@ namespace NAJointDesign
     /// lines: its length against half the beam's depth, shear yielding, shear rupture through the
     /// holes and block shear of the plate (AISC J4.2, J4.3, Manual Part 10). In the column
     /// situation it carries the flange force across to the bolts beyond the flange: bending of the
-    /// plate over its bending length (Manual Part 9, without prying) and its shear yielding.
+    /// plate between the bolt rows either side of the flange and its shear yielding.
     /// </summary>
     public partial class EndPlateStrengthCheck : LimitStateCheck
     {
@@ -31,7 +31,7 @@ namespace NAJointDesign
 
         /// <summary>The plate carries a flange force to bolt rows beyond the flange.</summary>
         public bool ColumnSituation { get; set; }
-        /// <summary>From the flange's face to the bolt row the flange force bends the plate to (mm).</summary>
+        /// <summary>The span (mm) between the bolt rows either side of the flange that the flange force bends the plate over.</summary>
         public double PlateBendingLength { get; set; }
 
         public CheckState Check(double F)
@@ -70,10 +70,11 @@ namespace NAJointDesign
         {
             CheckState bRes = CheckState.kOK;
             double t = m_dfThickness, Fy = m_Material.Fy, Fu = m_Material.Fu, b = m_dfWidth;
-            // The plate as a T-stub's flange: the flange force over the bolt row's tributary width b
-            // bends it over the length from the flange to the bolts.
-            double Rn = Fu * b * t * t / (4 * PlateBendingLength);
-            bRes |= LimitState("JCheck_PlateFlexure", Pfl, Rn, 0.9, 1.67, Fu, b, t, PlateBendingLength, Rn);
+            // The plate spans between the bolt rows either side of the flange, fixed at both, with
+            // the flange force in between: hinges at the rows and at the flange, P L / 4 = 2 Mp
+            // with Mp = Fy b t2 / 4.
+            double Rn = 2 * Fy * b * t * t / PlateBendingLength;
+            bRes |= LimitState("JCheck_PlateFlexure", Pfl, Rn, 0.9, 1.67, Fy, b, t, PlateBendingLength, Rn);
             double Agv = 2 * b * t;
             bRes |= LimitState("JCheck_PlateShearYielding", Pfl, 0.6 * Fy * Agv, 1.0, 1.5, Fy, Agv, 0.6 * Fy * Agv);
             return bRes;

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using AstDocReport;
 
 using AstSTEELAUTOMATIONLib;
 using ASTCONTROLSLib;
@@ -695,9 +696,9 @@ namespace NAJointDesign
 			#endregion
 
 			#region Distribute the welds on web, on flange or on top of the section
-            // I, U, T and C shapes get web and flange welds split by plate position. Any other
+            // I (W), U, T and C shapes get web and flange welds split by plate position. Any other
             // shape takes the whole outer section perimeter as web weld length.
-            if (strBeamType == "I" || strBeamType == "U" || strBeamType == "T" || strBeamType == "C")
+            if (strBeamType == "I" || strBeamType == "W" || strBeamType == "U" || strBeamType == "T" || strBeamType == "C")
             {
                 if (dfDist2FirstLine < 0 || (dfDist2FirstLine > 0 && dfDist2FirstLine < dfTF))
                 {
@@ -1073,7 +1074,7 @@ namespace NAJointDesign
             double dfM = 0;
             double dfV = 0;
             Utils.computeTheEfforts(m_joint.GetJointNSAModuleLoadingCases(this),
-                m_joint.UseDetailedTorsors, ref dfP, ref dfM, ref dfV, 1);
+                m_joint.UseDetailedTorsors, ref dfM, ref dfP, ref dfV, 1);
 
             int nValuesTaken = 1;
             nValuesTaken = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "AutomaticValues", nValuesTaken);
@@ -1853,12 +1854,12 @@ namespace NAJointDesign
             if (m_NAStandard == NAStandard.LRFD)
             {
                 double dfTemp = 0.75;
-                dfMinWeldThickness = dfMinWeldThickness / (dfTemp * nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(45) * (double)m_dfWeldLengthOnWeb);
+                dfMinWeldThickness = dfMinWeldThickness / (dfTemp * nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb);
             }
             else
             {
                 double dfTemp = 2.0;
-                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(45) * (double)m_dfWeldLengthOnWeb / dfTemp);
+                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb / dfTemp);
             }
             // The estimate only raises the given sizes; it never lowers them.
             if (dfWeldThickness < dfMinWeldThickness)
@@ -1979,12 +1980,12 @@ namespace NAJointDesign
             if (m_NAStandard == NAStandard.LRFD)
             {
                 double dfTemp = 0.75;
-                dfMinWeldThickness = dfMinWeldThickness / (dfTemp * nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(45) * (double)m_dfWeldLengthOnWeb);
+                dfMinWeldThickness = dfMinWeldThickness / (dfTemp * nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb);
             }
             else
             {
                 double dfTemp = 2.0;
-                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(45) * (double)m_dfWeldLengthOnWeb / dfTemp);
+                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb / dfTemp);
             }
             if (dfWeldThickness < dfMinWeldThickness)
                 dfWeldThickness = dfMinWeldThickness;
@@ -3338,9 +3339,9 @@ namespace NAJointDesign
 
             vMiddle = vNormal.CrossProduct(vTopDirection);
             plateCoordSys.Origin = beamCSEndBeam.Origin;
-            plateCoordSys.XAxis = vTopDirection;
-            plateCoordSys.YAxis = vMiddle;
-            plateCoordSys.ZAxis = vNormal;
+            plateCoordSys.XAxis = (Vector3d)vTopDirection;
+            plateCoordSys.YAxis = (Vector3d)vMiddle;
+            plateCoordSys.ZAxis = (Vector3d)vNormal;
 
 
 

@@ -26,5 +26,26 @@ namespace NAJointDesign
             nPairsOfBolts = Convert.ToInt32(row["PairsOfBolts"]);
             dfIntermedDist = Convert.ToDouble(row["IntermedDist"]);
         }
+
+        /// <summary>Of the two points, the one farther along the direction.</summary>
+        public static void getHighestPt(IPoint3d a, IPoint3d b, IVector3d direction, out IPoint3d highest)
+        {
+            highest = Geom.Dot(Geom.Between(a, b), direction) > 0 ? b : a;
+        }
+
+        /// <summary>
+        /// How far the end plate's top edge lies below the secondary beam's top (negative: it
+        /// stands above it), from the plate's vertical layout: with layout 0 the plate's top is
+        /// LayoutDist above the beam's top, with layout 3 the first bolt row is LayoutDist below
+        /// it and the plate's top the edge distance above that row; other layouts start at the top.
+        /// </summary>
+        public static void getDistPlFromUpperFl_SSEndPLate(StressModuleJoint joint, IStraightBeam main, IStraightBeam sec, ref double dfDist)
+        {
+            int nVertLayout = (int)getJointParameter(joint, "VertLayout", 0);
+            double dfLayoutDist = (double)getJointParameter(joint, "LayoutDist", -30.0);
+            double dfMinEdgeDist = roundValueUp(getDefaultDBL("C0_MinEdgeDistanceHoles") * getDefaultDBL("C401_Diameter"), 5.0);
+            double dfEdgeDistance = (double)getJointParameter(joint, "EdgeDistance", dfMinEdgeDist);
+            dfDist = nVertLayout == 0 ? -dfLayoutDist : nVertLayout == 3 ? dfLayoutDist - dfEdgeDistance : 0;
+        }
     }
 }

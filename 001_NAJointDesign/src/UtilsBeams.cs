@@ -184,9 +184,9 @@ namespace NAJointDesign
             var n = Geom.Vector(xs.x, xs.y, xs.z);
             double along = Geom.Dot(xs, xm);
             n = Geom.Unit(Geom.Vector(n.x - along * xm.x, n.y - along * xm.y, n.z - along * xm.z));
-            // Z axes run down the webs.
-            var up = Geom.Unit(Geom.Cross(n, xm));
-            if (Geom.Dot(up, mainCS.ZAxis) > 0) up.Multiply(-1);
+            // Z axes run down the webs: up is against the secondary's web direction, in the plane of the connection.
+            double across = Geom.Dot(zs, n);
+            var up = Geom.Unit(Geom.Vector(across * n.x - zs.x, across * n.y - zs.y, across * n.z - zs.z));
             // The force on the connection: P along the secondary axis, V down its web.
             var force = Geom.Vector(dfP * xs.x + dfV * zs.x, dfP * xs.y + dfV * zs.y, dfP * xs.z + dfV * zs.z);
             dfP_proj = Geom.Dot(force, n);

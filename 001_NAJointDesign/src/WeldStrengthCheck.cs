@@ -47,16 +47,19 @@ namespace NAJointDesign
                 bRes |= Condition("JCheck_WeldMaxSize", m_dfSize, t < 6 ? t : t - 2);
 
             double throat = m_dfSize * Math.Cos(Math.PI / 4);
-            double Rn = 0.6 * m_dfFEXX * (throat * m_dfLength + AdditionalThroatLength) * m_nWeldLayout * DirectionalStrengthFactor;
-            bRes |= LimitState("JCheck_WeldStrength", R, Rn, 0.75, 2.0, m_dfFEXX, throat, m_dfLength, Rn);
+            // A second weld of another size counts as the length of this size with its throat area.
+            double length = m_dfLength + AdditionalThroatLength / throat;
+            double Rn = 0.6 * m_dfFEXX * throat * length * m_nWeldLayout * DirectionalStrengthFactor;
+            bRes |= LimitState("JCheck_WeldStrength", R, Rn, 0.75, 2.0, m_dfFEXX, throat, length, Rn);
 
             // Each object's rupture along the weld; one web carrying two objects' welds counts once for both.
             for (int i = 0; i < (StrengthCheck1Obj ? 1 : m_dfThicknesses.Length); i++)
             {
-                double Rbase = 0.6 * m_dfFus[i] * m_dfThicknesses[i] * (m_dfLength + WeldLengthAdditional) * m_nWeldLayout;
+                length = m_dfLength + WeldLengthAdditional;
+                double Rbase = 0.6 * m_dfFus[i] * m_dfThicknesses[i] * length * m_nWeldLayout;
                 if (m_bWebWeld && i == 1)
                     Rbase /= NumberOfIdenticalConnObjs;
-                bRes |= LimitState(i == 0 ? "JCheck_WeldBaseMetalObject" : "JCheck_WeldBaseMetalBeam", R, Rbase, 0.75, 2.0, m_dfFus[i], m_dfThicknesses[i], m_dfLength, Rbase);
+                bRes |= LimitState(i == 0 ? "JCheck_WeldBaseMetalObject" : "JCheck_WeldBaseMetalBeam", R, Rbase, 0.75, 2.0, m_dfFus[i], m_dfThicknesses[i], length, Rbase);
             }
             return bRes;
         }

@@ -37,6 +37,7 @@ namespace HostExample
             switch (className)
             {
                 case "ClipAngleDesign": return new NAJointDesign.ClipAngleDesign();
+                case "SingleSideEndPlateDesign": return new NAJointDesign.SingleSideEndPlateDesign();
             }
             throw new ArgumentException("unknown joint-design module " + className);
         }

@@ -211,20 +211,20 @@ namespace AstSTEELAUTOMATIONLib
     /// <summary>A coordinate system whose members give fresh copies, as the host's do.</summary>
     public partial interface ICS3d
     {
-        Point3d Origin { get; }
-        Vector3d XAxis { get; }
-        Vector3d YAxis { get; }
-        Vector3d ZAxis { get; }
+        Point3d Origin { get; set; }
+        Vector3d XAxis { get; set; }
+        Vector3d YAxis { get; set; }
+        Vector3d ZAxis { get; set; }
     }
-    public class CS3dClass : ICS3d
+    public partial class CS3dClass : ICS3d
     {
-        readonly DSCGEOMCOMLib.Point3d origin;
-        readonly DSCGEOMCOMLib.Vector3d x, y, z;
+        DSCGEOMCOMLib.Point3d origin;
+        DSCGEOMCOMLib.Vector3d x, y, z;
         public CS3dClass(DSCGEOMCOMLib.Point3d Origin, DSCGEOMCOMLib.Vector3d X, DSCGEOMCOMLib.Vector3d Y, DSCGEOMCOMLib.Vector3d Z) { origin = Origin; x = X; y = Y; z = Z; }
-        public Point3d Origin { get { return (Point3d)DSCGEOMCOMLib.Geom.Copy(origin); } }
-        public Vector3d XAxis { get { return (Vector3d)DSCGEOMCOMLib.Geom.Unit(x); } }
-        public Vector3d YAxis { get { return (Vector3d)DSCGEOMCOMLib.Geom.Unit(y); } }
-        public Vector3d ZAxis { get { return (Vector3d)DSCGEOMCOMLib.Geom.Unit(z); } }
+        public Point3d Origin { get { return (Point3d)DSCGEOMCOMLib.Geom.Copy(origin); } set { origin = DSCGEOMCOMLib.Geom.Copy(value); } }
+        public Vector3d XAxis { get { return (Vector3d)DSCGEOMCOMLib.Geom.Unit(x); } set { x = DSCGEOMCOMLib.Geom.Unit(value); } }
+        public Vector3d YAxis { get { return (Vector3d)DSCGEOMCOMLib.Geom.Unit(y); } set { y = DSCGEOMCOMLib.Geom.Unit(value); } }
+        public Vector3d ZAxis { get { return (Vector3d)DSCGEOMCOMLib.Geom.Unit(z); } set { z = DSCGEOMCOMLib.Geom.Unit(value); } }
     }
 
     public partial interface IPlane { }
@@ -268,7 +268,7 @@ namespace AstSTEELAUTOMATIONLib
         ICS3d PhysicalCSEnd { get; }
         IProfType getProfType();
         IFeatures getFeatures();
-        object getAstModeler(eBodyContext Context);
+        IAstModeler getAstModeler(eBodyContext Context);
         void getRefAxisWCS(eProfRefAxis Axis, ref Point3d Point, ref Vector3d Direction);
         void getCutOuterCS(bool Outer, IBeam Other, ref ICS3d FirstCS, ref ICS3d SecondCS, ref eBeamEnd FirstEnd, ref eBeamEnd SecondEnd, bool Physical);
     }
@@ -309,13 +309,13 @@ namespace AstSTEELAUTOMATIONLib
             Direction = (Vector3d)LocalX;
         }
 
-        /// <summary>Gives the end of this beam nearer the other beam's axis and a system on it, for both outputs.</summary>
+        /// <summary>Gives the end of this beam nearer the other beam's axis and the system of its cut face, for both outputs.</summary>
         public void getCutOuterCS(bool Outer, IBeam Other, ref ICS3d FirstCS, ref ICS3d SecondCS, ref eBeamEnd FirstEnd, ref eBeamEnd SecondEnd, bool Physical)
         {
             var other = (StraightBeamClass)Other;
             bool atEnd = other.DistanceToAxis(End) < other.DistanceToAxis(Start);
             FirstEnd = SecondEnd = atEnd ? eBeamEnd.eBeamEnd_2 : eBeamEnd.eStart;
-            FirstCS = SecondCS = atEnd ? PhysicalCSEnd : PhysicalCSStart;
+            FirstCS = SecondCS = CutCS(atEnd);
         }
 
         public double DistanceToAxis(DSCGEOMCOMLib.Point3d p)

@@ -462,7 +462,7 @@ namespace AstSTEELAUTOMATIONLib
         Point3d this[int Index] { get; }
     }
 
-    public class Point3dArrayClass : List<Point3d>, IPoint3dArray { }
+    public partial class Point3dArrayClass : List<Point3d>, IPoint3dArray { }
 
     [ComImport, Guid("6A1E0009-0000-4000-8000-000000000009")]
     public interface IAstModeler
@@ -490,7 +490,7 @@ namespace AstSTEELAUTOMATIONLib
         public DSCGEOMCOMLib.Vector3d LocalZ { get { return DSCGEOMCOMLib.Geom.Cross(LocalX, LocalY); } }
         public double Length { get { return Start.DistanceTo(End); } }
 
-        public object getAstModeler(eBodyContext Context) { return new BoxModeler(this); }
+        public IAstModeler getAstModeler(eBodyContext Context) { return new BoxModeler(this); }
     }
 
     /// <summary>Meets a line with a beam's box body (slab method); gives entry and exit points.</summary>

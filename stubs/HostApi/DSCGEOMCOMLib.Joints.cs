@@ -58,14 +58,14 @@ namespace DSCGEOMCOMLib
 
     /// <summary>A plane through a point with a normal.</summary>
     [ComImport, Guid("6A1D0006-0000-4000-8000-000000000006"), CoClass(typeof(planeClass))]
-    public interface plane : AstSTEELAUTOMATIONLib.IPlane
+    public partial interface plane : AstSTEELAUTOMATIONLib.IPlane
     {
         Point3d PointOnPlane { get; }
         Vector3d Normal { get; }
         void CreateFromPointAndNormal(Point3d Point, Vector3d Normal);
     }
 
-    public class planeClass : plane
+    public partial class planeClass : plane
     {
         public Point3d PointOnPlane { get; private set; }
         public Vector3d Normal { get; private set; }

@@ -120,7 +120,7 @@ namespace DSCGEOMCOMLib
         Vector3d ZAxis { get; }
     }
 
-    public class CS3dClass : CS3d
+    public partial class CS3dClass : CS3d
     {
         public Point3d Origin { get; set; } = Geom.Point(0, 0, 0);
         public Vector3d XAxis { get; set; } = Geom.Vector(1, 0, 0);

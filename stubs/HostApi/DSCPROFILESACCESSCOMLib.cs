@@ -24,7 +24,7 @@ namespace DSCPROFILESACCESSCOMLib
         double getGeometricalData(eProfCommonData Data);
     }
 
-    public class ProfTypeClass : ProfType, AstSTEELAUTOMATIONLib.IProfType
+    public partial class ProfTypeClass : ProfType, AstSTEELAUTOMATIONLib.IProfType
     {
         /// <summary>Name: height (or first leg), width (or second leg), web thickness, flange thickness, root radius.</summary>
         public static readonly Dictionary<string, double[]> Sections = new Dictionary<string, double[]>(StringComparer.OrdinalIgnoreCase)
