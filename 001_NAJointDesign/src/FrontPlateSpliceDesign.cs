@@ -2401,7 +2401,7 @@ namespace NAJointDesign
 				}
 			}
 
-			if(sType == "I" || sType == "U" || sType == "T" || sType == "C")
+			if(sType == "I" || sType == "W" || sType == "U" || sType == "T" || sType == "C")
 			{
 				if(dfType == 1)					
 				{

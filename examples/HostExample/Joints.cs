@@ -38,6 +38,7 @@ namespace HostExample
             {
                 case "ClipAngleDesign": return new NAJointDesign.ClipAngleDesign();
                 case "FrontPlateSpliceDesign": return new NAJointDesign.FrontPlateSpliceDesign();
+                case "SingleSideEndPlateDesign": return new NAJointDesign.SingleSideEndPlateDesign();
             }
             throw new ArgumentException("unknown joint-design module " + className);
         }

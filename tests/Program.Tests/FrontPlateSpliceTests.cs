@@ -32,11 +32,12 @@ namespace Program.Tests
         public void RowsBeyondTheBeamsDepthAreCheckedForTheFlangeForce()
         {
             var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "check", TestHost.Model("frontplatesplice-extended.xml"));
-            Assert.Contains("CheckJoint: eJointRejected", output);
+            Assert.Contains("CheckJoint: eJointAccepted", output);
             string text = File.ReadAllText(Report("frontplatesplice-extended", ".html"));
-            // 40 kN m over 399 - 8.8 / 2 mm plus 20 kN / 2; 0.9 x 400 x 170 x 28^2 / (4 x 120) on the plate.
-            Assert.Contains("111.368 kN &lt;= 99.96 kN  FAILED", text);
-            Assert.Contains("Welds of the end plate on the flanges", text);
+            // 40 kN m over 399 - 8.8 / 2 mm plus 20 kN / 2, on the plate spanning the 120 mm between
+            // the rows either side of the flange, and on the flange welds, 2 x 140 - 6.4 + 2 x 8.8 mm long.
+            Assert.Contains("111.368 kN &lt;= 496.201 kN  OK", text);
+            Assert.Contains("111.368 kN &lt;= 402.484 kN  OK", text);
             // Five rows: the two top rows take the moment, the mid-depth row neither part, the two
             // bottom rows the shear: 8 bolts of 116.96 kN, 379 mm between the groups' centres.
             Assert.Contains("80 kN &lt;= 701.769 kN  OK", text);
@@ -62,8 +63,8 @@ namespace Program.Tests
             Assert.Contains("parameter NoLinesGr1 = 4", output);
             Assert.Contains("parameter BoltsDiameter = 30", output);
             Assert.Contains("parameter PlateThickness = 15\n", output);
-            // The weld starts from V / (0.75 x 0.6 FEXX cos 45° L) = 6.78 mm and takes one 1 mm step.
-            Assert.Contains("parameter WeldThickAtWeb = 7.77", output);
+            // The weld starts from V / (0.75 x 0.6 FEXX cos 45° L), L = 2 (429 - 2 x 8.8) mm on the web.
+            Assert.Contains("parameter WeldThickAtWeb = 11.07", output);
         }
 
         [Fact]
