@@ -439,7 +439,7 @@ namespace NAJointDesign
 
   
 			// Check returns 0 on success. Any other value is a failure.
-			if(BoltCheck.Check(m_dfV) == 0)
+			if(BoltCheck.Check(m_dfV, 0, 0, 0) == 0)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -802,7 +802,7 @@ namespace NAJointDesign
 				BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
 				
 				//Shear force presize
-				hr = (BoltCheck.Check(dfV) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = (BoltCheck.Check(dfV, 0, 0, 0) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 
 				if(dfP > 0.0 && !Utils.Equals(dfP, 0.0))
 				{
@@ -861,7 +861,7 @@ namespace NAJointDesign
 					BoltCheck.OnlyShearForceExists = true;
 
 				BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
-				hr = (BoltCheck.Check(dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+				hr = (BoltCheck.Check(dfV, 0, 0, 0) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 				
 				if(dfP > 0.0 && !Utils.Equals(dfP, 0.0))
 				{
@@ -1058,13 +1058,13 @@ namespace NAJointDesign
 			{
 				phyW = 0.75;
 				teta = 45.0;
-				dfWw1Min = dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta)*dfWeldLengthOnWeb); //l415(49) page 3-68
+				dfWw1Min = dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta*Math.PI/180.0)*dfWeldLengthOnWeb); //l415(49) page 3-68
 			}
 			else
 			{
 				double OmegaW = 2.0;
 				teta = 45.0;
-				dfWw1Min = dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
+				dfWw1Min = dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(teta*Math.PI/180.0)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
 			}
 
 			// Both web and flange start sizes are raised to the same minimum. Sizes already above
@@ -1742,12 +1742,12 @@ namespace NAJointDesign
 			if(m_NAStandard == NAStandard.LRFD)
 			{
 				phyW = 0.75;
-				dfWw1Min = m_dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(45.0)*dfWeldLengthOnWeb); //l415(49) page 3-68
+				dfWw1Min = m_dfV/(phyW*nPlateNumber*0.6*m_dfFEXX*Math.Cos(Math.PI/4)*dfWeldLengthOnWeb); //l415(49) page 3-68
 			}
 			else
 			{
 				double OmegaW = 2.0;
-				dfWw1Min = m_dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(45.0)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
+				dfWw1Min = m_dfV/(nPlateNumber*0.6*m_dfFEXX*Math.Cos(Math.PI/4)*dfWeldLengthOnWeb/OmegaW); //l415(32) page 3-62
 			}
 
 			if(dfWeldThicknessAtWeb < dfWw1Min)
@@ -2239,13 +2239,13 @@ namespace NAJointDesign
 				dfWeightCenter1 += dfTemp[i] + dfCurrentDist;
 				dfCurrentDist += dfTemp[i];
 				// Rows are added to the moment group up to the first row at or beyond that
-				// average. A row exactly on it is counted in the moment group and removed from the
-				// shear count.
+				// average. A row exactly on it is left out of the moment group and removed from
+				// the shear count.
 				if(dfCurrentDist > dfHalfHeight || Utils.Equals(dfCurrentDist, dfHalfHeight))
 				{
 					dfWeightCenter1 = dfPrevWeightCenter1;
 					nNumberOfMomentCapableBolts = i + 1;
-					if(!Utils.Equals(dfCurrentDist, dfWeightCenter1))
+					if(!Utils.Equals(dfCurrentDist, dfHalfHeight))
 						break;
 
 					bRowOnMiddle = true;
@@ -2262,7 +2262,7 @@ namespace NAJointDesign
 			if(bRowOnMiddle)
 				nNumberOfShearCapableBolts = nNumberOfShearCapableBolts - 1;
 
-			for(i = nRowNumber-2; i >= nNumberOfShearCapableBolts; i--)
+			for(i = nRowNumber-2; i >= nRowNumber-nNumberOfShearCapableBolts; i--)
 			{
 				dfWeightCenter2 += dfTemp[i] + dfCurrentDist;
 				dfCurrentDist += dfTemp[i];
@@ -2365,7 +2365,7 @@ namespace NAJointDesign
 			double dfProfileWebHeight = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
 			double dfProfileWebWidth = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_WebThickness);
 
-			double dfType = (double)Utils.getJointParameter(m_joint, "PlateType", 0);			
+			double dfType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);			
 			double dfProjTop = (double)Utils.getJointParameter(m_joint, "ProjTop", 15.0);
 			double dfProjBottom = (double)Utils.getJointParameter(m_joint, "ProjBottom", 15.0);
 			
@@ -2401,7 +2401,7 @@ namespace NAJointDesign
 				}
 			}
 
-			if(sType == "I" || sType == "U" || sType == "T" || sType == "C")
+			if(sType == "I" || sType == "W" || sType == "U" || sType == "T" || sType == "C")
 			{
 				if(dfType == 1)					
 				{
@@ -2551,10 +2551,10 @@ namespace NAJointDesign
 
 			bool b = false;
 			// With automatic values, V is the smaller of the two beams' shears, and M comes from
-			// the beam that gave that smaller shear. P is not set in this branch and keeps its
-			// previous value.
+			// the beam that gave that smaller shear. P is zero.
 			if(1 == dwImportDataSource)
 			{
+				m_dfP = 0.0;
 				if(m_nDefaultUniformLoad == 0)
 				{
 					m_dfV = Math.Min(m_dfVR, dfVR); 
@@ -2950,18 +2950,17 @@ namespace NAJointDesign
 		{
 			Report.Chapter[0].AddSection(Prompts.Instance["ConnectionCapacity_Title"]);
 			string s;
-			// Capacity lines are written only for positive values beyond tolerance, and they are
-			// flagged with fail status.
+			// Capacity lines are written only for positive values beyond tolerance, as plain lines.
 			if(Report.ConnectionCapacity.MaxP > 0.0 && !Utils.Equals(Report.ConnectionCapacity.MaxP, 0.0))
 			{
 				s = GenericString.Format(Prompts.Instance["ConnectionCapacity_MaxP"],Report.ConnectionCapacity.MaxP, Report.ConnectionCapacity.ChapterNameForMaxP);
-				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.eFail);
+				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.NoStatus);
 			}
 
 			if(Report.ConnectionCapacity.MaxV > 0.0 && !Utils.Equals(Report.ConnectionCapacity.MaxV, 0.0))
 			{
 				s = GenericString.Format(Prompts.Instance["ConnectionCapacity_MaxV"],Report.ConnectionCapacity.MaxV, Report.ConnectionCapacity.ChapterNameForMaxV);
-				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.eFail);
+				Report.Chapter[0].Section[Report.Chapter[0].Section.Length-1].AddParagraph(s, AstDocReport.ParagraphStatus.NoStatus);
 			}
 		}
 #endregion // [IMPLEMENTATION CODE]

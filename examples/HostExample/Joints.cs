@@ -39,6 +39,8 @@ namespace HostExample
                 case "ClipAngleDesign": return new NAJointDesign.ClipAngleDesign();
                 case "ClipAngleSkewedDesign": return new NAJointDesign.ClipAngleSkewedDesign();
                 case "SpliceJointDesign": return new NAJointDesign.SpliceJointDesign();
+                case "FrontPlateSpliceDesign": return new NAJointDesign.FrontPlateSpliceDesign();
+                case "SingleSideEndPlateDesign": return new NAJointDesign.SingleSideEndPlateDesign();
             }
             throw new ArgumentException("unknown joint-design module " + className);
         }

@@ -462,7 +462,7 @@ namespace AstSTEELAUTOMATIONLib
         Point3d this[int Index] { get; }
     }
 
-    public class Point3dArrayClass : List<Point3d>, IPoint3dArray { }
+    public partial class Point3dArrayClass : List<Point3d>, IPoint3dArray { }
 
     [ComImport, Guid("6A1E0009-0000-4000-8000-000000000009")]
     public interface IAstModeler
