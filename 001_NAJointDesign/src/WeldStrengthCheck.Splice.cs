@@ -4,10 +4,6 @@ namespace NAJointDesign
 {
     public partial class WeldStrengthCheck
     {
-        /// <summary>A further weld (length and size, mm) of the same connection, such as the inner plates' welds.</summary>
-        public double WeldLengthAdditional { get; set; }
-        public double WeldThicknessAdditional { get; set; }
-
         /// <summary>
         /// The weld group for the elastic method: the polar moment (mm4) of its outline drawn one
         /// unit wide (1 mm, or 1 in imperial), the load's eccentricity from the group's centroid

@@ -143,7 +143,6 @@ namespace AstSTEELAUTOMATIONLib
         ICS3d get_PhysicalCSAt(eBeamEnd End);
         /// <summary>The matrix taking a section drawn in the XY plane to the beam's start system.</summary>
         IMatrix3d getMatSysAsXY2Sys();
-        void getRefAxisWCS(eProfRefAxis Axis, ref IPoint3d Point, ref IVector3d Direction);
     }
 
     public partial class StraightBeamClass
@@ -162,14 +161,6 @@ namespace AstSTEELAUTOMATIONLib
         // The section's X runs along the system's Y (across), its Y up the web, against Z.
         public IMatrix3d getMatSysAsXY2Sys() { return new Matrix3dClass(Geom.Point(0, 0, 0), Geom.Vector(0, 1, 0), Geom.Vector(0, 0, -1), Geom.Vector(1, 0, 0)); }
 
-        public void getRefAxisWCS(eProfRefAxis Axis, ref IPoint3d Point, ref IVector3d Direction)
-        {
-            Point3d point = null;
-            Vector3d direction = null;
-            getRefAxisWCS(Axis, ref point, ref direction);
-            Point = point;
-            Direction = direction;
-        }
     }
 }
 
