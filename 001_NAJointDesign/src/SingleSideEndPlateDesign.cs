@@ -3067,8 +3067,9 @@ namespace NAJointDesign
 
             if (nPlateHeightBy == 2 || nPlateHeightBy == 3)
             {
+                int nMomentBolts = nNumberOfMomentCapableBolts;
                 nNumberOfMomentCapableBolts = nNumberOfShearCapableBolts;
-                nNumberOfShearCapableBolts = nNumberOfMomentCapableBolts;
+                nNumberOfShearCapableBolts = nMomentBolts;
             }
 
             dfMomentBoltsDistVector = dfMomentBoltsDistVector / nNoSumForMoment;
