@@ -932,7 +932,7 @@ namespace NAJointDesign
             IPoint3d refPointPlane = copeCS.Origin;
             // The section plane is moved 0.001 back along the beam from the cut, so the
             // intersections hit material just inside the cut and not its boundary.
-            secVector.Multiply(-0.001);
+            secVector.Multiply(0.001);
             refPointPlane.Add(secVector);
 
             //Create the projection planes
@@ -980,12 +980,12 @@ namespace NAJointDesign
                 Utils.SortPoints(ref intersectPointsFlange, topDirection);
 
                 // Cope depth is the offset between the first flange point and the first web point,
-                // projected on the beam Z plane. The last points give the bottom cope.
+                // projected on the plane across the beam (normal X). The last points give the bottom cope.
                 topDirection = intersectPointsFlange[0].Subtract(intersectwebWeb[0]);
-                topDirection.Project((IPlane)zProjPlane);
+                topDirection.Project((IPlane)xProjPlane);
                 m_dfTopCopeDepth = topDirection.Length;
                 topDirection = intersectPointsFlange[intersectPointsFlange.Count - 1].Subtract(intersectwebWeb[intersectwebWeb.Count - 1]);
-				topDirection.Project((IPlane)zProjPlane);
+				topDirection.Project((IPlane)xProjPlane);
 				m_dfBottomCopeDepth = topDirection.Length;
 			}
 
@@ -993,14 +993,14 @@ namespace NAJointDesign
 			if (intersectPointsFlange.Count > 0)
 			{
 				// Cope length is the distance along the cut normal from the flange corner to the
-				// web, projected on the beam X plane.
+				// web, projected on the plane along the beam (normal Z).
 				lineZOut.CreateFromVectorAndPoint((DSCGEOMCOMLib.Point3d)intersectPointsFlange[0], (DSCGEOMCOMLib.Vector3d)normal);
 				IPoint3dArray topPointsWeb = secBeamGenericModelWeb.intersectWithLine((ILine3d)lineZOut);
 				if(topPointsWeb.Count > 0)
 				{
 					Utils.SortPoints(ref topPointsWeb, normal);
 					topDirection = topPointsWeb[0].Subtract(intersectPointsFlange[0]);
-					topDirection.Project((IPlane)xProjPlane);
+					topDirection.Project((IPlane)zProjPlane);
 					m_dfTopCopeLength = topDirection.Length;
 				}
 
@@ -1010,7 +1010,7 @@ namespace NAJointDesign
 				{
 					Utils.SortPoints(ref bottomPointsWeb, normal);
 					topDirection = bottomPointsWeb[0].Subtract(intersectPointsFlange[intersectPointsFlange.Count - 1]);
-					topDirection.Project((IPlane)xProjPlane);
+					topDirection.Project((IPlane)zProjPlane);
 					m_dfBottomCopeLength = topDirection.Length;
 				}
 			}

@@ -41,6 +41,7 @@ namespace Program.Tests
             Assert.Contains("CheckJoint: eJointAccepted", output);
             string beam = File.ReadAllText(Report("endplate-beam", ".txt"));
             Assert.Contains("End plate  OK", beam);
+            Assert.Contains("Coped web of the secondary beam  OK", beam);
             Assert.DoesNotContain("Column under the flange force", beam);
             (code, output) = TestHost.Run("joint", "SingleSideEndPlateDesign", "check", TestHost.Model("endplate-beam-heavy.xml"));
             Assert.Contains("CheckJoint: eJointRejected", output);
