@@ -1,5 +1,6 @@
 // Host commands for the bill of materials (004): the host creates AsAccess, as its start does, and
-// calls the job asked for on a model extract, a report file or the databases given.
+// calls the job asked for on a model extract, a report file or the databases given; design calls
+// AsAccess.DesignBomAs and drives the template designer and its dialogs as their user does.
 using System;
 using System.IO;
 using System.Linq;
@@ -22,9 +23,11 @@ namespace HostExample
                 case "convert": return Convert();
                 case "verify": return Verify();
                 case "start": return StartCulture(args);
+                case "design": if (args.Length >= 7) return Design(args); break;
             }
             Console.WriteLine("usage: HostExample bom create <extract.xml> <templateKey> <operation> <outputPath>"
-                + " | bom preview <file.rdf> [step ...] | bom delete-data [<extract.xml> <templateKey> <outputPath>] | bom convert | bom verify | bom start [langId]");
+                + " | bom preview <file.rdf> [step ...] | bom delete-data [<extract.xml> <templateKey> <outputPath>] | bom convert | bom verify | bom start [langId]"
+                + " | bom design <templateKey> <location> <commCode> <extract.xml|none> <outputPath> [step ...]");
             return 2;
         }
 
@@ -121,7 +124,74 @@ namespace HostExample
             return driver;
         }
 
+        /// <summary>
+        /// bom design &lt;templateKey&gt; &lt;location&gt; &lt;commCode&gt; &lt;extract.xml|none&gt; &lt;outputPath&gt; [step ...]:
+        /// the host writes the extract as the project's model extract (none: the project has no
+        /// extract), calls AsAccess.DesignBomAs and prints what it returns; meanwhile the steps act on
+        /// the designer and its dialogs in turn, as the user's clicks do (see Step).
+        /// </summary>
+        static int Design(string[] args)
+        {
+            int nTemplateKey = int.Parse(args[2]);
+            eReportLocation location = (eReportLocation)int.Parse(args[3]);
+            int commCode = int.Parse(args[4]);
+            string strDirectory = Path.GetFullPath(args[6]);
+
+            Program.SetDataFolder("data");
+            DSCROOTSCOMLib.RootsDBConnectorClass.EnvironmentKey = ASBaseLibrary.RulesDbAccess.EnvironmentKey;
+            Microsoft.Win32.Registry.SetValue(ASBaseLibrary.RulesDbAccess.EnvironmentKey, "InstallationLangId", 1033);   // English
+            new DSCROOTSCOMLib.RootsDBConnectorClass().initAdvanceDBConnections();
+            string extracts = Path.Combine(strDirectory, ModelName, "Extracts");
+            Directory.CreateDirectory(extracts);
+            var connections = DSCROOTSCOMLib.RootsDBConnectorClass.Connections;
+            var projectConnection = connections["AstorProject"];
+            if (args[5] != "none")
+                File.Copy(args[5], Path.Combine(extracts, "DetailDwgExtract.xml"), true);
+            else
+            {
+                // A project without model extracts: its own copy of the project database, emptied.
+                string project = Path.Combine(strDirectory, ModelName, "AstorProject.db");
+                File.Copy(Path.Combine("data", "AstorProject.db"), project, true);
+                var connection = new System.Data.Odbc.OdbcConnection("DRIVER=SQLite3;Database=" + project);
+                connection.Open();
+                new System.Data.Odbc.OdbcCommand("DELETE FROM ModelExtracts", connection).ExecuteNonQuery();
+                connections["AstorProject"] = connection;
+            }
+
+            var steps = new System.Collections.Generic.Queue<string>(args.Skip(7));
+            // Each step runs posted, outside the timer: a step that opens a dialog returns when the dialog
+            // closes, and the next steps act on the dialog meanwhile.
+            Timer driver = new Timer { Interval = 300 };
+            driver.Tick += delegate
+            {
+                if (steps.Count == 0 || Application.OpenForms.Count == 0) return;
+                string step = steps.Dequeue();
+                Application.OpenForms[0].BeginInvoke((MethodInvoker)delegate
+                {
+                    try { Step(step); }
+                    catch (Exception ex) { Console.WriteLine("step " + step + ": " + ex.GetType().Name + ": " + ex.Message); }
+                });
+            };
+            driver.Start();
+            var access = new AsAccess("", true);
+            int result = access.DesignBomAs(nTemplateKey, location, -1, strDirectory, ModelName + ".dwg", ref commCode);
+            driver.Stop();
+            Console.WriteLine("DesignBomAs: " + result + ", commCode " + commCode
+                + (commCode >= 0 ? " (template " + commCode / 16 + ", location " + commCode % 16 + ")" : ""));
+            if (steps.Count > 0)
+                Console.WriteLine("steps not done: " + string.Join(" ", steps));
+            foreach (eReportLocation database in new[] { eReportLocation.kUser, eReportLocation.kProject })
+                foreach (BomDbKeyNamePair template in BomDbAccess.GetTemplatesList(database))
+                    Console.WriteLine("database " + database + ": template " + template.id + " " + template.Name);
+            if (connections["AstorProject"] != projectConnection)
+                connections["AstorProject"].Close();
+            connections["AstorProject"] = projectConnection;
+            return 0;
+        }
+
         static readonly System.Reflection.BindingFlags Members = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+
+        static T Field<T>(object owner, string name) { return (T)owner.GetType().GetField(name, Members).GetValue(owner); }
 
         static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
@@ -245,6 +315,167 @@ namespace HostExample
             Console.WriteLine("culture: '" + thread.CurrentCulture.Name + "', decimal separator '" + thread.CurrentCulture.NumberFormat.NumberDecimalSeparator + "', "
                 + (1234.5).ToString("N1"));
             return 0;
+        }
+
+        /// <summary>
+        /// One step on the forms open. On the designer: select &lt;location&gt;/&lt;key&gt; (a template of the
+        /// tree), node &lt;location&gt;[/&lt;category&gt;[/&lt;type&gt;]], tool &lt;Tag&gt; (a toolbar button), menu
+        /// &lt;field&gt; (a menu item), button &lt;field&gt;, pick &lt;name&gt;[+] (a section or control of the
+        /// layout, + adds it), context &lt;text&gt; (the layout's context menu), print, shot &lt;file.png&gt;.
+        /// On the dialog in front: text &lt;value&gt; and set &lt;n&gt; &lt;value&gt; (its text or number boxes),
+        /// choose &lt;item&gt; (in its list), check/uncheck &lt;item&gt;, press &lt;button text&gt;,
+        /// file &lt;path&gt; (a file dialog), answer Yes|No|OK|Cancel (a message box), close (printing what a
+        /// report viewer shows). A step is verb:value, e.g. select:0/1, tool:SaveTemplate, text:My list.
+        /// </summary>
+        static void Step(string step)
+        {
+            string verb = step.Split(':')[0], value = step.Substring(verb.Length).TrimStart(':');
+            Form[] forms = Application.OpenForms.Cast<Form>().ToArray();
+            frmDesignerForm designer = forms.OfType<frmDesignerForm>().FirstOrDefault();
+            Form dialog = forms.LastOrDefault(f => f.Visible && !(f is frmDesignerForm));
+            switch (verb)
+            {
+                case "select":
+                case "node":
+                    {
+                        TreeView tree = Field<TreeView>(designer, "ReportList");
+                        string[] path = value.Split('/');
+                        TreeNode node = tree.Nodes[int.Parse(path[0])];
+                        if (verb == "select")
+                            node = node.Nodes.Cast<TreeNode>().SelectMany(c => c.Nodes.Cast<TreeNode>()).SelectMany(t => t.Nodes.Cast<TreeNode>()).First(t => t.Name == path[1]);
+                        else
+                            for (int i = 1; i < path.Length; i++)
+                                node = node.Nodes[path[i]];
+                        tree.SelectedNode = node;
+                        break;
+                    }
+                case "tool":
+                    foreach (ToolBar bar in All(designer).OfType<ToolBar>())
+                        foreach (ToolBarButton button in bar.Buttons)
+                            if (value.Equals(button.Tag))
+                            {
+                                typeof(ToolBar).GetMethod("OnButtonClick", Members).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(button) });
+                                return;
+                            }
+                    throw new ArgumentException("no toolbar button " + value);
+                case "menu":
+                    object item = designer.GetType().GetField(value, Members).GetValue(designer);
+                    if (item is MenuItem) ((MenuItem)item).PerformClick(); else ((ToolStripItem)item).PerformClick();
+                    break;
+                case "button":
+                    Field<Button>(designer, value).PerformClick();
+                    break;
+                case "pick":
+                    if (!Field<DataDynamics.ActiveReports.Design.Designer>(designer, "ardMain").SelectItem(value.TrimEnd('+'), value.EndsWith("+")))
+                        throw new ArgumentException("no section or control " + value);
+                    break;
+                case "context":
+                    Field<DataDynamics.ActiveReports.Design.Designer>(designer, "ardMain").ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == value).PerformClick();
+                    break;
+                case "print":
+                    Print(designer);
+                    break;
+                case "shot":
+                    System.Diagnostics.Process.Start("import", "-window root " + value).WaitForExit();
+                    break;
+                case "text":
+                case "set":
+                    {
+                        int index = verb == "text" ? 0 : int.Parse(value.Split(' ')[0]);
+                        string text = verb == "text" ? value : value.Substring(value.IndexOf(' ') + 1);
+                        Control box = All(dialog).Where(c => c is TextBox || c is NumericUpDown).ElementAt(index);
+                        if (box is NumericUpDown) ((NumericUpDown)box).Value = decimal.Parse(text); else box.Text = text;
+                        break;
+                    }
+                case "choose":
+                    {
+                        // The first list of the dialog that holds the item.
+                        foreach (Control list in All(dialog).Where(c => c is ListControl || c is ListView))
+                        {
+                            if (list is ListView)
+                            {
+                                ListViewItem found = ((ListView)list).Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == value);
+                                if (found == null) continue;
+                                found.Selected = true;
+                                return;
+                            }
+                            var items = (list is ComboBox ? ((ComboBox)list).Items.Cast<object>() : ((ListBox)list).Items.Cast<object>()).ToList();
+                            int index = items.FindIndex(i => i.ToString() == value);
+                            if (index < 0) continue;
+                            if (list is ComboBox) ((ComboBox)list).SelectedIndex = index; else ((ListBox)list).SelectedIndex = index;
+                            return;
+                        }
+                        throw new ArgumentException("no list holds " + value);
+                    }
+                case "check":
+                case "uncheck":
+                    {
+                        Control list = All(dialog).First(c => c is CheckedListBox || c is TreeView);
+                        if (list is TreeView)
+                            Nodes(((TreeView)list).Nodes).First(n => n.Text == value).Checked = verb == "check";
+                        else
+                        {
+                            CheckedListBox box = (CheckedListBox)list;
+                            box.SetItemChecked(box.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == value), verb == "check");
+                        }
+                        break;
+                    }
+                case "press":
+                    All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == value).PerformClick();
+                    break;
+                case "file":
+                    // The file dialog's form: its file name box and its accept button.
+                    All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = value;
+                    All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
+                    break;
+                case "answer":
+                    {
+                        var text = dialog.GetType().GetField("msgbox_text", Members);
+                        Console.WriteLine("message: " + dialog.Text + ": " + (text == null ? "" : text.GetValue(dialog)) + " -> " + value);
+                        dialog.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), value);
+                        break;
+                    }
+                case "close":
+                    Console.WriteLine("closed: " + dialog.Text + (dialog is frmViewerForm ? ", " + ((frmViewerForm)dialog).GetReportDoc.Pages.Count + " page(s), "
+                        + string.Join(" ", ((frmViewerForm)dialog).GetReportDoc.Pages[0].Items.Select(i => i.Text).Where(t => !string.IsNullOrEmpty(t)).Take(12)) : ""));
+                    dialog.Close();
+                    break;
+                default:
+                    throw new ArgumentException("unknown step");
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode inner in Nodes(node.Nodes)) yield return inner;
+            }
+        }
+
+        /// <summary>The designer's title, its tree (the selected node marked) and the layout shown.</summary>
+        static void Print(frmDesignerForm designer)
+        {
+            Console.WriteLine("designer: " + designer.Text);
+            TreeView tree = Field<TreeView>(designer, "ReportList");
+            foreach (TreeNode node in Nodes(tree.Nodes))
+                Console.WriteLine(new string(' ', 2 * node.Level) + (node == tree.SelectedNode ? "* " : "- ") + node.Text + (node.Level == 3 ? " [" + node.Name + "]" : ""));
+            ListView list = Field<ListView>(designer, "listTemplates");
+            if (list.Visible)
+                foreach (ListViewItem item in list.Items)
+                    Console.WriteLine("list: " + string.Join(" | ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text)));
+            var ardMain = Field<DataDynamics.ActiveReports.Design.Designer>(designer, "ardMain");
+            if (!ardMain.Visible)
+                return;
+            Console.WriteLine("zoom " + ardMain.Zoom + ", paper width " + ardMain.Report.PageSettings.PaperWidth.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
+            foreach (DataDynamics.ActiveReports.Section section in ardMain.Report.Sections)
+            {
+                Console.WriteLine("section " + section.Name + (section is DataDynamics.ActiveReports.GroupHeader ? " by " + ((DataDynamics.ActiveReports.GroupHeader)section).DataField : ""));
+                foreach (DataDynamics.ActiveReports.ARControl control in section.Controls)
+                    Console.WriteLine("  " + control.Name + " " + (control is DataDynamics.ActiveReports.TextBox ? ((DataDynamics.ActiveReports.TextBox)control).Text + " = " + control.DataField : control is DataDynamics.ActiveReports.Label ? ((DataDynamics.ActiveReports.Label)control).Text : control.GetType().Name)
+                        + string.Format(System.Globalization.CultureInfo.InvariantCulture, " at {0:0.###},{1:0.###} size {2:0.###}x{3:0.###}", control.Left, control.Top, control.Width, control.Height));
+            }
         }
 
         /// <summary>Prints and closes each message box that is open (caption and text).</summary>
