@@ -6,6 +6,8 @@ using DSCROOTSCOMLib;
 using System.Windows.Forms;
 using AstDocReport;
 using System.Resources;
+using eProfCommonData = AstSTEELAUTOMATIONLib.eProfCommonData;
+using Vector3d = AstSTEELAUTOMATIONLib.Vector3d;
 
 namespace NAJointDesign
 {
@@ -765,7 +767,7 @@ namespace NAJointDesign
             h = beamProfile.getGeometricalData(eProfCommonData.eProfH);
             b = beamProfile.getGeometricalData(eProfCommonData.eProfB);
             t = beamProfile.getGeometricalData(eProfCommonData.eProfTF);
-            r = beamProfile.getGeometricalData(eProfCommonData.eProfTW);
+            r = beamProfile.getGeometricalData(eProfCommonData.eProfH);
             
             string sBeamType = Utils.getBeamType(beam);
             // The angle is measured from the perpendicular. Thicknesses seen in the sloped cut are
@@ -1282,7 +1284,7 @@ namespace NAJointDesign
             eJointStatus status = eJointStatus.eJntStatusNoProcessing;
             
             double dWeldThicknessWeb  = (double)Utils.getJointParameter(m_joint, "WeldThicknessEndPlateWeb", m_dfDefaultWeldThickness);
-            double dWeldThicknessFlange   = (double)Utils.getJointParameter(m_joint, "WeldThicknessEndPlateFlange", m_dfDefaultWeldThickness);
+            double dWeldThicknessFlange   = (double)Utils.getJointParameter(m_joint, "WeldThicknessEndPlateFlangeTop", m_dfDefaultWeldThickness);
 
             int nWeldNumberOfPasses = 1;
             double[] dfElementThickness = new double[2];
@@ -1452,7 +1454,7 @@ namespace NAJointDesign
         private void checkSecondaryBeamProfile(JointDesignReport Report)
         {
             double dfProfileWidth = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfB);
-            double dfWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfTW);
+            double dfWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfTF);
             ProfileStrengthCheck ProfileCheck = new ProfileStrengthCheck(new UnitsManager(m_joint.Units), Report, dfProfileWidth, dfWebThickness);
             ProfileCheck.Check();
         }

@@ -41,6 +41,7 @@ namespace HostExample
                 case "SpliceJointDesign": return new NAJointDesign.SpliceJointDesign();
                 case "FrontPlateSpliceDesign": return new NAJointDesign.FrontPlateSpliceDesign();
                 case "SingleSideEndPlateDesign": return new NAJointDesign.SingleSideEndPlateDesign();
+                case "GableWallEPDesign": return new NAJointDesign.GableWallEPDesign();
             }
             throw new ArgumentException("unknown joint-design module " + className);
         }

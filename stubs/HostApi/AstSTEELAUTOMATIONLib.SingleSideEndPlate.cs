@@ -31,7 +31,7 @@ namespace AstSTEELAUTOMATIONLib
 
     public partial interface IVector3d
     {
-        bool IsParallelWith(IVector3d Other);
+        bool IsParallelWith(DSCGEOMCOMLib.Vector3d Other);
         IVector3d CrossProduct(IVector3d Other);
     }
 
@@ -97,7 +97,7 @@ namespace AstSTEELAUTOMATIONLib
         void TransformBy(IMatrix3d Matrix);
     }
 
-    public class AugPolygon3dClass : IAugPolygon3d
+    public partial class AugPolygon3dClass : IAugPolygon3d
     {
         public readonly List<DSCGEOMCOMLib.Point3d> Points = new List<DSCGEOMCOMLib.Point3d>();
 
@@ -186,7 +186,7 @@ namespace DSCGEOMCOMLib
 
     public partial class Vector3dClass
     {
-        public bool IsParallelWith(AstSTEELAUTOMATIONLib.IVector3d Other) { return IsParallelTo(Other, 1e-6); }
+        public bool IsParallelWith(Vector3d Other) { return IsParallelTo(Other, 1e-6); }
         public AstSTEELAUTOMATIONLib.IVector3d CrossProduct(AstSTEELAUTOMATIONLib.IVector3d Other) { return (AstSTEELAUTOMATIONLib.IVector3d)Geom.Cross(this, Other); }
     }
 
