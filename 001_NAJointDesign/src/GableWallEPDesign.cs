@@ -622,12 +622,12 @@ namespace NAJointDesign
             oCheckDirTmp.setFrom(oCheckDir);
             oCheckDirTmp.Project(shorteningPlane);
             oCheckDirTmp.Normalize();
-            oCheckDirTmp.Multiply(dDist1);
+            oCheckDirTmp.Multiply(-dDist1);
             boltBegPnt.Add(oCheckDirTmp);
 
             oCheckDirTmp.setFrom(oCheckDir);
             oCheckDirTmp.Normalize();
-            oCheckDirTmp.Multiply(dDist2);
+            oCheckDirTmp.Multiply(-dDist2);
             boltEndPnt.Add(oCheckDirTmp);
 
             boltBegPnt.Project(shorteningPlane, dir);
