@@ -77,7 +77,7 @@ namespace Program.Tests
             output = Design("1", "0", "0", Extract, "tool:ImportTemplates", "file:" + export, "choose:kProject", "press:OK", "button:button1");
             Assert.Contains("database kProject: template", output);
             Assert.Equal(xml, TemplateXml("AstorProject", name + " B"));
-            string key = output.Substring(output.IndexOf("database kProject: template ") + 28).Split(' ')[0];
+            string key = System.Text.RegularExpressions.Regex.Match(output, "database kProject: template (\\d+) " + name + " B").Groups[1].Value;
             Design(key, "2", "0", Extract, "tool:DeleteTemplate", "answer:Yes", "button:button1");
             Assert.Null(TemplateXml("AstorProject", name + " B"));
         }
