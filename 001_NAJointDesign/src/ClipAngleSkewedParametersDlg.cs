@@ -1,85 +1,15 @@
-using System;
-using System.Windows.Forms;
-using AstSTEELAUTOMATIONLib;
-
 namespace NAJointDesign
 {
-    /// <summary>
-    /// The skewed clip angle's situation dialog: the bolts, angles and welds presizing starts from.
-    /// OK writes them as the situation values the module takes over; read-only shows them only.
-    /// </summary>
-    public partial class ClipAngleSkewedParametersDlg : Form
+    /// <summary>The skewed clip angle's situation dialog: the bolts, angles and welds presizing starts from.</summary>
+    public class ClipAngleSkewedParametersDlg : SituationDlg
     {
-        private INodeStressAppModule m_Module;
-        private TableLayoutPanel m_Table;
-        private TextBox m_BoltsStandard, m_BoltsMaterial, m_BoltsSet, m_BoltsDiameter, m_CutBack;
-        private ComboBox m_NoAngles, m_WeldedAt, m_BoltsStagger;
-        private Button m_OK, m_Cancel;
-
-        public ClipAngleSkewedParametersDlg()
+        public ClipAngleSkewedParametersDlg() : base("Skewed clip angle situation", 350)
         {
-            InitializeComponent();
-        }
-
-        private void InitializeComponent()
-        {
-            m_Table = DialogRows.Table();
-            m_BoltsStandard = DialogRows.Add(m_Table, "Bolt standard", new TextBox());
-            m_BoltsMaterial = DialogRows.Add(m_Table, "Bolt material", new TextBox());
-            m_BoltsSet = DialogRows.Add(m_Table, "Bolt set", new TextBox());
-            m_BoltsDiameter = DialogRows.Add(m_Table, "Bolt diameter (mm)", new TextBox());
-            m_NoAngles = DialogRows.Add(m_Table, "Angles", DialogRows.Choices("Two", "Left side only", "Right side only"));
-            m_WeldedAt = DialogRows.Add(m_Table, "Welded", DialogRows.Choices("Bolted to both", "Welded to main", "Welded to secondary", "Welded to both"));
-            m_BoltsStagger = DialogRows.Add(m_Table, "Stagger", DialogRows.Choices("None", "Main down", "Secondary down", "One row less on main", "One row less on secondary"));
-            m_CutBack = DialogRows.Add(m_Table, "Cut back (mm)", new TextBox());
-            m_OK = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            m_Cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            m_Table.Controls.Add(m_OK);
-            m_Table.Controls.Add(m_Cancel);
-            m_OK.Click += OnOK;
-            Controls.Add(m_Table);
-            AcceptButton = m_OK;
-            CancelButton = m_Cancel;
-            ClientSize = new System.Drawing.Size(460, 350);
-            Text = "Skewed clip angle situation";
-            StartPosition = FormStartPosition.CenterScreen;
-        }
-
-        public void setJoint(INodeStressAppModule module, bool bReadOnly)
-        {
-            m_Module = module;
-            m_BoltsStandard.Text = Value("BoltsStandard", Utils.getDefaultSTR("C401_Norm"));
-            m_BoltsMaterial.Text = Value("BoltsMaterial", Utils.getDefaultSTR("C401_Material"));
-            m_BoltsSet.Text = Value("BoltsSet", Utils.getDefaultSTR("C401_Garnitur"));
-            m_BoltsDiameter.Text = DialogRows.Text(Value("BoltsDiameter", Utils.getDefaultDBL("C401_Diameter")));
-            m_NoAngles.SelectedIndex = Value("NoAngles", 0);
-            m_WeldedAt.SelectedIndex = Value("WeldedAt", 0);
-            m_BoltsStagger.SelectedIndex = Value("BoltsStagger", 0);
-            m_CutBack.Text = DialogRows.Text(Value("CutBack", Utils.getUnitDependentValue(module.Joint, 10.0, 12.7)));
-            foreach (Control control in m_Table.Controls)
-                if (control is TextBox || control is ComboBox)
-                    control.Enabled = !bReadOnly;
-            m_OK.Enabled = !bReadOnly;
-        }
-
-        /// <summary>The situation value, else the joint's parameter, else the default.</summary>
-        private T Value<T>(string name, T defaultValue)
-        {
-            object situation = m_Module.Joint.GetSituationParam(name);
-            return situation != null ? (T)Convert.ChangeType(situation, typeof(T)) : (T)Utils.getJointParameter(m_Module.Joint, name, defaultValue);
-        }
-
-        private void OnOK(object sender, EventArgs e)
-        {
-            StressModuleJoint joint = m_Module.Joint;
-            joint.SetSituationParam(m_BoltsStandard.Text, "BoltsStandard");
-            joint.SetSituationParam(m_BoltsMaterial.Text, "BoltsMaterial");
-            joint.SetSituationParam(m_BoltsSet.Text, "BoltsSet");
-            joint.SetSituationParam(DialogRows.Number(m_BoltsDiameter.Text, 0), "BoltsDiameter");
-            joint.SetSituationParam(m_NoAngles.SelectedIndex, "NoAngles");
-            joint.SetSituationParam(m_WeldedAt.SelectedIndex, "WeldedAt");
-            joint.SetSituationParam(m_BoltsStagger.SelectedIndex, "BoltsStagger");
-            joint.SetSituationParam(DialogRows.Number(m_CutBack.Text, 0), "CutBack");
+            BoltFields(BoltNames, BoltLabels);
+            ChoiceField("NoAngles", "Angles", 0, "Two", "Left side only", "Right side only");
+            ChoiceField("WeldedAt", "Welded", 0, "Bolted to both", "Welded to main", "Welded to secondary", "Welded to both");
+            ChoiceField("BoltsStagger", "Stagger", 0, "None", "Main down", "Secondary down", "One row less on main", "One row less on secondary");
+            NumberField("CutBack", "Cut back (mm)", joint => Utils.getUnitDependentValue(joint, 10.0, 12.7));
         }
     }
 }

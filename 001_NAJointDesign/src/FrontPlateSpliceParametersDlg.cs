@@ -1,72 +1,11 @@
-using System;
-using System.Windows.Forms;
-using AstSTEELAUTOMATIONLib;
-
 namespace NAJointDesign
 {
-    /// <summary>
-    /// The front-plate splice's situation dialog: the bolts presizing starts from. OK writes them
-    /// as the situation values the module takes over; read-only shows them only.
-    /// </summary>
-    public partial class FrontPlateSpliceParametersDlg : Form
+    /// <summary>The front-plate splice's situation dialog: the bolts presizing starts from.</summary>
+    public class FrontPlateSpliceParametersDlg : SituationDlg
     {
-        private INodeStressAppModule m_Module;
-        private TableLayoutPanel m_Table;
-        private TextBox m_BoltsStandard, m_BoltsMaterial, m_BoltsSet, m_BoltsDiameter;
-        private Button m_OK, m_Cancel;
-
-        public FrontPlateSpliceParametersDlg()
+        public FrontPlateSpliceParametersDlg() : base("Front plate splice situation", 200)
         {
-            InitializeComponent();
-        }
-
-        private void InitializeComponent()
-        {
-            m_Table = DialogRows.Table();
-            m_BoltsStandard = DialogRows.Add(m_Table, "Bolt standard", new TextBox());
-            m_BoltsMaterial = DialogRows.Add(m_Table, "Bolt material", new TextBox());
-            m_BoltsSet = DialogRows.Add(m_Table, "Bolt set", new TextBox());
-            m_BoltsDiameter = DialogRows.Add(m_Table, "Bolt diameter (mm)", new TextBox());
-            m_OK = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            m_Cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            m_Table.Controls.Add(m_OK);
-            m_Table.Controls.Add(m_Cancel);
-            m_OK.Click += OnOK;
-            Controls.Add(m_Table);
-            AcceptButton = m_OK;
-            CancelButton = m_Cancel;
-            ClientSize = new System.Drawing.Size(460, 200);
-            Text = "Front plate splice situation";
-            StartPosition = FormStartPosition.CenterScreen;
-        }
-
-        public void setJoint(INodeStressAppModule module, bool bReadOnly)
-        {
-            m_Module = module;
-            m_BoltsStandard.Text = Value("BoltsStandard", Utils.getDefaultSTR("C401_Norm"));
-            m_BoltsMaterial.Text = Value("BoltsMaterial", Utils.getDefaultSTR("C401_Material"));
-            m_BoltsSet.Text = Value("BoltsSet", Utils.getDefaultSTR("C401_Garnitur"));
-            m_BoltsDiameter.Text = DialogRows.Text(Value("BoltsDiameter", Utils.getDefaultDBL("C401_Diameter")));
-            foreach (Control control in m_Table.Controls)
-                if (control is TextBox)
-                    control.Enabled = !bReadOnly;
-            m_OK.Enabled = !bReadOnly;
-        }
-
-        /// <summary>The situation value, else the joint's parameter, else the default.</summary>
-        private T Value<T>(string name, T defaultValue)
-        {
-            object situation = m_Module.Joint.GetSituationParam(name);
-            return situation != null ? (T)Convert.ChangeType(situation, typeof(T)) : (T)Utils.getJointParameter(m_Module.Joint, name, defaultValue);
-        }
-
-        private void OnOK(object sender, EventArgs e)
-        {
-            StressModuleJoint joint = m_Module.Joint;
-            joint.SetSituationParam(m_BoltsStandard.Text, "BoltsStandard");
-            joint.SetSituationParam(m_BoltsMaterial.Text, "BoltsMaterial");
-            joint.SetSituationParam(m_BoltsSet.Text, "BoltsSet");
-            joint.SetSituationParam(DialogRows.Number(m_BoltsDiameter.Text, 0), "BoltsDiameter");
+            BoltFields(BoltNames, BoltLabels);
         }
     }
 }
