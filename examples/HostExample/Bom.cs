@@ -204,15 +204,14 @@ namespace HostExample
 
         /// <summary>
         /// One step, as the user's click: on the viewer click:&lt;toolbar item&gt; (toolStripButtonOpen,
-        /// toolStripButtonSave, toolStripExport), print (its title and pages), shot:&lt;file.png&gt;, close;
-        /// on the dialog in front file:&lt;path&gt; (a file dialog), choose:&lt;item&gt;, text:&lt;value&gt;,
-        /// press:&lt;button text&gt;. A click that opens a dialog is posted, so the next step finds it.
+        /// toolStripButtonSave, toolStripExport), print (its title and pages), close; the others
+        /// (shot, and those on the dialog in front) as Step takes them. A click that opens a dialog is
+        /// posted, so the next step finds it.
         /// </summary>
         static void ViewerStep(string step)
         {
             string verb = step.Split(':')[0], value = step.Substring(verb.Length).TrimStart(':');
             frmViewerForm viewer = Application.OpenForms.OfType<frmViewerForm>().First();
-            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f != viewer);
             switch (verb)
             {
                 case "click":
@@ -227,26 +226,9 @@ namespace HostExample
                     foreach (DataDynamics.ActiveReports.Document.Page page in viewer.GetReportDoc.Pages)
                         Console.WriteLine("page: " + string.Join(" ", page.Items.Select(i => i.Text).Where(t => !string.IsNullOrEmpty(t))));
                     break;
-                case "shot":
-                    System.Diagnostics.Process.Start("import", "-window root " + value).WaitForExit();
-                    break;
-                case "file":
-                    // The file dialog's form: its file name box and its accept button.
-                    All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = value;
-                    All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save").PerformClick();
-                    break;
-                case "choose":
-                    ComboBox list = All(dialog).OfType<ComboBox>().First();
-                    list.SelectedIndex = list.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == value);
-                    break;
-                case "text":
-                    All(dialog).OfType<TextBox>().First().Text = value;
-                    break;
-                case "press":
-                    All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == value).PerformClick();
-                    break;
                 default:
-                    throw new ArgumentException("unknown step");
+                    Step(step);
+                    break;
             }
         }
 
