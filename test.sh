@@ -18,12 +18,16 @@ fi
 
 dotnet build Program.sln -nologo -v q -clp:ErrorsOnly
 
-# Each part's databases: <part>/data/<name>.sql makes data/<name>.db.
-for sql in */data/*.sql; do
-  db="data/$(basename "$sql" .sql).db"
-  rm -f "$db"
-  sqlite3 "$db" < "$sql"
-done
+# Each part's databases: <part>/data/<name>.sql makes data/<name>.db; made again after the tests,
+# which convert, add and delete templates and reports in them.
+make_databases() {
+  for sql in */data/*.sql; do
+    db="data/$(basename "$sql" .sql).db"
+    rm -f "$db"
+    sqlite3 "$db" < "$sql"
+  done
+}
+make_databases
 
 display=99
 while [ -e "/tmp/.X${display}-lock" ]; do display=$((display + 1)); done
@@ -37,6 +41,7 @@ set +e
 mono "$runner" tests/Program.Tests/bin/Debug/net48/Program.Tests.dll -nologo -noshadow | tee /tmp/xunit-$$.log
 status=${PIPESTATUS[0]}
 set -e
+make_databases
 totals=$(grep -E "Total: [0-9]+" /tmp/xunit-$$.log | tail -1)
 rm -f /tmp/xunit-$$.log
 total=$(echo "$totals" | sed -E 's/.*Total: ([0-9]+).*/\1/')

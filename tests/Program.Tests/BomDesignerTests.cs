@@ -6,8 +6,20 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>The template designer through AsAccess.DesignBomAs, driven by bom design steps as its user drives it.</summary>
-    public class BomDesignerTests
+    public class BomDesignerTests : IDisposable
     {
+        // The host's registry values that the designer and these tests set, put back as each test found them.
+        static readonly string[] Settings = { "LastOpenTemplate", "XSLTPath", "DSCMode" };
+        readonly object[] saved = Array.ConvertAll(Settings, name => Microsoft.Win32.Registry.GetValue(AstBomReport.RegistryUtility.Key, name, null));
+
+        public void Dispose()
+        {
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\AstBomReport"))
+                for (int i = 0; i < Settings.Length; i++)
+                    if (saved[i] == null) key.DeleteValue(Settings[i], false);
+                    else key.SetValue(Settings[i], saved[i]);
+        }
+
         static readonly string Extract = Path.Combine(TestHost.Root, "examples", "bom", "extract.xml");
 
         static string Design(string key, string location, string commCode, string extract, params string[] steps)
