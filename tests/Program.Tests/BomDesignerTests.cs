@@ -14,7 +14,7 @@ namespace Program.Tests
 
         public void Dispose()
         {
-            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\AstBomReport"))
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(AstBomReport.RegistryUtility.Key.Substring("HKEY_CURRENT_USER\\".Length)))
                 for (int i = 0; i < Settings.Length; i++)
                     if (saved[i] == null) key.DeleteValue(Settings[i], false);
                     else key.SetValue(Settings[i], saved[i]);
