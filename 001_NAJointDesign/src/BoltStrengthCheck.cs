@@ -1226,20 +1226,28 @@ namespace NAJointDesign
             if (m_CheckStandard == NAStandard.kLRFD)
             {
                 // The shear stress is reduced by the tension interaction 1.3 * Fvn - Fvn * Fb /
-                // (Phi * Ft) and capped at Fvn. When the reduced value is zero or negative, Fvn is
-                // left unreduced rather than going to zero.
+                // (Phi * Ft) and capped at Fvn. When the reduced value is zero or negative, Fvn
+                // goes to zero.
                 if (1.3 * Fvn - Fvn * Fb / (Phi * Ft) > 0.0)
                 {
                     Fvn = Math.Min(1.3 * Fvn - Fvn * Fb / (Phi * Ft), Fvn);
+                }
+                else
+                {
+                    Fvn = 0.0;
                 }
             }
             else
             {
                 // This is the ASD form of the same interaction, with Omega taking the place of 1 /
-                // Phi. A non-positive result again leaves Fvn unchanged.
+                // Phi. A non-positive result again sets Fvn to zero.
                 if (1.3 * Fvn - Omega * Fvn * Fb / Ft > 0.0)
                 {
                     Fvn = Math.Min(1.3 * Fvn - Omega * Fvn * Fb / Ft, Fvn);
+                }
+                else
+                {
+                    Fvn = 0.0;
                 }
             }
             double fv = Fvn * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;

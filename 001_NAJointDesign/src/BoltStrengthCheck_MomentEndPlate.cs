@@ -108,10 +108,12 @@ namespace NAJointDesign
             {
 		        // Reduced shear strength of a bolt that also carries tension, 1.3*fv minus a term
 		        // growing with fubrhn, capped at fv. If the expression is not positive, fvrnv
-		        // keeps its full value fv. Example: fv=372, ft=620, fubrhn=310 gives 1.3*372 -
+		        // is zero. Example: fv=372, ft=620, fubrhn=310 gives 1.3*372 -
 		        // 372*310/465 = 483.6 - 248 = 235.6, below fv, so 235.6 is used.
 		        if (1.3 * fv - fv * fubrhn / (tensionRatio * ft) > 0.0)
 			        fvrnv = System.Math.Min(1.3 * fv - fv * fubrhn / ( tensionRatio * ft), fv);
+		        else
+			        fvrnv = 0.0;
             }
 	        else
             {
@@ -120,6 +122,8 @@ namespace NAJointDesign
 		        // gives 483.6 - 2*372*155/620 = 483.6 - 186 = 297.6.
 		        if (1.3 * fv - bufferFactor * fv * fubrhn / ft > 0.0)
 			        fvrnv = System.Math.Min(1.3 * fv - bufferFactor * fv * fubrhn / ft, fv);
+		        else
+			        fvrnv = 0.0;
 
             }
 	        Rnt = fvrnv * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;

@@ -22,6 +22,12 @@ namespace Program.Tests
             string heavy = File.ReadAllText(Report("clipangle-heavy", ".txt"));
             Assert.Contains("Bolts in combined tension and shear (J3.7): 600 kN <= 348.209 kN  FAILED", heavy);
             Assert.Contains("Bolts in tension with prying", heavy);
+            // Tension beyond the bolts' tensile strength leaves them no shear strength.
+            string tension = Path.Combine(Path.GetTempPath(), "clipangle-tension.xml");
+            File.WriteAllText(tension, File.ReadAllText(TestHost.Model("clipangle-heavy.xml"))
+                .Replace("clipangle-heavy", "clipangle-tension").Replace("N=\"150000\" T=\"600000\"", "N=\"2000000\" T=\"10000\""));
+            TestHost.Run("joint", "ClipAngleDesign", "check", tension);
+            Assert.Contains("Bolts in combined tension and shear (J3.7): 10 kN <= 0 kN  FAILED", File.ReadAllText(Report("clipangle-tension", ".txt")));
             (code, output) = TestHost.Run("joint", "ClipAngleDesign", "check", TestHost.Model("clipangle-one-input.xml"));
             Assert.Contains("CheckJoint: eJointUndefined", output);
             Assert.False(File.Exists(Report("clipangle-one-input", ".txt")));
