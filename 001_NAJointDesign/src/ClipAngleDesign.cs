@@ -1452,6 +1452,16 @@ namespace NAJointDesign
 
             dfThicknesses[0] = m_dfAngleThickness;
             dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
+            if(bBoltsOnMain)
+            {
+                bool bIsRotated;
+                Utils.isMainBeamRotated((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1], out bIsRotated, true);
+                // On a rotated main beam the angle bears on its web; otherwise it bears on its flange.
+                if(bIsRotated)
+                    dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
+                else
+                    dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfFlange);
+            }
             dfFus[0] = m_AngleMaterial.Fu;
             if(bBoltsOnMain)
                 dfFus[1] = m_MainBeamMaterial.Fu;

@@ -2016,6 +2016,11 @@ namespace NAJointDesign
             if (bBoltsOnMain == true)
             {
                 dfFu[1] = m_MainBeamMaterial.Fu;
+                // As in checkBoltsOnMain, the bolts bear on the main member's web when it is
+                // rotated, else on its flange.
+                bool bIsRotated;
+                Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bIsRotated, true);
+                dfThickn[1] = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(bIsRotated ? eProfCommonData.PROFCD_tw : eProfCommonData.PROFCD_tf);
             }
             else
             {
