@@ -170,6 +170,7 @@ namespace AstBomReport {
                 // -1 so the caller sees the failure through the ref parameter too.
                 if (-1 == bomTemplate.TemplateKey) {
                     lOper = -1;
+                    ReleaseProcessSemaphore();
                     return (lOper);
                 }
                 // Operation 2 writes the report to a file; the given path is forced to the .rdf
@@ -178,6 +179,7 @@ namespace AstBomReport {
                     bomTemplate.RdfFilePath = System.IO.Path.ChangeExtension(strRdfFileFullPathName, ".rdf");
                 }
                 if (!bomTemplate.isValid()) {
+                    ReleaseProcessSemaphore();
                     return (-1);
                 }
                 bomTemplate.ShowBom(AstBomReport.eModelExtractOptions.kUseDetailDwg);
@@ -186,6 +188,11 @@ namespace AstBomReport {
             catch (System.SystemException __except) {
                 System.Windows.Forms.MessageBox.Show(__except.ToString(), __except.Source);
             }
+            ReleaseProcessSemaphore();
+            return (1);
+        }
+
+        private static void ReleaseProcessSemaphore() {
             System.Threading.Semaphore sem = null;
             string semName;
             try {
@@ -204,7 +211,6 @@ namespace AstBomReport {
             // --> calling process is elevated whereas ast process is not elevated.
             catch (System.UnauthorizedAccessException) {
             }
-            return (1);
         }
 
         public void convertOldTemplates() {

@@ -126,6 +126,7 @@ namespace Program.Tests
             var (code, unknown) = TestHost.Run("bom", "create", Extract, "99", "5", Path.Combine(Path.GetTempPath(), "bomtest-unknown"));
             Assert.Equal(1, code);
             Assert.Contains("operation -1", unknown);
+            Assert.Contains("semaphore: released", unknown);
         }
     }
 }
