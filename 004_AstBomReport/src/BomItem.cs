@@ -414,6 +414,7 @@ namespace AstBomReport
             GlobalPaint                 = src.GlobalPaint;
             GlobalQuantity              = src.GlobalQuantity;
             Price                       = src.Price;
+            TotalPrice                  = src.TotalPrice;
             GlobalPrice                 = src.GlobalPrice;
             coatingOutside              = src.coatingOutside;
             coatingInside               = src.coatingInside;
@@ -689,10 +690,10 @@ namespace AstBomReport
             currentSummaryInfo.AddChildValue("IUnitPaint", this.UnitPaint);
 
             // For example, a GlobalWeight of 50 with a main part quantity of 2 is written as 100.
-            this.GlobalWeight = this.GlobalWeight * this.m_mainPartQuantity;
-            this.GlobalExactWeight = this.GlobalExactWeight * this.m_mainPartQuantity;
-            this.GlobalPaint = this.GlobalPaint * this.m_mainPartQuantity;
-            this.GlobalPrice = this.GlobalPrice * this.m_mainPartQuantity;
+            this.GlobalWeight = this.GlobalWeight * GetMainpartQuantity();
+            this.GlobalExactWeight = this.GlobalExactWeight * GetMainpartQuantity();
+            this.GlobalPaint = this.GlobalPaint * GetMainpartQuantity();
+            this.GlobalPrice = this.GlobalPrice * GetMainpartQuantity();
             writer.WriteElementString("IGlobalWeight", bomUnits.astUnitOfWeight.getDisplayString(GlobalWeight, bomUnits.TrimLastZeros));
             currentSummaryInfo.AddChildValue("IGlobalWeight", this.GlobalWeight);
 
