@@ -315,7 +315,7 @@ namespace AstBomReport
             writer.WriteElementString("MAExactWeight", bomUnits.astUnitOfWeight.getDisplayString(parent.m_dfUnitExactWeight, bomUnits.TrimLastZeros));
             writer.WriteElementString("MAPaint", bomUnits.astUnitOfArea.getDisplayString(parent.m_dfUnitPaint, bomUnits.TrimLastZeros));
             writer.WriteElementString("MAAmount", parent.m_nUnitAmount.ToString());
-            writer.WriteElementString("MAPrice", bomUnits.astUnitOfWeight.getDisplayString(parent.m_dfUnitPrice, bomUnits.TrimLastZeros));
+            writer.WriteElementString("MAPrice", parent.m_dfUnitPrice.ToString());
 
             foreach(KeyValuePair<string, object> pair in m_EvaluatedMappingAttrs.getDictionary()) // replace "#" characters since they are not in the xml schema
             {
