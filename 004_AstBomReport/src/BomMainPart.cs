@@ -550,7 +550,7 @@ namespace AstBomReport
           this.UnitAmount+=oCurrentItem.Quantity;
           this.UnitTotalAmount+=oCurrentItem.Quantity;
           this.TotalPrice += this.Quantity*oCurrentItem.Quantity*oCurrentItem.Price;
-          this.UnitPrice += this.TotalPrice;
+          this.UnitPrice += oCurrentItem.Quantity*oCurrentItem.Price;
           // For beam kinds, the unit values add the item's TotalWeight and TotalPaint without
           // multiplying by item Quantity.
           this.UnitWeight += oCurrentItem.TotalWeight;
@@ -569,7 +569,7 @@ namespace AstBomReport
           this.UnitAmount+=oCurrentItem.Quantity;
           this.UnitTotalAmount+=oCurrentItem.Quantity;
           this.TotalPrice += this.Quantity*oCurrentItem.Quantity*oCurrentItem.Price;
-          this.UnitPrice += this.TotalPrice;
+          this.UnitPrice += oCurrentItem.Quantity*oCurrentItem.Price;
           this.UnitWeight += oCurrentItem.TotalWeight;
           this.UnitPaint += oCurrentItem.TotalPaint;
 		  this.AmountBolts += oCurrentItem.totalNumberOfBolts;
@@ -586,7 +586,7 @@ namespace AstBomReport
           this.UnitAmount+=oCurrentItem.Quantity;
           this.UnitTotalAmount+=oCurrentItem.Quantity;
           this.TotalPrice += this.Quantity*oCurrentItem.Quantity*oCurrentItem.Price;
-          this.UnitPrice += this.TotalPrice;
+          this.UnitPrice += oCurrentItem.Quantity*oCurrentItem.Price;
           this.UnitWeight += oCurrentItem.TotalWeight;
           this.UnitPaint += oCurrentItem.TotalPaint;
 		  this.AmountBolts += oCurrentItem.totalNumberOfBolts;
