@@ -794,27 +794,37 @@ namespace AstBomReport
 				Quantity *= GetMainpartQuantity();
 
 			writer.WriteElementString( "IQuantity", Quantity.ToString() );
+			myInfo.AddChildValue("IQuantity",Quantity);
 
 			//Weight of 1 unit in kg
 			writer.WriteElementString( "IWeight", bomUnits.astUnitOfWeight.getDisplayString( UnitWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("IWeight",UnitWeight);
 
 			// Weight of all units in kg
 			writer.WriteElementString( "ITotalWeight", bomUnits.astUnitOfWeight.getDisplayString( TotalWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("ITotalWeight",TotalWeight);
 
 			// Weight of all units in kg
 			writer.WriteElementString( "ITotalExactWeight", bomUnits.astUnitOfWeight.getDisplayString( TotalExactWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("ITotalExactWeight",TotalExactWeight);
 
 			//Weight of 1 unit in kg
 			writer.WriteElementString( "IUnitWeight", bomUnits.astUnitOfWeight.getDisplayString( UnitWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("IUnitWeight",UnitWeight);
 
 			// Weight of all units in kg
 			writer.WriteElementString( "IUnitExactWeight", bomUnits.astUnitOfWeight.getDisplayString( UnitExactWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("IUnitExactWeight",UnitExactWeight);
 
 			writer.WriteElementString( "IGlobalWeight", bomUnits.astUnitOfWeight.getDisplayString( GlobalWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("IGlobalWeight",GlobalWeight);
 			writer.WriteElementString( "IGlobalExactWeight", bomUnits.astUnitOfWeight.getDisplayString( GlobalExactWeight, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("IGlobalExactWeight",GlobalExactWeight);
 			//scalar surface in qm
 			writer.WriteElementString( "IGlobalPaint", bomUnits.astUnitOfArea.getDisplayString( GlobalPaint, bomUnits.TrimLastZeros ) );
+			myInfo.AddChildValue("IGlobalPaint",GlobalPaint);
 			writer.WriteElementString( "IGlobalQuantity", GlobalQuantity.ToString() );
+			myInfo.AddChildValue("IGlobalQuantity",GlobalQuantity);
 			//material
 			writer.WriteElementString( "IMaterial", MaterialName );
 
