@@ -313,6 +313,7 @@ namespace AstBomReport
 			}
 			catch (System.Exception)
 			{
+				System.IO.File.Delete(strXmlResult);
 			}
 			if (System.Runtime.InteropServices.Marshal.IsComObject(xslt)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xslt);
 			return strXmlResult;
@@ -1553,7 +1554,7 @@ namespace AstBomReport
 					Int32.TryParse(attr.InnerXml, out height);
 					if ((strType.InnerXml == "GroupHeader") && (height < 50))
 					{
-						Int32 dif = 0;
+						Int32 dif = 1;
 						for (int j = i + 1; j < xnl.Count; j++)
 						{
 							XmlAttribute strType1 = BomUtils.FindAttributeByName(xnl[j].Attributes,
@@ -1580,6 +1581,7 @@ namespace AstBomReport
 										xnl[j].ParentNode.RemoveChild(xnl[j]);
 									}
 								}
+								break;
 							}
 						}
 					}

@@ -55,9 +55,20 @@ namespace Program.Tests
         [Fact]
         public void OldSeparatedTemplateIsConvertedWithItsTranslationsAndTheOldDrawingReportDeleted()
         {
-            var (_, output) = TestHost.Run("bom", "convert");
-            Assert.Matches(@"template \d+ 'Drawing list \(old\) ' type 5, converted from 5, 1031: 'Zeichnungsliste \(alt\)'", output);
-            Assert.DoesNotContain("template 5 ", output);
+            using (var database = new System.Data.Odbc.OdbcConnection("DRIVER=SQLite3;Database=data/AstorBom.db"))
+            {
+                database.Open();
+                // A short old detail section framed by a short group header and footer: the pair goes, the detail stays.
+                new System.Data.Odbc.OdbcCommand("UPDATE SubTemplates SET Xml = replace(replace(Xml, '<Section Type=\"Detail\" Name=\"Detail\" Height=\"300.0\">',"
+                    + " '<Section Type=\"GroupHeader\" Name=\"GroupHeader1\" Height=\"40.0\"></Section><Section Type=\"Detail\" Name=\"Detail\" Height=\"40.0\">'),"
+                    + " '</Section></Sections>', '</Section><Section Type=\"GroupFooter\" Name=\"GroupFooter1\" Height=\"40.0\"></Section></Sections>') WHERE \"Key\" = 103", database).ExecuteNonQuery();
+                var (_, output) = TestHost.Run("bom", "convert");
+                Assert.Matches(@"template \d+ 'Drawing list \(old\) ' type 5, converted from 5, 1031: 'Zeichnungsliste \(alt\)'", output);
+                Assert.DoesNotContain("template 5 ", output);
+                string layout = new System.Data.Odbc.OdbcCommand("SELECT Xml FROM Templates WHERE Data = 5", database).ExecuteScalar().ToString();
+                Assert.Contains("Type=\"Detail\"", layout);
+                Assert.DoesNotContain("Type=\"Group", layout);
+            }
         }
 
         [Fact]
