@@ -227,11 +227,13 @@ namespace AstBomReport
 
                     if (char.IsDigit(space1[0]) && char.IsDigit(space2[0]))
                     {
-                        // A digit run too long for int makes int.Parse throw OverflowException.
-                        int thisNumericChunk = int.Parse(str1);
-                        int thatNumericChunk = int.Parse(str2);
+                        // Digit runs are compared by significant length, then digit by digit.
+                        string thisNumericChunk = new string(space1, 0, loc1).TrimStart('0');
+                        string thatNumericChunk = new string(space2, 0, loc2).TrimStart('0');
 
-                        result = thisNumericChunk.CompareTo(thatNumericChunk);
+                        result = thisNumericChunk.Length != thatNumericChunk.Length
+                            ? thisNumericChunk.Length.CompareTo(thatNumericChunk.Length)
+                            : Math.Sign(string.CompareOrdinal(thisNumericChunk, thatNumericChunk));
                     }
                     else
                     {
@@ -251,12 +253,12 @@ namespace AstBomReport
                 }
 
                 // When every chunk matches, the shorter string is placed first in ascending order;
-                // the value is the length difference, not just its sign.
+                // the value is the sign of the length difference.
                 int returnValue = 0;
                 if (bSortUp)
-                    returnValue = len2 - len1;
+                    returnValue = Math.Sign(len2 - len1);
                 else
-                    returnValue = len1 - len2;
+                    returnValue = Math.Sign(len1 - len2);
 
                 return returnValue;
 
