@@ -1182,7 +1182,11 @@ namespace AstBomReport
 			string sectionName = "Detail";
 			// A selected control is mapped to the section that contains it. If no section contains
 			// it, the sorting dialog falls back to the Detail section.
-			if (this.ardMain.Selection[0].GetType().BaseType.ToString() != "DataDynamics.ActiveReports.Section")
+			if (this.ardMain.Selection.Count == 0)
+			{
+				// nothing selected: the Detail section is used
+			}
+			else if (this.ardMain.Selection[0].GetType().BaseType.ToString() != "DataDynamics.ActiveReports.Section")
 			{
 				ARControl control = (ARControl)this.ardMain.Selection[0];
 				foreach (Section sec in this.ardMain.Report.Sections)
@@ -1320,7 +1324,7 @@ namespace AstBomReport
 				// now copy the template
 				this.m_BomTemplate.getTemplate().Key = -1;
 				this.m_BomTemplate.getTemplate().Data = -1;
-				this.m_BomTemplate.getTemplate().PageFooter = -1;
+				this.m_BomTemplate.getTemplate().PageHeader = -1;
 				this.m_BomTemplate.getTemplate().PageFooter = -1;
 				this.m_BomTemplate.getTemplate().ReportFooter = -1;
 				this.m_BomTemplate.getTemplate().ReportHeader = -1;
@@ -1492,6 +1496,7 @@ namespace AstBomReport
 					// here. Changing the encoding would make loading fail or garble the text.
 					byte[] stringData = System.Text.Encoding.Unicode.GetBytes(Xml);
 					MemoryStream oStream = new MemoryStream(stringData);
+					bool bLoadFailed = false;
 					try
 					{
 						// NewReport clears the previous layout first, so no sections carry over
@@ -1510,43 +1515,46 @@ namespace AstBomReport
 					{
 						MessageBox.Show(re.Message);
 						this.m_AllowChangesInDesigner = false;
-						return;
+						bLoadFailed = true;
 					}
-					m_bTemplateIsDirty = false;
-					// Index 0 is the advance-templates root. Unless advanced editing is on, those
-					// templates are read only: saving, deleting, the toolbars and layout changes
-					// are all turned off.
-					if (grandParentNode.Index == 0 && !this.m_AdvanceEdit)
+					if (!bLoadFailed)
 					{
-						this.mnuSaveLayout.Enabled = false;
-						this.saveTemplate.Visible = false;
-						this.deleteTemplate.Visible = false;
-						this.mnuPageSetup.Enabled = false;
-						this.mnuReportContent.Enabled = false;
-						this.tlbReport.Enabled = false;
-						this.tlbLayout.Enabled = false;
-						this.pageSetup.Visible = false;
-						this.reportContent.Visible = false;
-						this.tlbARToolbox.Enabled = false;
-						m_AllowChangesInDesigner = false;
+						m_bTemplateIsDirty = false;
+						// Index 0 is the advance-templates root. Unless advanced editing is on, those
+						// templates are read only: saving, deleting, the toolbars and layout changes
+						// are all turned off.
+						if (grandParentNode.Index == 0 && !this.m_AdvanceEdit)
+						{
+							this.mnuSaveLayout.Enabled = false;
+							this.saveTemplate.Visible = false;
+							this.deleteTemplate.Visible = false;
+							this.mnuPageSetup.Enabled = false;
+							this.mnuReportContent.Enabled = false;
+							this.tlbReport.Enabled = false;
+							this.tlbLayout.Enabled = false;
+							this.pageSetup.Visible = false;
+							this.reportContent.Visible = false;
+							this.tlbARToolbox.Enabled = false;
+							m_AllowChangesInDesigner = false;
+						}
+						else
+						{
+							this.mnuSaveLayout.Enabled = true;
+							this.saveTemplate.Visible = true;
+							this.deleteTemplate.Visible = true;
+							this.menuUnitsOfTemplate.Enabled = true;
+							this.mnuPageSetup.Enabled = true;
+							this.mnuReportContent.Enabled = true;
+							this.tlbReport.Enabled = true;
+							this.tlbLayout.Enabled = true;
+							this.templateUnits.Visible = true;
+							this.pageSetup.Visible = true;
+							this.reportContent.Visible = true;
+							this.tlbARToolbox.Enabled = true;
+							m_AllowChangesInDesigner = true;
+						}
+						this.btnUse.Enabled = true;
 					}
-					else
-					{
-						this.mnuSaveLayout.Enabled = true;
-						this.saveTemplate.Visible = true;
-						this.deleteTemplate.Visible = true;
-						this.menuUnitsOfTemplate.Enabled = true;
-						this.mnuPageSetup.Enabled = true;
-						this.mnuReportContent.Enabled = true;
-						this.tlbReport.Enabled = true;
-						this.tlbLayout.Enabled = true;
-						this.templateUnits.Visible = true;
-						this.pageSetup.Visible = true;
-						this.reportContent.Visible = true;
-						this.tlbARToolbox.Enabled = true;
-						m_AllowChangesInDesigner = true;
-					}
-					this.btnUse.Enabled = true;
 				}
 				else
 				{
@@ -1846,6 +1854,10 @@ namespace AstBomReport
 			{
 				this.btnUse.Enabled = true;
 			}
+			else
+			{
+				this.btnUse.Enabled = false;
+			}
 		}
 
 		private void btnUse_Click(object sender, System.EventArgs e)
@@ -1898,7 +1910,7 @@ namespace AstBomReport
 			// the first character is dropped with Substring(1) instead.
 			stream.Seek(2, 0);
 			System.Text.UnicodeEncoding enc = new System.Text.UnicodeEncoding();
-			string converted = enc.GetString(stream.GetBuffer());
+			string converted = enc.GetString(stream.GetBuffer(), 0, (int)stream.Length);
 			string t1 = converted.Substring(1);
 
 			string t2 = this.m_BomTemplate.doCosmeticsOnReport(t1);
