@@ -130,10 +130,10 @@ namespace AstBomReport
             
             if (foundRow == null)
             {
-                // Mapped fields return early, so the output-format list keeps whatever the
-                // previous selection loaded.
+                // Mapped fields return early, after emptying the output-format list.
                 if(isMappingField(showRunName) == true)
                 {
+                    OutputFormatList.Items.Clear();
                     setValuesToMappingField(showRunName);
                     txtUserText.Enabled = false;
                     txtUserText.Text = "";
@@ -207,6 +207,9 @@ namespace AstBomReport
                 txtUserText.Text = crtField.m_strUserText;
 				// A null data path is what makes btnOK_Click treat the field as plain text.
 				crtField.m_DataField = null;
+				crtField.m_SummaryFunc = 0;
+				crtField.m_SummaryRunning = 0;
+				crtField.m_SummaryType = 0;
 			}
 			else
 			{
