@@ -26,7 +26,7 @@ namespace ASBaseLibrary
                     // the process runs.
                     if (ThisConnection is null)
                     {
-                        ThisConnection = new System.Data.Odbc.OdbcConnection();
+                        var NewConnection = new System.Data.Odbc.OdbcConnection();
                         // If the registry value is missing, the null result converts to an empty
                         // string, which the next check replaces with the fixed default data
                         // folder.
@@ -37,10 +37,10 @@ namespace ASBaseLibrary
                         var ds = new System.Data.DataSet();
                         // FileMode.Open throws if the configuration file is absent; the exception
                         // is rethrown to the caller.
-                        var fs = new System.IO.FileStream(AdvanceSteelRegistryDatabaseConfiguration_file, System.IO.FileMode.Open);
+                        var fs = new System.IO.FileStream(AdvanceSteelRegistryDatabaseConfiguration_file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         ds.ReadXml(fs);
                         {
-                            var withBlock = ThisConnection;
+                            var withBlock = NewConnection;
                             int i = 0;
                             int loopTo = ds.Tables[0].Rows.Count - 1;
                             for (i = 0; i <= loopTo; i++)
@@ -63,6 +63,7 @@ namespace ASBaseLibrary
                         }
 
                         fs.Close();
+                        ThisConnection = NewConnection;
                     }
 
                     // A connection that is Broken or Closed is reopened, so callers always get an
