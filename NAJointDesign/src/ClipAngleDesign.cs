@@ -283,7 +283,7 @@ namespace NAJointDesign
 
             RectangularBoltPattern BoltPatternOnMain;
             getBoltPatternOnMainBeam(out BoltPatternOnMain);
-            int nWeldedAt = (int )Utils.getJointParameter(m_joint,"WeldedAt",(int)0);//0 = bolted on both beams, 1 = welded to main beam, 2 = welded to secondary beam, 3 = welded to both
+            int nWeldedAt = (int )Utils.getJointParameter(m_joint,"WeldedAt",0);//0 = bolted on both beams, 1 = welded to main beam, 2 = welded to secondary beam, 3 = welded to both
             // Bolts on a beam are checked only where the angles are bolted to it. WeldedAt 1 or 3
             // means welded to the main beam, and 2 or 3 means welded to the secondary beam.
             if(nWeldedAt == 0 || nWeldedAt == 2)
@@ -318,18 +318,18 @@ namespace NAJointDesign
             // A leg that is welded instead of bolted is passed as false. That switches off the
             // prying check on the main side and the angle axial strength check on the secondary
             // side.
-            bool bAngleWeldOnSecBeam, bAngleWeldOnMainBeam;
-            bAngleWeldOnSecBeam = true;
-            bAngleWeldOnMainBeam = true;
+            bool bAngleBoltedOnSecBeam, bAngleBoltedOnMainBeam;
+            bAngleBoltedOnSecBeam = true;
+            bAngleBoltedOnMainBeam = true;
             if(nWeldedAt == 1 || nWeldedAt == 3)
-                bAngleWeldOnMainBeam = false;
+                bAngleBoltedOnMainBeam = false;
             if(nWeldedAt == 2 || nWeldedAt == 3)
-                bAngleWeldOnSecBeam = false;
+                bAngleBoltedOnSecBeam = false;
 
             // The axial check runs only for tension along the main beam, meaning a projected P
             // that is positive and not near zero.
             if(m_dfP_proj > 0 && !Utils.Equals(m_dfP_proj,0))
-                if(checkAxialLoad(designReport, BoltPatternOnMain, BoltPatternOnSec, bAngleWeldOnMainBeam, bAngleWeldOnSecBeam) == AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected)
+                if(checkAxialLoad(designReport, BoltPatternOnMain, BoltPatternOnSec, bAngleBoltedOnMainBeam, bAngleBoltedOnSecBeam) == AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected)
                     status = AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected; 
 
             // The capacity summary is added only after all checks, because it reads the maxima
@@ -425,7 +425,7 @@ namespace NAJointDesign
             
             // NoAngles 0 means a pair of angles, so two identical connection objects share the
             // load. Any other value means a single angle.
-            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
             pcheck.BoltVerticalTopOffset[0] = 0;
             pcheck.BoltVerticalTopOffset[1] = 0;
@@ -494,14 +494,14 @@ namespace NAJointDesign
             dfFus[0] = m_AngleMaterial.Fu;
             dfFus[1]  = m_SecBeamMaterial.Fu;
 
-            double dfEccentricity = 0;
+            double dfLoadAngle = 0;
             int nAlign = (int)Utils.getJointParameter(m_joint, "AlignToSlope", 0);
-            // The eccentricity on the secondary side depends on whether the connection follows the
+            // The load angle on the secondary side depends on whether the connection follows the
             // beam slope (AlignToSlope not 0).
             if(nAlign == 0)
-                Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], false, m_dfP, m_dfV, out dfEccentricity);
+                Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], false, m_dfP, m_dfV, out dfLoadAngle);
             else
-                Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], true, m_dfP, m_dfV, out dfEccentricity);
+                Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], true, m_dfP, m_dfV, out dfLoadAngle);
 
             Report.AddChapter(Prompts.Instance["JCheck_BoltCheckingOnSecondary"]);
 
@@ -516,10 +516,10 @@ namespace NAJointDesign
                                                                 dfFus,
                                                                 dfThicknesses,
                                                                 false,
-                                                                dfEccentricity
+                                                                dfLoadAngle
                                                             );
             
-            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
 
             pcheck.BoltVerticalTopOffset[0] = 0;
@@ -562,10 +562,10 @@ namespace NAJointDesign
             double dfMainBeamHeight = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfHeight);
 
             bool bCut = true;
-            int nAngleType = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
+            int nWeldedAt = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
             // Angles welded to the main beam have no bolt holes there, so the net section cut is
             // not checked.
-            if(nAngleType == 1 || nAngleType == 3)
+            if(nWeldedAt == 1 || nWeldedAt == 3)
                 bCut = false;
 
             Report.AddChapter(Prompts.Instance["JCheck_AngleCheckingOnMainBeam"]);
@@ -584,7 +584,7 @@ namespace NAJointDesign
                                                                 true);
 
 			
-            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
             
             if(pcheck.Check(m_dfV_proj) == VerifyStatus.OK)
@@ -604,12 +604,11 @@ namespace NAJointDesign
             dfFu  = m_AngleMaterial.Fu;
             dfFy = m_AngleMaterial.Fy;
 
-            AstSTEELAUTOMATIONLib.IProfType SecondaryProfType = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType() as AstSTEELAUTOMATIONLib.IProfType;
-            double dfSecondaryBeamHeight = SecondaryProfType.getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfHeight);
+            double dfSecondaryBeamHeight = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfHeight);
             
             bool bCut = true;
-            int nAngleType = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
-            if(nAngleType == 2 || nAngleType == 3)
+            int nWeldedAt = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
+            if(nWeldedAt == 2 || nWeldedAt == 3)
                 bCut = false;
 
             Report.AddChapter(Prompts.Instance["JCheck_AngleCheckingOnSecBeam"]);
@@ -628,7 +627,7 @@ namespace NAJointDesign
                                                                 false);
 
 			
-            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
             
             if(pcheck.Check(m_dfV_proj) == VerifyStatus.OK)
@@ -685,11 +684,11 @@ namespace NAJointDesign
             int nShearAutomaticValue = 1;
             nShearAutomaticValue = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "AutomaticValues", nShearAutomaticValue);
 
-            double dfS1, dfS2;
+            double dfMPlastic, dfMElastic;
 
             //set the design loads
             Utils.getBeamUniformLoadEffort((AstSTEELAUTOMATIONLib.IStraightBeam)m_joint.InputObjects[0], (AstSTEELAUTOMATIONLib.IStraightBeam)m_joint.InputObjects[1], m_NAStandard,
-                out m_dfTRPlastic, out m_dfTRElastic, out m_dfVR, out dfS1, out dfS2);
+                out m_dfTRPlastic, out m_dfTRElastic, out m_dfVR, out dfMPlastic, out dfMElastic);
 
             // In automatic mode the shear comes from the uniform beam load and axial load is zero.
             // Otherwise the loading case forces are used.
@@ -709,10 +708,10 @@ namespace NAJointDesign
                 m_dfP = dfP;
             }
 
-            double temp, temp1, temp2, temp3;
+            double dfP2, dfV2, dfAngleInPlan, dfAngleInElevation;
             // Projects P and V onto the main beam's axes. The checks on the main side and the
             // axial check use the projected values.
-            Utils.getCombinedForcesDataAtMain((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], null, m_dfP, m_dfV, 0, 0, out m_dfP_proj, out m_dfV_proj, out temp, out temp1, out temp2, out temp3);
+            Utils.getCombinedForcesDataAtMain((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], null, m_dfP, m_dfV, 0, 0, out m_dfP_proj, out m_dfV_proj, out dfP2, out dfV2, out dfAngleInPlan, out dfAngleInElevation);
             
             
 
@@ -733,7 +732,7 @@ namespace NAJointDesign
                 // none is found. Presize uses the configured default, because the parts may not
                 // exist yet.
                 string strMaterial = "ASTMA36";
-                for(int i = 0; i < int.Parse(m_joint.CreatedObjects.Count.ToString()); i++)
+                for(int i = 0; i < m_joint.CreatedObjects.Count; i++)
                     if(m_joint.CreatedObjects[i].RoleObject.Name.ToString() == "Angle_Cleat#1" || m_joint.CreatedObjects[i].RoleObject.Name.ToString() == "Angle_Cleat#2")
                     {
                         strMaterial=((AstSTEELAUTOMATIONLib.IEqualPartObject)m_joint.CreatedObjects[i]).Material.ToString();
@@ -746,7 +745,7 @@ namespace NAJointDesign
                 m_AngleMaterial = new Material(Utils.getDefaultSTR("C200_Material"));
             }
 
-            m_dfHoleTolerance = (double)Utils.getDefaultDBL("C401_HoleTolerance");
+            m_dfHoleTolerance = Utils.getDefaultDBL("C401_HoleTolerance");
 
             m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter",Utils.getDefaultDBL("C401_Diameter"));
             m_nBoltStagger = (int)Utils.getJointParameter(m_joint, "BoltsStagger",0);
@@ -759,8 +758,7 @@ namespace NAJointDesign
             double dfFlangeWidth = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWidth);
             double dfFlangeThickness = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfFlange);
 
-            UnitsManager uMgr = new UnitsManager(m_joint.Units);
-            ProfileStrengthCheck pCheck = new ProfileStrengthCheck(uMgr, Report, dfFlangeWidth, dfFlangeThickness);
+            ProfileStrengthCheck pCheck = new ProfileStrengthCheck(new UnitsManager(m_joint.Units), Report, dfFlangeWidth, dfFlangeThickness);
             pCheck.Check();
         }
         private void getBoltPatternOnMainBeam(out RectangularBoltPattern BoltPattern)
@@ -785,7 +783,7 @@ namespace NAJointDesign
                 nVertNoBoltsGr1--;
 
             double dfVertSpacingGr1 = (double)Utils.getJointParameter(m_joint, "VertSpacingGr1",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
-            int nVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2",(int)0);
+            int nVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2",0);
             double dfVertSpacingGr2 = (double)Utils.getJointParameter(m_joint, "VertSpacingGr2",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
             double dfVertEndDist = (double)Utils.getJointParameter(m_joint, "VertEndDist",Utils.getUnitDependentValue(m_joint, 50.0, 2.0*25.4));
 
@@ -793,7 +791,7 @@ namespace NAJointDesign
             // spacings. For a 90 leg, a back mark of 46 and one column it is 90 - 46 = 44.
             double dfLenghtOfLastCol = m_dfLegLengthOnMain - dfHorizBackMark - dfMainHorizSpacing * (nNoBoltsMainHoriz - 1);
 
-            int nSlotted = (int)Utils.getJointParameter(m_joint, "MainSlottedParts",(int)0);
+            int nSlotted = (int)Utils.getJointParameter(m_joint, "MainSlottedParts",0);
             int nSlotDirection = (int)Utils.getJointParameter(m_joint, "MainSlotDirection",0);
             double dfSlotOffset = (double)Utils.getJointParameter(m_joint, "MainSlotOffset",0.0);
             double dfSlotLength = (double)Utils.getJointParameter(m_joint, "MainSlotLength", Utils.getUnitDependentValue(m_joint, 50.0, 2.0*25.4));
@@ -856,7 +854,7 @@ namespace NAJointDesign
 			}
 
             int nWeldAt;
-            nWeldAt = (int)Utils.getJointParameter(m_joint,"WeldedAt",(int)0);//0 = bolted on both beams, 1 = welded to main beam, 2 = welded to secondary beam, 3 = welded to both
+            nWeldAt = (int)Utils.getJointParameter(m_joint,"WeldedAt",0);//0 = bolted on both beams, 1 = welded to main beam, 2 = welded to secondary beam, 3 = welded to both
             if(nWeldAt == 1 || nWeldAt == 3)//if the angles are welded on the main
             {
                 // Welded legs carry no bolts, so the pattern is emptied. The checks that share
@@ -884,14 +882,14 @@ namespace NAJointDesign
                 nVertNoBoltsGr1--;
 
             double dfVertSpacingGr1 = (double)Utils.getJointParameter(m_joint, "VertSpacingGr1",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
-            int nVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2",(int)0);
+            int nVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2",0);
             double dfVertSpacingGr2 = (double)Utils.getJointParameter(m_joint, "VertSpacingGr2",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
             double dfVertEndDist = (double)Utils.getJointParameter(m_joint, "VertEndDist",Utils.getUnitDependentValue(m_joint, 50.0, 2.0*25.4));
 
             double dfLenghtOfLastCol = m_dfLegLengthOnSec  - dfHorizBackMark - dfSecHorizSpacing * (nNoBoltsSecHoriz - 1);
 
            
-            int nSlotted = (int)Utils.getJointParameter(m_joint, "SecSlottedParts",(int)0);
+            int nSlotted = (int)Utils.getJointParameter(m_joint, "SecSlottedParts",0);
             int nSlotDirection = (int)Utils.getJointParameter(m_joint, "SecSlotDirection",0);
             double dfSlotOffset = (double)Utils.getJointParameter(m_joint, "SecSlotOffset",0.0);
             double dfSlotLength = (double)Utils.getJointParameter(m_joint, "SecSlotLength", Utils.getUnitDependentValue(m_joint, 50.0, 2.0*25.4));
@@ -948,7 +946,7 @@ namespace NAJointDesign
 			}
 
             int nWeldAt;
-            nWeldAt = (int)Utils.getJointParameter(m_joint,"WeldedAt",(int)0);//0 = bolted on both beams, 1 = welded to main beam, 2 = welded to secondary beam, 3 = welded to both
+            nWeldAt = (int)Utils.getJointParameter(m_joint,"WeldedAt",0);//0 = bolted on both beams, 1 = welded to main beam, 2 = welded to secondary beam, 3 = welded to both
             if(nWeldAt == 2 || nWeldAt == 3)//if the angles are welded on the secondary
             {
                 BoltPattern.nv = 0;
@@ -988,10 +986,10 @@ namespace NAJointDesign
             double dfWebThickness = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
 
             bool bPunchingShearCheck = true;
-            int nAngleType = (int)Utils.getJointParameter(m_joint, "WeldedAt", (int)0);
+            int nWeldedAt = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
             // Punching shear through the web is skipped when the angles are welded to the
             // secondary beam.
-            if(nAngleType == 2 || nAngleType == 3)
+            if(nWeldedAt == 2 || nWeldedAt == 3)
                 bPunchingShearCheck = false;
 
             Report.AddChapter(Prompts.Instance["JCheck_BeamChecking"]);
@@ -1025,8 +1023,8 @@ namespace NAJointDesign
             double dfBeamHeight = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfHeight);
             double dfWebThickness = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[1])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
 
-            int nTopCope = (int)Utils.getJointParameter(m_joint,"TopCope",(int)0);
-            int nBottomCope = (int)Utils.getJointParameter(m_joint,"BottomCope",(int)0);
+            int nTopCope = (int)Utils.getJointParameter(m_joint,"TopCope",0);
+            int nBottomCope = (int)Utils.getJointParameter(m_joint,"BottomCope",0);
 
             // Cope values above 1 mean no cope, so any measured cope is cleared.
             if(nTopCope > 1)
@@ -1109,7 +1107,7 @@ namespace NAJointDesign
                                                         false
                                                         );
 
-            pCheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            pCheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 			
             if(pCheck.Check(Math.Sqrt(m_dfV * m_dfV + m_dfP * m_dfP)) == VerifyStatus.OK)
                 status = AstSTEELAUTOMATIONLib.eJointStatus.eJointAccepted;
@@ -1135,7 +1133,7 @@ namespace NAJointDesign
             dfFus[0] = m_AngleMaterial.Fu;
             dfFus[1] = m_SecBeamMaterial.Fu;
 
-            int nNumberOfAngles = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            int nNumberOfAngles = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
             // With two angles welded to the web the check uses the web weld model. With one angle,
             // the strength is based on the average force on each weld.
             bool bWebWeld = false; //if this flag is false then the stregth will be checked based on an average acting on ecah weld
@@ -1187,7 +1185,7 @@ namespace NAJointDesign
 
             pCheck.PryingCheck = bPryingChck;
             pCheck.ObjectStrengthOnAxialLoad = bAngleStrengthOnAxialLoad;
-			pCheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+			pCheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
             if(pCheck.Check(m_dfP_proj) == VerifyStatus.OK)
                 status = AstSTEELAUTOMATIONLib.eJointStatus.eJointAccepted;
@@ -1212,16 +1210,16 @@ namespace NAJointDesign
             DSCGEOMCOMLib.plane xPlane = new DSCGEOMCOMLib.planeClass();
             AstSTEELAUTOMATIONLib.Vector3d Normal;
 
-            AstSTEELAUTOMATIONLib.Vector3d WCS_X_Axis = secondaryBeam.PhysicalCSStart.XAxis;
+            AstSTEELAUTOMATIONLib.Vector3d SecBeamXAxis = secondaryBeam.PhysicalCSStart.XAxis;
             AstSTEELAUTOMATIONLib.Vector3d XPointingVect = secondaryBeam.PhysicalCSStart.XAxis;
             AstSTEELAUTOMATIONLib.Vector3d TopDirOfCopeVect = secondaryBeam.PhysicalCSStart.XAxis;
 
-            AstSTEELAUTOMATIONLib.ICS3d cs = (AstSTEELAUTOMATIONLib.ICS3d)secondaryBeam.PhysicalCSStart;
+            AstSTEELAUTOMATIONLib.ICS3d cs = secondaryBeam.PhysicalCSStart;
             // Gets the cut frame at the end of the secondary beam that meets the main beam.
             // AppliedEnd tells which end that is.
             secondaryBeam.getCutOuterCS(true, mainBeam, ref copeCS, ref copeCS2, ref AppliedEnd, ref AppliedEnd2, true);
             int i=0;
-            for(i=0; i<(int)secondaryBeam.getFeatures().Count; i++)
+            for(i=0; i<secondaryBeam.getFeatures().Count; i++)
             {
                 // The shortening feature at that end supplies the cut plane normal and frame,
                 // which replace the start frame.
@@ -1230,7 +1228,7 @@ namespace NAJointDesign
                     if (((AstSTEELAUTOMATIONLib.IBeamShortening )( secondaryBeam.getFeatures()[i])).BeamEnd == AppliedEnd)
                     {
                         TopDirOfCopeVect = ((AstSTEELAUTOMATIONLib.IBeamShortening )( secondaryBeam.getFeatures()[i])).Normal;
-                        cs =(AstSTEELAUTOMATIONLib.ICS3d ) ((AstSTEELAUTOMATIONLib.IBeamShortening )( secondaryBeam.getFeatures()[i])).cs;
+                        cs = ((AstSTEELAUTOMATIONLib.IBeamShortening )( secondaryBeam.getFeatures()[i])).cs;
                     }
                 }
             }
@@ -1239,45 +1237,45 @@ namespace NAJointDesign
             if(AppliedEnd == AstSTEELAUTOMATIONLib.eBeamEnd.eBeamEnd_2)
             {
                 XPointingVect.Multiply(-1);
-                WCS_X_Axis.Multiply(-1);
+                SecBeamXAxis.Multiply(-1);
             }
             AstSTEELAUTOMATIONLib.Point3d TopPoint = cs.Origin;
             // The plane is moved 0.001 from the cut origin into the beam, along the axis pointing
             // away from the joint, so the intersections stay inside the beam body.
-            WCS_X_Axis.Multiply(0.001);
-            TopPoint.Add(WCS_X_Axis);
+            SecBeamXAxis.Multiply(0.001);
+            TopPoint.Add(SecBeamXAxis);
             zPlane.CreateFromPointAndNormal(TopPoint,TopDirOfCopeVect);
             yPlane.CreateFromPointAndNormal(secondaryBeam.PhysicalCSMid.Origin,secondaryBeam.PhysicalCSMid.XAxis);
             xPlane.CreateFromPointAndNormal(secondaryBeam.PhysicalCSMid.Origin,secondaryBeam.PhysicalCSMid.ZAxis);
 
             AstSTEELAUTOMATIONLib.Vector3d vectNoExist = null;
-            AstSTEELAUTOMATIONLib.Point3d MainBeamCenterPoint = secondaryBeam.PhysicalCSMid.Origin; 
+            AstSTEELAUTOMATIONLib.Point3d SecBeamCenterPoint = secondaryBeam.PhysicalCSMid.Origin; 
             string strBeamType = Utils.getBeamType(secondaryBeam);
             if(strBeamType == "W" || strBeamType == "C" || strBeamType =="U")
             {
                 // For W, C and U sections the web reference axis gives a point on the web to
                 // measure from. Other sections use the mid origin.
-                secondaryBeam.getRefAxisWCS(AstSTEELAUTOMATIONLib.eProfRefAxis.eProfAxisWeb, ref MainBeamCenterPoint, ref vectNoExist);
+                secondaryBeam.getRefAxisWCS(AstSTEELAUTOMATIONLib.eProfRefAxis.eProfAxisWeb, ref SecBeamCenterPoint, ref vectNoExist);
             }
 
-            MainBeamCenterPoint.Project(zPlane, XPointingVect);
+            SecBeamCenterPoint.Project(zPlane, XPointingVect);
 
             DSCGEOMCOMLib.Line3d zAxis = new DSCGEOMCOMLib.Line3dClass();
             DSCGEOMCOMLib.Line3d xAxis = new DSCGEOMCOMLib.Line3dClass();
 
-            Normal = (AstSTEELAUTOMATIONLib.Vector3d)secondaryBeam.PhysicalCSMid.ZAxis;
+            Normal = secondaryBeam.PhysicalCSMid.ZAxis;
             Normal.Project(zPlane);
-            zAxis.CreateFromVectorAndPoint(MainBeamCenterPoint,Normal);
+            zAxis.CreateFromVectorAndPoint(SecBeamCenterPoint,Normal);
             xAxis.CreateFromVectorAndPoint(secondaryBeam.PhysicalCSMid.Origin,Normal);
 
 
 
-            AstSTEELAUTOMATIONLib.IAstModeler SecondaryModeler;
-            AstSTEELAUTOMATIONLib.IAstModeler MainModeler = (AstSTEELAUTOMATIONLib.IAstModeler)secondaryBeam.getAstModeler(AstSTEELAUTOMATIONLib.eBodyContext.eCntxtPhysicalBeamCollision);
-            SecondaryModeler = (AstSTEELAUTOMATIONLib.IAstModeler)secondaryBeam.getAstModeler(AstSTEELAUTOMATIONLib.eBodyContext.eCntxtIsolatedBeamCollision);
+            AstSTEELAUTOMATIONLib.IAstModeler IsolatedModeler;
+            AstSTEELAUTOMATIONLib.IAstModeler PhysicalModeler = secondaryBeam.getAstModeler(AstSTEELAUTOMATIONLib.eBodyContext.eCntxtPhysicalBeamCollision);
+            IsolatedModeler = secondaryBeam.getAstModeler(AstSTEELAUTOMATIONLib.eBodyContext.eCntxtIsolatedBeamCollision);
 
-            AstSTEELAUTOMATIONLib.IPoint3dArray xpoints = (AstSTEELAUTOMATIONLib.IPoint3dArray)MainModeler.intersectWithLine(xAxis);
-            AstSTEELAUTOMATIONLib.IPoint3dArray zpoints = (AstSTEELAUTOMATIONLib.IPoint3dArray)SecondaryModeler.intersectWithLine(zAxis);
+            AstSTEELAUTOMATIONLib.IPoint3dArray xpoints = PhysicalModeler.intersectWithLine(xAxis);
+            AstSTEELAUTOMATIONLib.IPoint3dArray zpoints = IsolatedModeler.intersectWithLine(zAxis);
             for (i = 0; i < xpoints.Count; i++)
                 xpoints[i].Project(zPlane, XPointingVect) ;
 
@@ -1306,7 +1304,7 @@ namespace NAJointDesign
                 // Cope length is measured along the beam axis from the top (or bottom) point to
                 // the first hit on the cut body.
                 zAxis.CreateFromVectorAndPoint(xpoints[0], XPointingVect);
-                AstSTEELAUTOMATIONLib.IPoint3dArray xpoints1 = (AstSTEELAUTOMATIONLib.IPoint3dArray)MainModeler.intersectWithLine(zAxis);
+                AstSTEELAUTOMATIONLib.IPoint3dArray xpoints1 = PhysicalModeler.intersectWithLine(zAxis);
                 if (xpoints1.Count > 0)
                 {
                     Utils.SortPoints(ref xpoints1, XPointingVect);
@@ -1315,7 +1313,7 @@ namespace NAJointDesign
                     m_dfTopCopeLength = Normal.Length ;
                 }
                 zAxis.CreateFromVectorAndPoint(xpoints[xpoints.Count - 1], XPointingVect);                
-                xpoints1 = (AstSTEELAUTOMATIONLib.IPoint3dArray)MainModeler.intersectWithLine(zAxis);
+                xpoints1 = PhysicalModeler.intersectWithLine(zAxis);
                 if (xpoints1.Count > 0)
                 {
                     Utils.SortPoints(ref xpoints1, XPointingVect);
@@ -1345,7 +1343,7 @@ namespace NAJointDesign
             double dfOffset = 0;
 
             int nNumberOfBoltRowsInGr1 = (int)Utils.getJointParameter(m_joint,"VertNoBoltsGr1", 3); 
-            int nVertSetOut = (int)Utils.getJointParameter(m_joint,"VertSetOut",(int)0);
+            int nVertSetOut = (int)Utils.getJointParameter(m_joint,"VertSetOut",0);
             double dfVertSetOutDist = (double)Utils.getJointParameter(m_joint,"VertSetOutDist",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
             
             if(bMainBeam)
@@ -1398,17 +1396,17 @@ namespace NAJointDesign
 
             int nRows;
             double dfVertSetOutDist;
-            int nGauge = 0;
+            int nBoltRows = 0;
             double dfNominalDepth = Utils.getMappedNominalDepth((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1], m_DesignSystem);
             // Diameter, row count and vertical set-out come from the presize table keyed by
             // nominal depth. Rows for group 1 are the table count minus any group 2 rows, so the
             // total stays at the table value.
-            if(DbUtils.getGeneralPresizeValues(dfNominalDepth, out dfBoltDia, out nGauge, out dfVertSetOutDist))
+            if(DbUtils.getGeneralPresizeValues(dfNominalDepth, out dfBoltDia, out nBoltRows, out dfVertSetOutDist))
             {
                 m_joint.SetJointParam(dfBoltDia,"BoltsDiameter");
                 m_dfBoltDiameter = dfBoltDia;
-                int nVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint,"VertNoBoltsGr2",(int)0);
-                nRows = nGauge - nVertNoBoltsGr2;
+                int nVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint,"VertNoBoltsGr2",0);
+                nRows = nBoltRows - nVertNoBoltsGr2;
                 m_joint.SetJointParam(nRows,"VertNoBoltsGr1");
                 // Set-out mode 1 measures VertSetOutDist to the first bolt, consistent with case 1
                 // of getBoltRowsStartDistOffsetToBeam.
@@ -1469,14 +1467,14 @@ namespace NAJointDesign
                 dfFus[1] = m_SecBeamMaterial.Fu;
 
             bool bContinue = true;
-            //calculate eccentricity
-            double dfEccentricity = 0;
+            //calculate the load angle
+            double dfLoadAngle = 0;
             if(!bBoltsOnMain)
             {
                 if(nAlign == 0)
-                    Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], false, m_dfP, m_dfV, out dfEccentricity);
+                    Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], false, m_dfP, m_dfV, out dfLoadAngle);
                 else
-                    Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], true,  m_dfP, m_dfV, out dfEccentricity);
+                    Utils.getCombinedForcesAngleAtSecondary((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam) m_joint.InputObjects[1], true,  m_dfP, m_dfV, out dfLoadAngle);
             }
            
             JointDesignReport CurReport = new JointDesignReport(new UnitsManager(m_joint.Units));
@@ -1509,14 +1507,14 @@ namespace NAJointDesign
                                                                 dfFus,
                                                                 dfThicknesses,
                                                                 bBoltsOnMain,
-                                                                dfEccentricity
+                                                                dfLoadAngle
                                                             );
 
             
             pcheck.UsedForChecking = false;
             
 
-            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
             pcheck.BoltVerticalTopOffset[0] = 0;
             if(!bBoltsOnMain)
@@ -1604,8 +1602,7 @@ namespace NAJointDesign
             // The next pass reads it from there.
             if(status != AstSTEELAUTOMATIONLib.eJointStatus.eJointAccepted)
             {
-                double dfBoltDia = m_dfBoltDiameter;
-                BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(strStartStandard, strStartSet, strStartMaterial, dfBoltDia, out bContinue);
+                BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(strStartStandard, strStartSet, strStartMaterial, m_dfBoltDiameter, out bContinue);
                 m_joint.SetJointParam(BoltPattern.BoltDiameter,"BoltsDiameter");
                 m_dfBoltDiameter = BoltPattern.BoltDiameter;
             }
@@ -1639,13 +1636,13 @@ namespace NAJointDesign
 																	dfFus,
 																	dfThicknesses,
 																	bBoltsOnMain,
-																	dfEccentricity
+																	dfLoadAngle
 																	);
 
 				pcheck.UsedForChecking = false;
 
 
-				pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+				pcheck.NumberOfIdenticalConnObjs = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
 				pcheck.BoltVerticalTopOffset[0] = 0;
 				if(!bBoltsOnMain)
@@ -1760,7 +1757,7 @@ namespace NAJointDesign
             double[] dfFus = new double[2];
             bool bWebWeld = false;
 
-            int nNumberOfAngles = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            int nNumberOfAngles = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
 
             string strChapterName;
             if(bWeldOnMain)
@@ -1841,7 +1838,7 @@ namespace NAJointDesign
 				    status = AstSTEELAUTOMATIONLib.eJointStatus.eJointAccepted;
                 else
                 {
-					if ((int)m_DesignSystem == 0) 		dfWeldSize = dfWeldSize + 1;
+					if (m_DesignSystem == DesignSystem.Metric) 		dfWeldSize = dfWeldSize + 1;
 					else 		dfWeldSize = dfWeldSize + 1.5875;
                 }
                 ++i;
@@ -1900,8 +1897,8 @@ namespace NAJointDesign
         }
         private void computeCopeData4Presize()
         {
-            int nTopCope = (int)Utils.getJointParameter(m_joint,"TopCope",(int)0);
-            int nBottomCope = (int)Utils.getJointParameter(m_joint,"BottomCope",(int)0);
+            int nTopCope = (int)Utils.getJointParameter(m_joint,"TopCope",0);
+            int nBottomCope = (int)Utils.getJointParameter(m_joint,"BottomCope",0);
 
             AstSTEELAUTOMATIONLib.IBeam   mainBeam = (AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0];
             AstSTEELAUTOMATIONLib.IBeam  secondaryBeam = (AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1];
@@ -1925,11 +1922,11 @@ namespace NAJointDesign
             int nBottomCopeSetting4Length = (int)Utils.getJointParameter(m_joint,"BottomCopeSetting4Length", 1);
             int nBottomCopeSetting4Depth = (int)Utils.getJointParameter(m_joint,"BottomCopeSetting4Depth", 1);
 
-            bool bBeamIsRotated;
-            Utils.isMainBeamRotated(mainBeam, secondaryBeam, out bBeamIsRotated, true);
-
             bool bMainBeamIsRotated;
-            Utils.isMainBeamRotated(secondaryBeam, mainBeam, out bMainBeamIsRotated, true);
+            Utils.isMainBeamRotated(mainBeam, secondaryBeam, out bMainBeamIsRotated, true);
+
+            bool bSecBeamIsRotated;
+            Utils.isMainBeamRotated(secondaryBeam, mainBeam, out bSecBeamIsRotated, true);
 
             double dfVertAngleTolerance = 0.0;
             switch(nTopCopeSetting4Length)
@@ -1956,12 +1953,12 @@ namespace NAJointDesign
                     break;
             }
             
-            if(bBeamIsRotated == true)
+            if(bMainBeamIsRotated == true)
             {
                 // Depths are adjusted for the main beam's height and flange only when both beams
                 // are rotated relative to each other. Setting 3 sets the depth to flange plus root
                 // radius.
-                if(bMainBeamIsRotated == true)
+                if(bSecBeamIsRotated == true)
                 {
                     switch(nTopCopeSetting4Depth)
                     {
@@ -1978,9 +1975,9 @@ namespace NAJointDesign
                 }
             }
 
-            if(bBeamIsRotated == true)
+            if(bMainBeamIsRotated == true)
             {
-                if(bMainBeamIsRotated == true)
+                if(bSecBeamIsRotated == true)
                 {
                     switch(nBottomCopeSetting4Depth)
                     {
@@ -2000,7 +1997,7 @@ namespace NAJointDesign
             
             // Cope 0 clears the values here only when the beams are not both rotated. Values other
             // than 0 and 1 always clear them below.
-            if(bBeamIsRotated == false || (bBeamIsRotated == true && bMainBeamIsRotated == false))
+            if(bMainBeamIsRotated == false || (bMainBeamIsRotated == true && bSecBeamIsRotated == false))
             {
                 if(nTopCope  == 0)
                 {
@@ -2055,7 +2052,7 @@ namespace NAJointDesign
             double dfVertDistToFirstGr = (double)Utils.getJointParameter(m_joint, "VertDistToFirstGr",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
             int nMainVertNoBoltsGr1 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr1",3);
             double dfVertSpacingGr1 = (double)Utils.getJointParameter(m_joint, "VertSpacingGr1",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
-            int nMainVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2",(int)0);
+            int nMainVertNoBoltsGr2 = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2",0);
             double dfVertSpacingGr2 = (double)Utils.getJointParameter(m_joint, "VertSpacingGr2",Utils.getUnitDependentValue(m_joint, 75.0, 3.0*25.4));
             double dfVertEndDist = (double)Utils.getJointParameter(m_joint, "VertEndDist",Utils.getUnitDependentValue(m_joint, 50.0, 2.0*25.4));
 
@@ -2079,13 +2076,13 @@ namespace NAJointDesign
 
         private void setGaugeValues(int nGaugeType, bool bColumnBeamSitation)
         {
-            string strLongType, strLongSize;
+            string strAngleType, strAngleSize;
             int nAngleLongLegSide, nWeldedAt, nHorizBackMarkIsSameOnBothBeams, nHorizNoBolts, nNoBolt2Horiz;
             double dfHorizBackMark, dfSecHorizBackMark, dfHorizSpacing, dfSpacing2Horiz;
             
-            Utils.GetGaugeValues4ClipAngles(nGaugeType, out strLongType, out strLongSize, out nAngleLongLegSide, out nWeldedAt, out nHorizBackMarkIsSameOnBothBeams, out dfHorizBackMark, out dfSecHorizBackMark , out nHorizNoBolts, out nNoBolt2Horiz, out dfHorizSpacing, out dfSpacing2Horiz);
-            m_joint.SetJointParam(strLongType,"AngleType");
-            m_joint.SetJointParam(strLongSize,"AngleSize");
+            Utils.GetGaugeValues4ClipAngles(nGaugeType, out strAngleType, out strAngleSize, out nAngleLongLegSide, out nWeldedAt, out nHorizBackMarkIsSameOnBothBeams, out dfHorizBackMark, out dfSecHorizBackMark , out nHorizNoBolts, out nNoBolt2Horiz, out dfHorizSpacing, out dfSpacing2Horiz);
+            m_joint.SetJointParam(strAngleType,"AngleType");
+            m_joint.SetJointParam(strAngleSize,"AngleSize");
             m_joint.SetJointParam(nAngleLongLegSide,"LongLegSide");
             m_joint.SetJointParam(nWeldedAt, "WeldedAt");
 
@@ -2111,7 +2108,7 @@ namespace NAJointDesign
                 }
             }
             
-            int nAngles = ((int )Utils.getJointParameter(m_joint,"NoAngles",(int)0) == 0 ) ? 2 : 1;
+            int nAngles = ((int )Utils.getJointParameter(m_joint,"NoAngles",0) == 0 ) ? 2 : 1;
             if(nAngles == 2)
             {
                 m_joint.SetJointParam(dfHorizBackMark,"MainHorizBackMark");
@@ -2184,16 +2181,16 @@ namespace NAJointDesign
                 if(presizeWeld(designReport, false) == AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected) 
                     status = AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected; 
 
-            bool bAngleWeldOnSecBeam, bAngleWeldOnMainBeam;
-            bAngleWeldOnSecBeam = true;
-            bAngleWeldOnMainBeam = true;
+            bool bAngleBoltedOnSecBeam, bAngleBoltedOnMainBeam;
+            bAngleBoltedOnSecBeam = true;
+            bAngleBoltedOnMainBeam = true;
             if(nConnectedTo == 1 || nConnectedTo == 3)
-                bAngleWeldOnMainBeam = false;
+                bAngleBoltedOnMainBeam = false;
             if(nConnectedTo == 2 || nConnectedTo == 3)
-                bAngleWeldOnSecBeam = false;
+                bAngleBoltedOnSecBeam = false;
             
             if(m_dfP_proj > 0 && !Utils.Equals(m_dfP_proj,0))
-                if(checkAxialLoad(designReport, BoltPatternOnMain, BoltPatternOnSec, bAngleWeldOnMainBeam, bAngleWeldOnSecBeam) == AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected)
+                if(checkAxialLoad(designReport, BoltPatternOnMain, BoltPatternOnSec, bAngleBoltedOnMainBeam, bAngleBoltedOnSecBeam) == AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected)
                     status = AstSTEELAUTOMATIONLib.eJointStatus.eJointRejected; 
 
             setConnectionCappacity(designReport);
@@ -2208,7 +2205,7 @@ namespace NAJointDesign
 
             m_UnitFormattableString = new UnitFormattableString(new UnitsManager(m_joint.Units));
 
-            if((int)m_NAStandard == 0)
+            if(m_NAStandard == NAStandard.LRFD)
                 Report.AddChapter( Prompts.Instance["Standard_LRFD"] );
             else
                 Report.AddChapter( Prompts.Instance["Standard_ASD"] );
@@ -2251,7 +2248,7 @@ namespace NAJointDesign
             double dfMinDist;
 			// Minimum edge distance is 1.75 times the diameter, rounded up to 5 mm in metric or
 			// 3.175 otherwise. For a 16 mm bolt, 1.75*16 = 28, which rounds up to 30.
-			if ((int) m_DesignSystem == 0)
+			if (m_DesignSystem == DesignSystem.Metric)
                 dfMinDist = Utils.roundValueUp(1.75 * m_dfBoltDiameter, 5.0);
 			else  //imperial
                 dfMinDist = Utils.roundValueUp(1.75 * m_dfBoltDiameter, 3.175);

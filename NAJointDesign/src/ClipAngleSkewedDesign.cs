@@ -453,11 +453,11 @@ namespace NAJointDesign
             }
 
             bool bMainBeamIsColumn = false;
-            Vector3d vLocalXAxis = new Vector3dClass();
-            vLocalXAxis.Create(0.0, 0.0, 1.0);
+            Vector3d vGlobalZAxis = new Vector3dClass();
+            vGlobalZAxis.Create(0.0, 0.0, 1.0);
             // The main member counts as a column when its local X axis is within 0.1 of global Z.
             // The value 0.1 is passed as the tolerance to IsParallelTo.
-            bMainBeamIsColumn = vLocalXAxis.IsParallelTo((Vector3d)((IBeam)m_joint.InputObjects[0]).PhysicalCSMid.XAxis, 0.1);
+            bMainBeamIsColumn = vGlobalZAxis.IsParallelTo(((IBeam)m_joint.InputObjects[0]).PhysicalCSMid.XAxis, 0.1);
 
             int nGaugeType = Utils.GetGaugeType4ClipAngles(bMainBeamIsColumn);
             bool bRes = true;
@@ -688,7 +688,7 @@ namespace NAJointDesign
 
             //should do this because the call of the function Check bellow must not perform all operations
             boltCheck.VerfiyConditions = false;
-            status = (boltCheck.VerifyConditions() == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (boltCheck.VerifyConditions() == VERIFY_CONDITIONS_ERC.VCE_OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
             // The vertical offset of the bolt rows to the main beam top is applied after the
             // condition check and before strength is checked.
             boltCheck.BoltVerticalTopOffset[1] = getBoltRowsStartDistOffsetToBeam(BoltPattern, true);
@@ -705,7 +705,7 @@ namespace NAJointDesign
             {
                 // When conditions failed, Check still runs so its chapter reaches the report, but
                 // its result cannot clear the error.
-                status = (boltCheck.Check(m_dfV_proj, 0.0, 0.0, 0.0) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                status = (boltCheck.Check(m_dfV_proj, 0.0, 0.0, 0.0) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
             }
             else
             {
@@ -717,7 +717,7 @@ namespace NAJointDesign
             {
                 if (status == eJointStatus.IDPL_STATUS_OK)
                 {
-                    status = (boltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                    status = (boltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                 }
                 else
                 {
@@ -787,7 +787,7 @@ namespace NAJointDesign
             }
 
             //preform check at combined forces
-            status = (boltCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP)), m_dfP_proj, m_dfV_proj, m_dfV) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (boltCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP)), m_dfP_proj, m_dfV_proj, m_dfV) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -802,28 +802,28 @@ namespace NAJointDesign
             dfSigmaU = m_AngleMaterial.Fu;
             dfSigmaY = m_AngleMaterial.Fy;
 
-            // The full profile height of the main member is passed as the looped thickness.
-            double dfLoopingThickness = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H);
-            bool bAngleContactsBeamFlange = true;
+            // The full profile height of the main member is passed as the support profile height.
+            double dfMainBeamHeight = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H);
+            bool bNetSectionCut = true;
             int nWelded = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
 
             // A welded main side means the angle is welded rather than bolted against the main
-            // member, so flange contact is switched off.
+            // member, so it has no holes there and the net section cut is switched off.
             if (nWelded == 1 || nWelded == 3)
             {
-                bAngleContactsBeamFlange = false;
+                bNetSectionCut = false;
             }
 
             Report.AddChapter(Prompts.Instance["JCheck_AngleCheckingOnMainBeam"]);
 
             AngleStrengthCheck angleCheck = new AngleStrengthCheck(new UnitsManager(m_joint.Units), Report,
-                                    m_NAStandard, BoltPattern, m_DesignSystem, m_dfAngleThickness, dfLoopingThickness,
-                                    bAngleContactsBeamFlange, m_dfAngleLength, dfSigmaU, dfSigmaY, true);
+                                    m_NAStandard, BoltPattern, m_DesignSystem, m_dfAngleThickness, dfMainBeamHeight,
+                                    bNetSectionCut, m_dfAngleLength, dfSigmaU, dfSigmaY, true);
             angleCheck.NumberOfIdenticalConnObjs = ((int)Utils.getJointParameter(m_joint, "NoAngles", 0) == 0 ? 2 : 1);
 
             // Angles are checked for the projected shear only. Axial load on the angle is handled
             // in checkAxialLoad.
-            status = (angleCheck.Check(m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (angleCheck.Check(m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -838,24 +838,23 @@ namespace NAJointDesign
             dfSigmaU = m_AngleMaterial.Fu;
             dfSigmaY = m_AngleMaterial.Fy;
 
-            IProfType SecBeamProf = ((IBeam)m_joint.InputObjects[1]).getProfType();
-            double dfLoopingThickness = SecBeamProf.getGeometricalData(eProfCommonData.PROFCD_H);
-            bool bAngleContactsBeamFlange = true;
+            double dfSecBeamHeight = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H);
+            bool bNetSectionCut = true;
             int nWelded = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
 
             if (nWelded == 2 || nWelded == 3)
             {
-                bAngleContactsBeamFlange = false;
+                bNetSectionCut = false;
             }
 
             Report.AddChapter(Prompts.Instance["JCheck_AngleCheckingOnSecBeam"]);
 
             AngleStrengthCheck angleCheck = new AngleStrengthCheck(new UnitsManager(m_joint.Units), Report,
-                                    m_NAStandard, BoltPattern, m_DesignSystem, m_dfAngleThickness, dfLoopingThickness,
-                                    bAngleContactsBeamFlange, m_dfAngleLength, dfSigmaU, dfSigmaY, false);
+                                    m_NAStandard, BoltPattern, m_DesignSystem, m_dfAngleThickness, dfSecBeamHeight,
+                                    bNetSectionCut, m_dfAngleLength, dfSigmaU, dfSigmaY, false);
             angleCheck.NumberOfIdenticalConnObjs = ((int)Utils.getJointParameter(m_joint, "NoAngles", 0) == 0 ? 2 : 1);
 
-            status = (angleCheck.Check(m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (angleCheck.Check(m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -864,27 +863,27 @@ namespace NAJointDesign
         {
             eJointStatus status = eJointStatus.IDPL_STATUS_NOTDONE;
 
-            double dfBeamDimension = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
-            bool bAngleContactsBeamFlange = true;
+            double dfWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
+            bool bPunchingShearCheck = true;
             int nWelded = (int)Utils.getJointParameter(m_joint, "WeldedAt", 0);
 
             if (nWelded == 2 || nWelded == 3)
             {
-                bAngleContactsBeamFlange = false;
+                bPunchingShearCheck = false;
             }
 
             Report.AddChapter(Prompts.Instance["JCheck_BeamChecking"]);
 
             BeamStrengthCheck beamCheck = new BeamStrengthCheck(NAJoints.ClipAngleSkewed, new UnitsManager(m_joint.Units), Report,
-                                    m_NAStandard, BoltPattern, m_DesignSystem, dfBeamDimension, m_dfAngleThickness,
-                                    m_dfSecBeamMinHeight, m_SecBeamMaterial, bAngleContactsBeamFlange);
+                                    m_NAStandard, BoltPattern, m_DesignSystem, dfWebThickness, m_dfAngleThickness,
+                                    m_dfSecBeamMinHeight, m_SecBeamMaterial, bPunchingShearCheck);
 
             // Bolt offsets here match those in checkBoltsOnSec. The horizontal offset is the plain
             // negative cut back, with no skew factor.
             beamCheck.BoltVerticalTopOffset = getBoltRowsStartDistOffsetToBeam(BoltPattern, false);
             beamCheck.BoltHorizontalLeftOffset = -m_dfCutBack;
 
-            status = (beamCheck.Check(m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (beamCheck.Check(m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -893,7 +892,7 @@ namespace NAJointDesign
         {
             eJointStatus status = eJointStatus.IDPL_STATUS_NOTDONE;
 
-            string strFuAndFy = m_SecBeamMaterial.MaterialName;
+            string strBeamMaterial = m_SecBeamMaterial.MaterialName;
             double dfBeamHeigth = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H);
             double dfWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
 
@@ -932,7 +931,7 @@ namespace NAJointDesign
 
             CopedBeamWebStrengthCheck copedBeamWebCheck = 
             new CopedBeamWebStrengthCheck(new UnitsManager(m_joint.Units), Report, 
-                                                    m_NAStandard, strFuAndFy,
+                                                    m_NAStandard, strBeamMaterial,
                                                     m_dfCutBack,m_dfTopCopeLength, m_dfBottomCopeLength,
                                                     m_dfTopCopeDepth, m_dfBottomCopeDepth, 
                                                     dfBeamHeigth, dfWebThickness);
@@ -941,7 +940,7 @@ namespace NAJointDesign
             // gross profile.
             copedBeamWebCheck.Snet = Utils.getSectionModulus((IBeam)m_joint.InputObjects[1], m_dfTopCopeDepth, m_dfBottomCopeDepth);
 
-            status = (copedBeamWebCheck.Check(m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (copedBeamWebCheck.Check(m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -971,7 +970,7 @@ namespace NAJointDesign
 
             // The weld is checked for the full resultant of V and P rather than the projections
             // used by bolts and angles.
-            status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -993,22 +992,22 @@ namespace NAJointDesign
             dfFu[0] = m_AngleMaterial.Fu;
             dfFu[1] = m_SecBeamMaterial.Fu;
 
-            bool bPlasticCorrection = false;
+            bool bWebWeld = false;
             int nNoAngles = (int)Utils.getJointParameter(m_joint, "NoAngles", 0) == 0 ? 2 : 1;
 
-            // A plastic correction is requested only when two angles share the load.
+            // The web weld model is requested only when two angles share the load.
             if (nNoAngles == 2)
             {
-                bPlasticCorrection = true;
+                bWebWeld = true;
             }
 
             Report.AddChapter(Prompts.Instance["JCheck_WeldCheckingOnSecondary"]);
 
             WeldStrengthCheck weldCheck = new WeldStrengthCheck(NAJoints.ClipAngleSkewed, new UnitsManager(m_joint.Units), 
-                Report, m_NAStandard, m_DesignSystem, dfLengh, dfWeldSize, m_dfFEXX, nNumberOfWelds, dfLoopedThickness, dfFu, bPlasticCorrection);
+                Report, m_NAStandard, m_DesignSystem, dfLengh, dfWeldSize, m_dfFEXX, nNumberOfWelds, dfLoopedThickness, dfFu, bWebWeld);
             weldCheck.NumberOfIdenticalConnObjs = nNoAngles;
 
-            status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -1018,7 +1017,7 @@ namespace NAJointDesign
             eJointStatus status = eJointStatus.IDPL_STATUS_NOTDONE;
 
             string strBoltsStandard;
-            double dfFlangeThickness;
+            double dfSecBeamWebThickness;
 
             strBoltsStandard = (string)Utils.getJointParameter(m_joint, "BoltsStandard", Utils.getDefaultSTR("C401_Norm"));
 
@@ -1093,11 +1092,11 @@ namespace NAJointDesign
             }
 
 
-            dfFlangeThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
+            dfSecBeamWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
 
             AxialLoadCheck axialLoadCheck = new AxialLoadCheck(new UnitsManager(m_joint.Units), Report, 
                 m_NAStandard, BoltPatternOnMain, BoltPatternOnSec, m_DesignSystem, m_dfAngleThickness,
-                m_AngleMaterial, strBoltsStandard, dfFlangeThickness);
+                m_AngleMaterial, strBoltsStandard, dfSecBeamWebThickness);
 
             axialLoadCheck.PryingCheck = bPryingChck;
             axialLoadCheck.ObjectStrengthOnAxialLoad = bAngleStrengthOnAxialLoad;
@@ -1110,7 +1109,7 @@ namespace NAJointDesign
                 axialLoadCheck.NumberOfIdenticalConnObjs = 2;
             }
 
-            status = (axialLoadCheck.Check(m_dfP_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+            status = (axialLoadCheck.Check(m_dfP_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
             return status;
         }
@@ -1133,12 +1132,12 @@ namespace NAJointDesign
                 dfHorizBackMark *= 0.5;
             }
 
-            double dfMainSlotBackMark = (double)Utils.getJointParameter(m_joint, "SecClearance", 0.0);
-            if (Utils.Equals(dfMainSlotBackMark, 0.0) == false)
+            double dfSecClearance = (double)Utils.getJointParameter(m_joint, "SecClearance", 0.0);
+            if (Utils.Equals(dfSecClearance, 0.0) == false)
             {
                 // A non-zero secondary clearance moves the first column inward by the clearance
                 // measured along the skew. Example: 5 at 30 degrees takes 10 off the back mark.
-                dfHorizBackMark -= (dfMainSlotBackMark / Math.Sin(dfAngle));
+                dfHorizBackMark -= (dfSecClearance / Math.Sin(dfAngle));
             }
 
             int nNumberOfColumns = (int)Utils.getJointParameter(m_joint, "NoBoltsMainHoriz", 1);
@@ -1159,7 +1158,7 @@ namespace NAJointDesign
             // The leg left beyond the last column becomes the outer edge distance. Example: leg
             // 75, back mark 45, one column gives 30; two columns at 50 spacing give -20, and that
             // negative value is passed on as it stands.
-            double dfVertEdge = m_dfLegLengthOnMain - dfHorizBackMark - (dfHorizSpacing * (nNumberOfColumns - 1));
+            double dfLastColEdgeDist = m_dfLegLengthOnMain - dfHorizBackMark - (dfHorizSpacing * (nNumberOfColumns - 1));
 
             int nSlottedParts = (int)Utils.getJointParameter(m_joint, "MainSlottedParts", 0);
             int nSlotDirection = (int)Utils.getJointParameter(m_joint, "MainSlotDirection", 0);
@@ -1200,7 +1199,7 @@ namespace NAJointDesign
             }
             // IntermedDistCols follows the same layout as the rows: spacings first, then the outer
             // edge in the slot after the last column.
-            BoltPattern.IntermedDistCols[nNumberOfColumns] = dfVertEdge;
+            BoltPattern.IntermedDistCols[nNumberOfColumns] = dfLastColEdgeDist;
 
             int j;
             for (j = 0; j < 2; j++)
@@ -1272,7 +1271,7 @@ namespace NAJointDesign
             int nSecGrNoRows = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2", 0);
             double dfSecGrSpac = (double)Utils.getJointParameter(m_joint, "VertSpacingGr2", Utils.getUnitDependentValue(m_joint, 75.0, 76.2));
             double dfVertEndDist = (double)Utils.getJointParameter(m_joint, "VertEndDist", Utils.getUnitDependentValue(m_joint, 50.0, 50.8));
-            double dfVertEdge = m_dfLegLengthOnSec - dfHorizBackMark - (dfHorizSpacing * (nNumberOfColumns - 1));
+            double dfLastColEdgeDist = m_dfLegLengthOnSec - dfHorizBackMark - (dfHorizSpacing * (nNumberOfColumns - 1));
 
             int nSlottedParts = (int)Utils.getJointParameter(m_joint, "SecSlottedParts", 0);
             int nSlotDirection = (int)Utils.getJointParameter(m_joint, "SecSlotDirection", 0);
@@ -1306,7 +1305,7 @@ namespace NAJointDesign
             {
                 BoltPattern.IntermedDistCols[i] = dfHorizSpacing;
             }
-            BoltPattern.IntermedDistCols[nNumberOfColumns] = dfVertEdge;
+            BoltPattern.IntermedDistCols[nNumberOfColumns] = dfLastColEdgeDist;
 
             int j;
             for (j = 0; j < 2; j++)
@@ -1403,9 +1402,7 @@ namespace NAJointDesign
         private double getBoltRowsStartDistOffsetToBeam(RectangularBoltPattern BoltPattern, bool bMainBeam)
         {
             double dfBoltRowsStartDistOffsetToBeam = 0.0;
-            // Despite the local name, this is the first group's row count. It is used to centre
-            // the rows on the beam height.
-            int nNumberColumns = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr1", 3);
+            int nFirstGrNoRows = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr1", 3);
             int nSetOut = (int)Utils.getJointParameter(m_joint, "VertSetOut", 0);
             double dfSetOutDist = (double)Utils.getJointParameter(m_joint, "VertSetOutDist", Utils.getUnitDependentValue(m_joint, 75.0, 76.2));
 
@@ -1423,7 +1420,7 @@ namespace NAJointDesign
                         dfBoltRowsStartDistOffsetToBeam = dfSetOutDist - BoltPattern.evT;
                         break;
                     case 2:
-                        dfBoltRowsStartDistOffsetToBeam = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H) / 2.0 - (BoltPattern.sv * (nNumberColumns - 1) / 2.0) - BoltPattern.evT;
+                        dfBoltRowsStartDistOffsetToBeam = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H) / 2.0 - (BoltPattern.sv * (nFirstGrNoRows - 1) / 2.0) - BoltPattern.evT;
                         break;
                     default:
                         break;
@@ -1447,7 +1444,7 @@ namespace NAJointDesign
                         dfBoltRowsStartDistOffsetToBeam = dfSetOutDist - BoltPattern.evT - m_dfTopCopeDepth;
                         break;
                     case 2:
-                        dfBoltRowsStartDistOffsetToBeam = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H) / 2.0 - (BoltPattern.sv * (nNumberColumns - 1) / 2) - BoltPattern.evT - m_dfTopCopeDepth;
+                        dfBoltRowsStartDistOffsetToBeam = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_H) / 2.0 - (BoltPattern.sv * (nFirstGrNoRows - 1) / 2) - BoltPattern.evT - m_dfTopCopeDepth;
                         break;
                     default:
                         break;
@@ -1526,8 +1523,8 @@ namespace NAJointDesign
             vSecBeamXAxis.Multiply(0.001);
             pPoint.Add(vSecBeamXAxis);
             firstPlane.CreateFromPointAndNormal((Point3d)pPoint, (Vector3d)vNewTopNormal);
-            secondPlane.CreateFromPointAndNormal((Point3d)SecBeam.PhysicalCSMid.Origin, (Vector3d)SecBeam.PhysicalCSMid.XAxis);
-            thirdPlane.CreateFromPointAndNormal((Point3d)SecBeam.PhysicalCSMid.Origin, (Vector3d)SecBeam.PhysicalCSMid.ZAxis);
+            secondPlane.CreateFromPointAndNormal(SecBeam.PhysicalCSMid.Origin, SecBeam.PhysicalCSMid.XAxis);
+            thirdPlane.CreateFromPointAndNormal(SecBeam.PhysicalCSMid.Origin, SecBeam.PhysicalCSMid.ZAxis);
 
             IPoint3d BeamCenter;
             BeamCenter = SecBeam.PhysicalCSMid.Origin;
@@ -1549,15 +1546,15 @@ namespace NAJointDesign
             vSecBeamYAxis.Project((IPlane)firstPlane);
 
             firstLine.CreateFromVectorAndPoint((Point3d)BeamCenter, (Vector3d)vSecBeamYAxis);
-            secondLine.CreateFromVectorAndPoint((Point3d)SecBeam.PhysicalCSMid.Origin, (Vector3d)vSecBeamYAxis);
+            secondLine.CreateFromVectorAndPoint(SecBeam.PhysicalCSMid.Origin, (Vector3d)vSecBeamYAxis);
 
-            IAstModeler TopModeler = SecBeam.getAstModeler(eBodyContext.BODYCTXT_INNERMOLD);
-            IAstModeler BottomModeler = SecBeam.getAstModeler(eBodyContext.BODYCTXT_OUTERMOLD);
+            IAstModeler InnerModeler = SecBeam.getAstModeler(eBodyContext.BODYCTXT_INNERMOLD);
+            IAstModeler OuterModeler = SecBeam.getAstModeler(eBodyContext.BODYCTXT_OUTERMOLD);
 
             // The inner body meets the centre line at the coped top and bottom. The outer body,
             // along the projected web line, gives the full section height.
-            IPoint3dArray TopPoints = TopModeler.intersectWithLine((ILine3d)secondLine);
-            IPoint3dArray BottomPoints = BottomModeler.intersectWithLine((ILine3d)firstLine);
+            IPoint3dArray TopPoints = InnerModeler.intersectWithLine((ILine3d)secondLine);
+            IPoint3dArray BottomPoints = OuterModeler.intersectWithLine((ILine3d)firstLine);
 
             for (int i = 0; i < TopPoints.Count; i++)
             {
@@ -1590,8 +1587,8 @@ namespace NAJointDesign
             // to the outer body. The nearest hit, projected square to Z, is the length.
             if (TopPoints.Count > 0)
             {
-                firstLine.CreateFromVectorAndPoint((Point3d)TopPoints[0], (Vector3d)vSecBeamXAxisBottom);
-                IPoint3dArray TopModelerIntersPoints = BottomModeler.intersectWithLine((ILine3d)firstLine);
+                firstLine.CreateFromVectorAndPoint(TopPoints[0], (Vector3d)vSecBeamXAxisBottom);
+                IPoint3dArray TopModelerIntersPoints = OuterModeler.intersectWithLine((ILine3d)firstLine);
 
                 if (TopModelerIntersPoints.Count > 0)
                 {
@@ -1601,8 +1598,8 @@ namespace NAJointDesign
                     m_dfTopCopeLength = vSecBeamYAxis.Length;
                 }
 
-                firstLine.CreateFromVectorAndPoint((Point3d)TopPoints[TopPoints.Count - 1], (Vector3d)vSecBeamXAxisBottom);
-                IPoint3dArray BottomModelerIntersPoints = BottomModeler.intersectWithLine((ILine3d)firstLine);
+                firstLine.CreateFromVectorAndPoint(TopPoints[TopPoints.Count - 1], (Vector3d)vSecBeamXAxisBottom);
+                IPoint3dArray BottomModelerIntersPoints = OuterModeler.intersectWithLine((ILine3d)firstLine);
 
                 if (BottomModelerIntersPoints.Count > 0)
                 {
@@ -1632,12 +1629,12 @@ namespace NAJointDesign
             string strWeldElectrode;
             int nNAStandardIDL;
             int nUFLType;
-            int nConfigBoltThreadCondition;
+            int nMomentType;
             int nBoltThreadCondition;
 
             Utils.getConfigurationData(out strWeldElectrode,
                 out nNAStandardIDL, out m_nDefaultUniformLoad,
-                out nUFLType, out nConfigBoltThreadCondition, out m_nBoltCheckMethod);
+                out nUFLType, out nMomentType, out m_nBoltCheckMethod);
 
             // Settings stored on the joint override the global configuration read just above.
             nNAStandardIDL = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultNAStandard", nNAStandardIDL);
@@ -1685,10 +1682,10 @@ namespace NAJointDesign
 
             nAutomaticLoadingCase = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "AutomaticValues", nAutomaticLoadingCase);
 
-            double dfProfileData1, dfProfileData2;
+            double dfMPlastic, dfMElastic;
 
             Utils.getBeamUniformLoadEffort((IStraightBeam)m_joint.InputObjects[0], (IStraightBeam)m_joint.InputObjects[1],
-                                        m_NAStandard, out m_dfTRPlastic, out m_dfTRElastic, out m_dfVR, out dfProfileData1, out dfProfileData2);
+                                        m_NAStandard, out m_dfTRPlastic, out m_dfTRElastic, out m_dfVR, out dfMPlastic, out dfMElastic);
 
             // In automatic mode V comes from beam capacity: the shear capacity when the default
             // uniform load is 0, else the plastic or elastic uniform-load reaction chosen by
@@ -1719,12 +1716,12 @@ namespace NAJointDesign
                 m_dfP = dfEffN;
             }
 
-            double dAngleLeft; double dAngle;
+            double dfAngleInPlan; double dfAngleInElevation;
             double dfP2, dfV2;
             // Projected P and V are derived here from the final P and V. Any later change to m_dfP
             // or m_dfV leaves them out of step.
             Utils.getCombinedForcesDataAtMain((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1],
-                                     null, m_dfP, m_dfV, 0.0, 0.0, out m_dfP_proj, out m_dfV_proj, out dfP2, out dfV2, out dAngleLeft, out dAngle);
+                                     null, m_dfP, m_dfV, 0.0, 0.0, out m_dfP_proj, out m_dfV_proj, out dfP2, out dfV2, out dfAngleInPlan, out dfAngleInElevation);
 
             getAngleData();
 
@@ -1737,7 +1734,7 @@ namespace NAJointDesign
 
                 // The angle material is taken from the first created cleat with one of these role
                 // names. ASTMA36 is used if none is found.
-                for (int index = 0; index < int.Parse(m_joint.CreatedObjects.Count.ToString()); index++)
+                for (int index = 0; index < m_joint.CreatedObjects.Count; index++)
                 {
                     if (((IRole)m_joint.CreatedObjects[index].RoleObject).Name.ToString() == "FoldedCleat#1" ||
                         ((IRole)m_joint.CreatedObjects[index].RoleObject).Name.ToString() == "Angle_Cleat#2")
@@ -1754,7 +1751,7 @@ namespace NAJointDesign
                 m_AngleMaterial = new Material(Utils.getDefaultSTR("C200_Material"));
             }
 
-            m_dfHoleTolerance = (double)Utils.getDefaultDBL("C401_HoleTolerance");
+            m_dfHoleTolerance = Utils.getDefaultDBL("C401_HoleTolerance");
             m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", Utils.getDefaultDBL("C401_Diameter"));
             m_nBoltStagger = (int)Utils.getJointParameter(m_joint, "BoltsStagger", 0);
             m_dfCutBack = (double)Utils.getJointParameter(m_joint, "CutBack", Utils.getUnitDependentValue(m_joint, 10.0, 12.7));
@@ -1960,8 +1957,8 @@ namespace NAJointDesign
                 m_joint.SetJointParam(dfGeneralBoltDim, "BoltsDiameter");
                 m_dfBoltDiameter = dfGeneralBoltDim;
 
-                int nNumberOfBoltsOnSecOrientation = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2", 0);
-                m_joint.SetJointParam(nNoOfBolts - nNumberOfBoltsOnSecOrientation, "VertNoBoltsGr1");
+                int nSecGrNoRows = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr2", 0);
+                m_joint.SetJointParam(nNoOfBolts - nSecGrNoRows, "VertNoBoltsGr1");
 
                 // The set-out mode is forced to 1 so the tabled set-out distance is read as the
                 // first row distance less the edge distance.
@@ -2003,11 +2000,11 @@ namespace NAJointDesign
 
             // The starting diameter and row count are kept so they can be restored if no diameter
             // passes.
-            int dfNumberOfRows = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr1", 3);
+            int nNumberOfRows = (int)Utils.getJointParameter(m_joint, "VertNoBoltsGr1", 3);
             double dfBoltDiameter = m_dfBoltDiameter;
-            string strBoltsSTandard = (string)Utils.getJointParameter(m_joint, "BoltsStandard", (string)Utils.getDefaultSTR("C401_Norm"));
-            string strBoltsSet = (string)Utils.getJointParameter(m_joint, "BoltsSet", (string)Utils.getDefaultSTR("C401_Garnitur"));
-            string strBoltsMaterial = (string)Utils.getJointParameter(m_joint, "BoltsMaterial", (string)Utils.getDefaultSTR("C401_Material"));
+            string strBoltsSTandard = (string)Utils.getJointParameter(m_joint, "BoltsStandard", Utils.getDefaultSTR("C401_Norm"));
+            string strBoltsSet = (string)Utils.getJointParameter(m_joint, "BoltsSet", Utils.getDefaultSTR("C401_Garnitur"));
+            string strBoltsMaterial = (string)Utils.getJointParameter(m_joint, "BoltsMaterial", Utils.getDefaultSTR("C401_Material"));
 
             dfThickn[0] = m_dfAngleThickness;
             dfThickn[1] = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
@@ -2107,13 +2104,13 @@ namespace NAJointDesign
                     }
                     //should do this because the call of the function Check bellow must not perform all operations
                     boltCheck.VerfiyConditions = false;
-                    status = (boltCheck.VerifyConditions() == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                    status = (boltCheck.VerifyConditions() == VERIFY_CONDITIONS_ERC.VCE_OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                     boltCheck.BoltVerticalTopOffset[1] = getBoltRowsStartDistOffsetToBeam(BoltPattern, bBoltsOnMain);
 
                     //preform check at combined forces
                     if (status == eJointStatus.IDPL_STATUS_OK)
                     {
-                        status = (boltCheck.Check(m_dfV_proj, 0.0, 0.0, 0.0) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                        status = (boltCheck.Check(m_dfV_proj, 0.0, 0.0, 0.0) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                     }
                     else
                     {
@@ -2125,7 +2122,7 @@ namespace NAJointDesign
                     {
                         if (status == eJointStatus.IDPL_STATUS_OK)
                         {
-                            status = (boltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                            status = (boltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                         }
                         else
                         {
@@ -2140,15 +2137,14 @@ namespace NAJointDesign
                         boltCheck.OnlyShearForceExists = true;
                     }
                     //preform check at combined forces
-                    status = (boltCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP)), m_dfP_proj, m_dfV_proj, m_dfV) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                    status = (boltCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP)), m_dfP_proj, m_dfV_proj, m_dfV) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                 }
 
                 if (status != eJointStatus.IDPL_STATUS_OK)
                 {
-                    double dfSolutionBoltDiameter = m_dfBoltDiameter;
                     // The next size is written into the joint at once, so the next getBoltPattern
                     // call picks it up through m_dfBoltDiameter.
-                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(strBoltsSTandard, strBoltsSet, strBoltsMaterial, dfSolutionBoltDiameter, out bChangeBoltDiameter);
+                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(strBoltsSTandard, strBoltsSet, strBoltsMaterial, m_dfBoltDiameter, out bChangeBoltDiameter);
                     m_joint.SetJointParam(BoltPattern.BoltDiameter, "BoltsDiameter");
                     m_dfBoltDiameter = BoltPattern.BoltDiameter;
                 }
@@ -2159,7 +2155,7 @@ namespace NAJointDesign
             {
                 m_joint.SetJointParam(dfBoltDiameter, "BoltsDiameter");
                 m_dfBoltDiameter = dfBoltDiameter;
-                m_joint.SetJointParam(dfNumberOfRows, "VertNoBoltsGr1");
+                m_joint.SetJointParam(nNumberOfRows, "VertNoBoltsGr1");
                 BoltPattern.BoltDiameter = dfBoltDiameter;
 
                 if (bBoltsOnMain == true)
@@ -2210,13 +2206,13 @@ namespace NAJointDesign
                     }
                     //should do this because the call of the function Check bellow must not perform all operations
                     boltCheck.VerfiyConditions = false;
-                    status = (boltCheck.VerifyConditions() == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                    status = (boltCheck.VerifyConditions() == VERIFY_CONDITIONS_ERC.VCE_OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                     boltCheck.BoltVerticalTopOffset[1] = getBoltRowsStartDistOffsetToBeam(BoltPattern, bBoltsOnMain);
 
                     //preform check at combined forces
                     if (status == eJointStatus.IDPL_STATUS_OK)
                     {
-                        status = (boltCheck.Check(m_dfV_proj, 0.0, 0.0, 0.0) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                        status = (boltCheck.Check(m_dfV_proj, 0.0, 0.0, 0.0) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                     }
                     else
                     {
@@ -2228,7 +2224,7 @@ namespace NAJointDesign
                     {
                         if (status == eJointStatus.IDPL_STATUS_OK)
                         {
-                            status = (boltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                            status = (boltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                         }
                         else
                         {
@@ -2243,7 +2239,7 @@ namespace NAJointDesign
                         boltCheck.OnlyShearForceExists = true;
                     }
                     //preform check at combined forces
-                    status = (boltCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP)), m_dfP_proj, m_dfV_proj, m_dfV) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                    status = (boltCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP)), m_dfP_proj, m_dfV_proj, m_dfV) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                 }
             }
             else
@@ -2286,7 +2282,7 @@ namespace NAJointDesign
             int nNumberOfIdenticalConnObjs;
             nNumberOfIdenticalConnObjs = (int)Utils.getJointParameter(m_joint, "NoAngles", 0) == 0 ? 2 : 1;
 
-            bool bPlasticity = false;
+            bool bWebWeld = false;
             string strReportTitle;
 
             if (bWeldOnMain == true)
@@ -2305,7 +2301,7 @@ namespace NAJointDesign
 
                 if (nNumberOfIdenticalConnObjs == 2)
                 {
-                    bPlasticity = true;
+                    bWebWeld = true;
                 }
             }
 
@@ -2344,10 +2340,10 @@ namespace NAJointDesign
             {
                 currentReport.AddChapter(Prompts.Instance[strReportTitle]);
                 currentReport.ConnectionCapacity.resetValues();
-                WeldStrengthCheck weldCheck = new WeldStrengthCheck(NAJoints.ClipAngleSkewed, new UnitsManager(m_joint.Units), currentReport, m_NAStandard, m_DesignSystem, dfLengh, dfWeldSize, m_dfFEXX, nNumberOfWelds, dfLoopedThickness, dfFu, bPlasticity);
+                WeldStrengthCheck weldCheck = new WeldStrengthCheck(NAJoints.ClipAngleSkewed, new UnitsManager(m_joint.Units), currentReport, m_NAStandard, m_DesignSystem, dfLengh, dfWeldSize, m_dfFEXX, nNumberOfWelds, dfLoopedThickness, dfFu, bWebWeld);
                 weldCheck.NumberOfIdenticalConnObjs = nNumberOfIdenticalConnObjs;
 
-                status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
                 if (status != eJointStatus.IDPL_STATUS_OK)
                 {
                     if (m_DesignSystem == DesignSystem.Metric)
@@ -2370,10 +2366,10 @@ namespace NAJointDesign
             {   //make once more the check with the desired weld size
                 currentReport.AddChapter(Prompts.Instance[strReportTitle]);
                 currentReport.ConnectionCapacity.resetValues();
-                WeldStrengthCheck weldCheck = new WeldStrengthCheck(NAJoints.ClipAngleSkewed, new UnitsManager(m_joint.Units), currentReport, m_NAStandard, m_DesignSystem, dfLengh, dfWeldSize, m_dfFEXX, nNumberOfWelds, dfLoopedThickness, dfFu, bPlasticity);
+                WeldStrengthCheck weldCheck = new WeldStrengthCheck(NAJoints.ClipAngleSkewed, new UnitsManager(m_joint.Units), currentReport, m_NAStandard, m_DesignSystem, dfLengh, dfWeldSize, m_dfFEXX, nNumberOfWelds, dfLoopedThickness, dfFu, bWebWeld);
                 weldCheck.NumberOfIdenticalConnObjs = nNumberOfIdenticalConnObjs;
 
-                status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == 0 ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
+                status = (weldCheck.Check(System.Math.Sqrt((m_dfV * m_dfV) + (m_dfP * m_dfP))) == VerifyStatus.OK ? eJointStatus.IDPL_STATUS_OK : eJointStatus.IDPL_STATUS_ERROR);
 
                 if (bWeldOnMain == true)
                 {
@@ -2503,20 +2499,20 @@ namespace NAJointDesign
 
         private void setGaugeValues(int nGaugeType, bool bColumnBeamSitation)
         {
-            string strGaugeName;
-            string strGaugeLibrary;
+            string strAngleType;
+            string strAngleSize;
             int nLegOrientation;
             int nWeldedAt;
-            int nDistToOptGaugeLine;
+            int nBackMarkSameOnBothBeams;
             double dfMainHorizBackMarkDist;
             double dfSecHorizBackMarkDist;
             int nMainNoBoltsHoriz;
             int nSecNoBoltsHoriz;
             double dfHorizSpacingMain;
             double dfHorizSpacingSec;
-            Utils.GetGaugeValues4ClipAngles(nGaugeType, out strGaugeName, out strGaugeLibrary,
+            Utils.GetGaugeValues4ClipAngles(nGaugeType, out strAngleType, out strAngleSize,
                                                 out nLegOrientation,
-                                                out nWeldedAt, out nDistToOptGaugeLine,
+                                                out nWeldedAt, out nBackMarkSameOnBothBeams,
                                                 out dfMainHorizBackMarkDist, out dfSecHorizBackMarkDist,
                                                 out nMainNoBoltsHoriz, out nSecNoBoltsHoriz,
                                                 out dfHorizSpacingMain, out dfHorizSpacingSec);
@@ -2529,7 +2525,7 @@ namespace NAJointDesign
             // For a column main member that is not rotated, the back mark follows the column gauge
             // line when one exists. The bolt columns are capped at the number of gauge lines, or 1
             // when there are none.
-            if (nDistToOptGaugeLine == 1)
+            if (nBackMarkSameOnBothBeams == 1)
             {
                 if (bColumnBeamSitation == true && bIsRotated == false)
                 {
@@ -2586,7 +2582,7 @@ namespace NAJointDesign
 
 
             ProfType ProfileToGetAnglesFrom = new ProfType();
-            ProfileToGetAnglesFrom.createProfType(strGaugeName, strGaugeLibrary);
+            ProfileToGetAnglesFrom.createProfType(strAngleType, strAngleSize);
 
             // The angle thickness is read from the flange thickness field of the angle profile.
             m_dfAngleThickness = ProfileToGetAnglesFrom.getGeometricalData(DSCPROFILESACCESSCOMLib.eProfCommonData.PROFCD_tf);
@@ -2614,15 +2610,14 @@ namespace NAJointDesign
             double dAngleLeft;
             double dAngle = getAngles(out dAngleLeft, out dAngleRight);
 
-            m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", (double)Utils.getDefaultDBL("C401_Diameter"));
+            m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", Utils.getDefaultDBL("C401_Diameter"));
 
-            // The web thickness comes from the secondary member (index 1), although the name says
-            // main. It is the web the two angles straddle.
-            double dfMainBeamWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
+            // The web thickness of the secondary member (index 1): the web the two angles straddle.
+            double dfSecBeamWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
             double dfMainHorizBackMarkDist = (double)Utils.getJointParameter(m_joint, "MainHorizBackMark", Utils.getUnitDependentValue(m_joint, 100.0, 101.6));
             if (1 == (int)Utils.getJointParameter(m_joint, "HorizSetOutMain", 1))
             {
-                dfMainHorizBackMarkDist -= dfMainBeamWebThickness * (1.0 / Math.Sin(dAngle));
+                dfMainHorizBackMarkDist -= dfSecBeamWebThickness * (1.0 / Math.Sin(dAngle));
                 dfMainHorizBackMarkDist *= 0.5;
             }
 
@@ -2670,7 +2665,7 @@ namespace NAJointDesign
                 // For a column the two angle legs plus the web must fit within the available
                 // width. That width is the clear web height when rotated, else the flange width.
                 // Example: W 200 and leg 75 with web 10 needs 160 and fits.
-                if (dfBeamDim < (2.0 * m_dfLegLengthOnMain) + dfMainBeamWebThickness && Utils.Equals(dfBeamDim, (2.0 * m_dfLegLengthOnMain) + dfMainBeamWebThickness) == false)
+                if (dfBeamDim < (2.0 * m_dfLegLengthOnMain) + dfSecBeamWebThickness && Utils.Equals(dfBeamDim, (2.0 * m_dfLegLengthOnMain) + dfSecBeamWebThickness) == false)
                 {
                     bSituationIsOk = false;
                 }
