@@ -30,7 +30,7 @@ namespace NAJointDesign
 			m_dfHoleTolerance = 0.0;
 			m_dfPlateHeight = 0.0;
 			m_dfPlateWidth = 0.0;
-			m_nBoltCheckMethod = (int) 0;
+			m_nBoltCheckMethod = 0;
 			m_dfV = 0.0;
 			m_dfP = 0.0;			
 			m_bRedoAllChecking = false;
@@ -135,9 +135,8 @@ namespace NAJointDesign
 				
 		public eJointStatus ExportJoint()
 		{
-			eJointStatus hr = eJointStatus.eJDS_NoResult;		
 			
-            return hr;
+            return eJointStatus.eJDS_NoResult;
 		}
 		
 		public void FreeUserPages()
@@ -252,9 +251,8 @@ namespace NAJointDesign
 		
 		public eJointStatus ImportJoint()
 		{
-			eJointStatus hr = eJointStatus.eJDS_NoResult;		
 
-            return hr;
+            return eJointStatus.eJDS_NoResult;
 		}
 		
 		public eJointStatus CheckJoint()
@@ -405,14 +403,14 @@ namespace NAJointDesign
 		private eJointStatus checkBolts4Beam_BeamSituation(JointDesignReport Report, RectangularBoltPattern BoltPattern, int nSide)
 		{
 			eJointStatus hr = eJointStatus.eJDS_OK;			
-			double[] dials = new double[1];
+			double[] dfTensileStrengths = new double[1];
 			double[] dtwps = new double[1];
 
 			dtwps[0] = m_dfPlateThickness;
 			if(nSide == 0)
-				dials[0] = m_PlateMaterial0.Fu;
+				dfTensileStrengths[0] = m_PlateMaterial0.Fu;
 			else
-				dials[0] = m_PlateMaterial1.Fu;
+				dfTensileStrengths[0] = m_PlateMaterial1.Fu;
 
 			Report.AddChapter(Prompts.Instance["JCheck_BoltChecking"]);
 			BoltStrengthCheck BoltCheck = new BoltStrengthCheck(NAJoints.FrontPlateSplice,
@@ -421,7 +419,7 @@ namespace NAJointDesign
 																m_NAStandard,
 																m_DesignSystem,
 																BoltPattern,
-																dials,
+																dfTensileStrengths,
 																dtwps, 
 																false,
                                                                 0.0);
@@ -439,7 +437,7 @@ namespace NAJointDesign
 
   
 			// Check returns 0 on success. Any other value is a failure.
-			if(BoltCheck.Check(m_dfV, 0, 0, 0) == 0)
+			if(BoltCheck.Check(m_dfV, 0, 0, 0) == CheckState.kOK)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -449,7 +447,7 @@ namespace NAJointDesign
 			if(m_dfP > 0.0 && !Utils.Equals(m_dfP, 0.0))
 			{
 				if(hr == eJointStatus.eJDS_OK)
-					hr = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP, m_dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+					hr = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP, m_dfV) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 				else
 					BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP, m_dfV);
 			}
@@ -484,7 +482,7 @@ namespace NAJointDesign
 																				m_PlateMaterial0,
 																				dfSecBeamProfDepth);
 			
-				if(EndPlateCheck.Check(m_dfV) == 0)
+				if(EndPlateCheck.Check(m_dfV) == CheckState.kOK)
 					hr = eJointStatus.eJDS_OK;
 				else
 					hr = eJointStatus.eJDS_Fail;
@@ -508,7 +506,7 @@ namespace NAJointDesign
 																				m_PlateMaterial1,
 																				dfSecBeamProfDepth);
 
-				if(EndPlateCheck.Check(m_dfV) == 0)
+				if(EndPlateCheck.Check(m_dfV) == CheckState.kOK)
 					hr = eJointStatus.eJDS_OK;
 				else
 					hr = eJointStatus.eJDS_Fail;
@@ -577,7 +575,7 @@ namespace NAJointDesign
 			// 40 give 50.
 			dfPlateLoad = Math.Pow(m_dfP*m_dfP + m_dfV*m_dfV, 0.5);
 
-			if(WeldCheck.Check(dfPlateLoad) == 0)
+			if(WeldCheck.Check(dfPlateLoad) == CheckState.kOK)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -647,7 +645,7 @@ namespace NAJointDesign
 			AxialCheck.ObjectStrengthOnAxialLoad = false;
 			AxialCheck.ObjectIsPlate = true;
 			
-			if(AxialCheck.Check(dfPlateLoad) == 0)
+			if(AxialCheck.Check(dfPlateLoad) == CheckState.kOK)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -730,7 +728,7 @@ namespace NAJointDesign
 		{
 			eJointStatus hr = eJointStatus.eJDS_Fail;	
 			
-			double[] dials = new double[1];
+			double[] dfTensileStrengths = new double[1];
 			double[] dtwps = new double[1];
 			
 			//create bolt set parameters initial values:
@@ -752,11 +750,11 @@ namespace NAJointDesign
 			
 			if(nSide == 0)
 			{
-				dials[0] = m_PlateMaterial0.Fu;
+				dfTensileStrengths[0] = m_PlateMaterial0.Fu;
 			}
 			else
 			{
-				dials[0] = m_PlateMaterial1.Fu;
+				dfTensileStrengths[0] = m_PlateMaterial1.Fu;
 			}
 
 			//--------
@@ -784,7 +782,7 @@ namespace NAJointDesign
 																	m_NAStandard,
 																	m_DesignSystem,
 																	BoltPattern,
-																	dials,
+																	dfTensileStrengths,
 																	dtwps,
 																	false,
                                                                     0.0);
@@ -802,24 +800,23 @@ namespace NAJointDesign
 				BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
 				
 				//Shear force presize
-				hr = (BoltCheck.Check(dfV, 0, 0, 0) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = (BoltCheck.Check(dfV, 0, 0, 0) == CheckState.kOK) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 
 				if(dfP > 0.0 && !Utils.Equals(dfP, 0.0))
 				{
 					if(hr == eJointStatus.eJDS_OK)
-						hr = (BoltCheck.BoltStrengthVerificationAtCombinedForces(dfP, dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+						hr = (BoltCheck.BoltStrengthVerificationAtCombinedForces(dfP, dfV) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 					else
 						BoltCheck.BoltStrengthVerificationAtCombinedForces(dfP, dfV);
 				}
 
 				if(hr != eJointStatus.eJDS_OK)
 				{					
-					double tempDia = m_dfBoltDiameter;
 					
 					// Returns the next larger diameter for the current standard, set and material.
 					// It clears bBoltSeriesAvailable when the series is exhausted, which ends the
 					// loop.
-					BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(oldBoltStandard, sBoltSet, sBoltMaterial, tempDia, out bBoltSeriesAvailable);
+					BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(oldBoltStandard, sBoltSet, sBoltMaterial, m_dfBoltDiameter, out bBoltSeriesAvailable);
 
 					m_joint.SetJointParam(BoltPattern.BoltDiameter, "BoltsDiameter");
 					m_dfBoltDiameter = BoltPattern.BoltDiameter;
@@ -846,7 +843,7 @@ namespace NAJointDesign
 																	m_NAStandard,
 																	m_DesignSystem,
 																	BoltPattern,
-																	dials,
+																	dfTensileStrengths,
 																	dtwps,
 																	false,
                                                                     0.0);
@@ -861,12 +858,12 @@ namespace NAJointDesign
 					BoltCheck.OnlyShearForceExists = true;
 
 				BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
-				hr = (BoltCheck.Check(dfV, 0, 0, 0) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+				hr = (BoltCheck.Check(dfV, 0, 0, 0) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 				
 				if(dfP > 0.0 && !Utils.Equals(dfP, 0.0))
 				{
 					if(hr == eJointStatus.eJDS_OK)
-						hr = (BoltCheck.BoltStrengthVerificationAtCombinedForces(dfP, dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+						hr = (BoltCheck.BoltStrengthVerificationAtCombinedForces(dfP, dfV) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 					else
 						BoltCheck.BoltStrengthVerificationAtCombinedForces(dfP, dfV);
 				}
@@ -946,7 +943,7 @@ namespace NAJointDesign
 															  m_dfPlateWidth,
 															  m_PlateMaterial1,
                                                               dfSecBeamProfDepth);
-				hr = (EndPlateCheck.Check(dfV) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = (EndPlateCheck.Check(dfV) == CheckState.kOK) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
                 if(hr != eJointStatus.eJDS_OK)
                 {
 					if((int)m_DesignSystem == (int)DesignSystem.Metric)
@@ -992,7 +989,7 @@ namespace NAJointDesign
                                                               dfSecBeamProfDepth);
 
 
-				hr = (EndPlateCheck.Check(dfV) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = (EndPlateCheck.Check(dfV) == CheckState.kOK) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 			}
 			else
 			{
@@ -1102,7 +1099,7 @@ namespace NAJointDesign
 				WeldCheck.doCheckMaxWeldSize = false;
 				WeldCheck.StrengthCheck1Obj = true;
 
-				hr = WeldCheck.Check(dfPlateLoad) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = WeldCheck.Check(dfPlateLoad) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
                 if(hr != eJointStatus.eJDS_OK)
                 {
 					// Increments alternate between flange and web. Odd steps enlarge the flange
@@ -1152,7 +1149,7 @@ namespace NAJointDesign
 				WeldCheck.doCheckMaxWeldSize = false;
 				WeldCheck.StrengthCheck1Obj = true;
 				
-				hr = WeldCheck.Check(dfPlateLoad) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = WeldCheck.Check(dfPlateLoad) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 			}
 			else
 			{
@@ -1256,7 +1253,7 @@ namespace NAJointDesign
 			BoltCheck.BoltStandard = (string)Utils.getJointParameter(m_joint, "BoltsStandard", Utils.getDefaultSTR("C401_Norm"));			
 			BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
 
-			if(BoltCheck.Check(m_dfM, m_dfP, m_dfV) == 0)
+			if(BoltCheck.Check(m_dfM, m_dfP, m_dfV) == CheckState.kOK)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -1310,7 +1307,7 @@ namespace NAJointDesign
 				EndPlateCheck.ColumnSituation = true;
 				EndPlateCheck.PlateBendingLength = m_dfPlateBendingLength0;
 
-				if(EndPlateCheck.Check(dfPlateForce4Checking) == 0)
+				if(EndPlateCheck.Check(dfPlateForce4Checking) == CheckState.kOK)
 					hr = eJointStatus.eJDS_OK;
 				else
 					hr = eJointStatus.eJDS_Fail;
@@ -1332,7 +1329,7 @@ namespace NAJointDesign
 				EndPlateCheck.ColumnSituation = true;
 				EndPlateCheck.PlateBendingLength = m_dfPlateBendingLength1;
 
-				if(EndPlateCheck.Check(dfPlateForce4Checking) == 0)
+				if(EndPlateCheck.Check(dfPlateForce4Checking) == CheckState.kOK)
 					hr = eJointStatus.eJDS_OK;
 				else
 					hr = eJointStatus.eJDS_Fail;
@@ -1379,7 +1376,7 @@ namespace NAJointDesign
 				Report.AddChapter(Prompts.Instance["JCheck_WeldCheckingOnFlange"]);
 
 			double dfWeldLengthOnFlange, dfWeldLengthOnWeb;
-			getWeldLengths4Presize(out dfWeldLengthOnWeb, out dfWeldLengthOnFlange, nSide);
+			getWeldLengths4Presize(out dfWeldLengthOnFlange, out dfWeldLengthOnWeb, nSide);
 			WeldStrengthCheck WeldCheck;
 			if(bCheckWeldOnWeb)
 			{
@@ -1388,7 +1385,7 @@ namespace NAJointDesign
 																Report,
 																m_NAStandard,
 																m_DesignSystem,
-																dfWeldLengthOnFlange,
+																dfWeldLengthOnWeb,
 																dfWeldThicknessAtWeb,
 																m_dfFEXX,
 																nPlateNumber,
@@ -1404,7 +1401,7 @@ namespace NAJointDesign
 																Report,
 																m_NAStandard,
 																m_DesignSystem,
-																dfWeldLengthOnWeb,
+																dfWeldLengthOnFlange,
 				                                                dfWeldThicknessAtFlange,
 																m_dfFEXX,
 																nPlateNumber,
@@ -1419,7 +1416,7 @@ namespace NAJointDesign
 			WeldCheck.doCheckMaxWeldSize = false;
 			WeldCheck.StrengthCheck1Obj = true;
 			WeldCheck.ColumnFlangeSituation = true;
-			if(WeldCheck.Check(dfPlateForce4Checking) == 0)
+			if(WeldCheck.Check(dfPlateForce4Checking) == CheckState.kOK)
 				hr = eJointStatus.eJDS_OK;
 			else
 				hr = eJointStatus.eJDS_Fail;
@@ -1503,7 +1500,7 @@ namespace NAJointDesign
 			dtwps[0] = m_dfPlateThickness;
 			dtwps[1] = m_dfPlateThickness;
 
-			double dfMWeb = (double)((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
+			double dfSecBeamWidth = ((IBeam)m_joint.InputObjects[nSide]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
 
 			double dfDistBtwWeightCenters;
 			int nNumberOfMomentCapableBolts, nNumberOfShearCapableBolts;
@@ -1535,15 +1532,14 @@ namespace NAJointDesign
                                                                                                 false);
 
 				BoltCheck.BoltStandard = oldBoltStandard;
-				BoltCheck.SecBeamWidth = dfMWeb;
+				BoltCheck.SecBeamWidth = dfSecBeamWidth;
 				
-				hr = (BoltCheck.Check(m_dfM, m_dfP, m_dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+				hr = (BoltCheck.Check(m_dfM, m_dfP, m_dfV) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 
 				if(hr != eJointStatus.eJDS_OK)
 				{					
-					double tempDia = m_dfBoltDiameter;
 					
-					BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(oldBoltStandard, sBoltSet, sBoltMaterial, tempDia, out bBoltSeriesAvailable);
+					BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(oldBoltStandard, sBoltSet, sBoltMaterial, m_dfBoltDiameter, out bBoltSeriesAvailable);
 
 					m_joint.SetJointParam(BoltPattern.BoltDiameter, "BoltsDiameter");
 					m_dfBoltDiameter = BoltPattern.BoltDiameter;
@@ -1575,9 +1571,9 @@ namespace NAJointDesign
                                                                                                 false);
 
 				BoltCheck.BoltStandard = oldBoltStandard;
-				BoltCheck.SecBeamWidth = dfMWeb;
+				BoltCheck.SecBeamWidth = dfSecBeamWidth;
 				
-				hr = (BoltCheck.Check(m_dfM, m_dfP, m_dfV) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
+				hr = (BoltCheck.Check(m_dfM, m_dfP, m_dfV) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail);
 			}
 			else
 			{
@@ -1648,7 +1644,7 @@ namespace NAJointDesign
 				else
 					EndPlateCheck.PlateBendingLength = m_dfPlateBendingLength1;
 
-				hr = (EndPlateCheck.Check(dfPlateLoad) == 0) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = (EndPlateCheck.Check(dfPlateLoad) == CheckState.kOK) ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
                 if(hr != eJointStatus.eJDS_OK)
                 {
 					if((int)m_DesignSystem == (int)DesignSystem.Metric)
@@ -1681,7 +1677,7 @@ namespace NAJointDesign
 				else
 					EndPlateCheck.PlateBendingLength = m_dfPlateBendingLength1;
 
-				hr = EndPlateCheck.Check(dfPlateLoad) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = EndPlateCheck.Check(dfPlateLoad) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 			}
 			else
 			{
@@ -1801,7 +1797,7 @@ namespace NAJointDesign
 				WeldCheck.StrengthCheck1Obj = true;
 				WeldCheck.ColumnFlangeSituation = true;
 			
-				hr = WeldCheck.Check(dfPlateLoad) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = WeldCheck.Check(dfPlateLoad) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
                 if(hr != eJointStatus.eJDS_OK)
                 {
 					if(!bCheckWeldOnWeb)
@@ -1867,7 +1863,7 @@ namespace NAJointDesign
 				WeldCheck.doCheckMaxWeldSize = false;
 				WeldCheck.StrengthCheck1Obj = true;
 				WeldCheck.ColumnFlangeSituation = true;
-				hr = WeldCheck.Check(dfPlateLoad) == 0 ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
+				hr = WeldCheck.Check(dfPlateLoad) == CheckState.kOK ? eJointStatus.eJDS_OK : eJointStatus.eJDS_Fail;
 			}
 			else
 			{
@@ -1892,11 +1888,10 @@ namespace NAJointDesign
 		/// </summary>
 		private double computePlateForcesColumnFlange_BeamSituation(int nIndex)
 		{
-			double dfPlateForce = 0.0;
 			IBeam bm = (IBeam)m_joint.InputObjects[nIndex];
 
-			double dfProfileDepth = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
-			double dfFlangeThickness = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_FlangeThickness);
+			double dfProfileDepth = bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
+			double dfFlangeThickness = bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_FlangeThickness);
 			double dfBeamHeightAccordingToPlateDir = computeBeamHeightAccordingToPlateDir(nIndex);
 			// The flange thickness is scaled by the ratio of measured height to nominal depth. For
 			// example, depth 300, measured height 600 and flange 10 give 20.
@@ -1912,8 +1907,7 @@ namespace NAJointDesign
 			else
 				dfLeverArm = dfBeamHeightAccordingToPlateDir - dfScaledFlangeThickness / 2.0;
 
-			dfPlateForce = m_dfM * 1000.0 / dfLeverArm + m_dfP / 2.0;
-			return dfPlateForce;
+			return m_dfM * 1000.0 / dfLeverArm + m_dfP / 2.0;
 		}
 		
 		/// <summary>
@@ -1927,25 +1921,25 @@ namespace NAJointDesign
 			RectangularBoltPattern BoltPattern;
 			getBoltPattern(out BoltPattern, false);
 
-			double dfUnitMultiplicationFactor = Utils.getDefaultDBL("C401_Diameter");
+			double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
 
-			double dfSecBeamProfDepth = (double)((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
-            double dfPlateHeight = Utils.roundValueUp(3 * dfUnitMultiplicationFactor,Utils.getUnitDependentValue(m_joint,5,6.35));
-			double dfPlateHeightTemp = dfSecBeamProfDepth - (2 * dfPlateHeight);
+			double dfSecBeamProfDepth = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
+            double dfDefaultStartDist = Utils.roundValueUp(3 * dfDefaultBoltDiameter,Utils.getUnitDependentValue(m_joint,5,6.35));
+			double dfDefaultRowSpacing = dfSecBeamProfDepth - (2 * dfDefaultStartDist);
 
 			int nDistToPrevBolt = (int)Utils.getJointParameter(m_joint, "DistToPrevBolt", 1);
 			int nCenterGr1 = (int)Utils.getJointParameter(m_joint, "CenterGr1", 0);
 			int nNoLinesGr1 = (int)Utils.getJointParameter(m_joint, "NoLinesGr1", 2);
 			int nNoLinesGr2 = (int)Utils.getJointParameter(m_joint, "NoLinesGr2", 0);
 			int nNoLinesGr3 = (int)Utils.getJointParameter(m_joint, "NoLinesGr3", 0);
-			double dfStartDist1 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr1", dfPlateHeight);
-			double dfStartDist2 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr2", dfPlateHeight);
-			double dfStartDist3 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr3", dfPlateHeight);
-			double dfIntermPlateHeight4Gr1 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr1", dfPlateHeightTemp);
+			double dfStartDist1 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr1", dfDefaultStartDist);
+			double dfStartDist2 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr2", dfDefaultStartDist);
+			double dfStartDist3 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr3", dfDefaultStartDist);
+			double dfRowSpacingGr1 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr1", dfDefaultRowSpacing);
 			double mainBeamHeight = computeBeamHeightAccordingToPlateDir(0);
 
 			if(nCenterGr1 == 1 && nNoLinesGr1 != 0)
-				dfStartDist1 = mainBeamHeight - (nNoLinesGr1 - 1) * dfIntermPlateHeight4Gr1;
+				dfStartDist1 = mainBeamHeight - (nNoLinesGr1 - 1) * dfRowSpacingGr1;
 
 			double dfValueBetweenSecBeamEdgeAndColumnFlange = 0.0;
 			// With relative distances, the first populated group's start distance is the edge
@@ -2005,27 +1999,27 @@ namespace NAJointDesign
 		private void getBoltPattern(out RectangularBoltPattern BoltPattern, bool bIncreaseNumberOfRows)
 		{	
 			double dfBoltDiameter = m_dfBoltDiameter;
-			double dfUnitMultiplicationFactor = Utils.getDefaultDBL("C401_Diameter");
-			double dfSecBeamProfDepth = (double)((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
-			double dfSecBeamProfWidth = (double)((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
-			double dfPlateHeight = Utils.roundValueUp(3 * dfUnitMultiplicationFactor,Utils.getUnitDependentValue(m_joint,5,6.35));
-			double dfPlateHeightTemp = dfSecBeamProfDepth - (2 * dfPlateHeight);
+			double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
+			double dfSecBeamProfDepth = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
+			double dfSecBeamProfWidth = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
+			double dfDefaultStartDist = Utils.roundValueUp(3 * dfDefaultBoltDiameter,Utils.getUnitDependentValue(m_joint,5,6.35));
+			double dfDefaultRowSpacing = dfSecBeamProfDepth - (2 * dfDefaultStartDist);
 
 			// The default row spacing, derived from the beam depth, is never below 40.
-			if(dfPlateHeightTemp < 40.0)
-				dfPlateHeightTemp = 40.0;
+			if(dfDefaultRowSpacing < 40.0)
+				dfDefaultRowSpacing = 40.0;
 
 			int nNoLinesGr1 = (int)Utils.getJointParameter(m_joint, "NoLinesGr1", 2);
 			int nNoLinesGr2 = (int)Utils.getJointParameter(m_joint, "NoLinesGr2", 0);
 			int nNoLinesGr3 = (int)Utils.getJointParameter(m_joint, "NoLinesGr3", 0);
 
-			double dfStartDist1 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr1", dfPlateHeight);
-			double dfStartDist2 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr2", dfPlateHeight);
-			double dfStartDist3 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr3", dfPlateHeight);
+			double dfStartDist1 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr1", dfDefaultStartDist);
+			double dfStartDist2 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr2", dfDefaultStartDist);
+			double dfStartDist3 = (double)Utils.getJointParameter(m_joint, "VertStartDistGr3", dfDefaultStartDist);
 
-			double dfPlateHeight4Gr1 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr1", dfPlateHeightTemp);
-			double dfPlateHeight4Gr2 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr2", dfPlateHeightTemp);
-			double dfPlateHeight4Gr3 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr3", dfPlateHeightTemp);
+			double dfRowSpacingGr1 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr1", dfDefaultRowSpacing);
+			double dfRowSpacingGr2 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr2", dfDefaultRowSpacing);
+			double dfRowSpacingGr3 = (double)Utils.getJointParameter(m_joint, "VertIntermDistGr3", dfDefaultRowSpacing);
 
 			// NoBoltsPerSide counts one side of the web. Doubling it gives the bolts in one row.
 			int nNoBoltsPerSide = 2 * (int)Utils.getJointParameter(m_joint, "NoBoltsPerSide", 1);
@@ -2049,26 +2043,26 @@ namespace NAJointDesign
 			// projection 15, and 3 rows at 100 give 65, 100, 100, 135.
 			if(nDistToPrevBolt == 1 || (nNoLinesGr1 == 0 && nNoLinesGr2 == 0 && nNoLinesGr3 == 0))
 			{
-				double dfPlateHeigthTemp = (nNoLinesGr1 - 1) * dfPlateHeight4Gr1;
+				double dfPlateHeigthTemp = (nNoLinesGr1 - 1) * dfRowSpacingGr1;
 				if(nCenterGr1 == 0 && nNoLinesGr1 > 0)
 					dfTemp[nCounter++] = dfStartDist1 + dfProjTop;
 				else if(nNoLinesGr1 > 0)
 					dfTemp[nCounter++] = (m_dfPlateHeight - dfPlateHeigthTemp)/2 + dfProjTop;
 							
 				for(int i = 0; i < nNoLinesGr1-1; i++)
-					dfTemp[nCounter++] = dfPlateHeight4Gr1;
+					dfTemp[nCounter++] = dfRowSpacingGr1;
 
 				if(nNoLinesGr2 > 0)
 				{
 					dfTemp[nCounter++] = dfStartDist2;
 					for(int i = 0; i < nNoLinesGr2-1; i++)
-						dfTemp[nCounter++] = dfPlateHeight4Gr2;
+						dfTemp[nCounter++] = dfRowSpacingGr2;
 				}
 				if(nNoLinesGr3 > 0)
 				{
 					dfTemp[nCounter++] = dfStartDist3;
 					for(int i = 0; i < nNoLinesGr3-1; i++)
-						dfTemp[nCounter++] = dfPlateHeight4Gr3;
+						dfTemp[nCounter++] = dfRowSpacingGr3;
 				}
 
 				dfPlateHeigthTemp = 0.0;
@@ -2088,7 +2082,7 @@ namespace NAJointDesign
 					dfTemp1[i] = double.MaxValue;
 
 				double currentDist = 0.0;
-				double dfPlateHeigthTemp = (nNoLinesGr1 - 1) * dfPlateHeight4Gr1;
+				double dfPlateHeigthTemp = (nNoLinesGr1 - 1) * dfRowSpacingGr1;
 				if(nCenterGr1 == 0 && nNoLinesGr1 > 0)
 				{
 					dfTemp1[nCounter++] = dfStartDist1 + dfProjTop;
@@ -2102,8 +2096,8 @@ namespace NAJointDesign
 							
 				for(i = 0; i < nNoLinesGr1-1; i++)
 				{
-					dfTemp1[nCounter++] = dfPlateHeight4Gr1 + currentDist;
-					currentDist += dfPlateHeight4Gr1;
+					dfTemp1[nCounter++] = dfRowSpacingGr1 + currentDist;
+					currentDist += dfRowSpacingGr1;
 				}
 
 				if(nNoLinesGr2 > 0)
@@ -2112,8 +2106,8 @@ namespace NAJointDesign
 					currentDist = dfStartDist2 + dfProjTop;
 					for(i = 0; i < nNoLinesGr2-1; i++)
 					{
-						dfTemp1[nCounter++] = dfPlateHeight4Gr2 + currentDist;
-						currentDist += dfPlateHeight4Gr2;
+						dfTemp1[nCounter++] = dfRowSpacingGr2 + currentDist;
+						currentDist += dfRowSpacingGr2;
 					}
 				}
 				if(nNoLinesGr3 > 0)
@@ -2122,8 +2116,8 @@ namespace NAJointDesign
 					currentDist = dfStartDist3 + dfProjTop;
 					for(i = 0; i < nNoLinesGr3-1; i++)
 					{
-						dfTemp1[nCounter++] = dfPlateHeight4Gr3 + currentDist;
-						currentDist += dfPlateHeight4Gr3;
+						dfTemp1[nCounter++] = dfRowSpacingGr3 + currentDist;
+						currentDist += dfRowSpacingGr3;
                     }
 				}
 
@@ -2357,13 +2351,13 @@ namespace NAJointDesign
 			dWeldLengthOnWeb = 0.0;
 			IBeam bm = ((IBeam)m_joint.InputObjects[nSide]);
 
-			double dfProfileFlangeWidth = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
-			double dfProfileFlangeHeight = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_FlangeThickness);
+			double dfProfileFlangeWidth = bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
+			double dfProfileFlangeHeight = bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_FlangeThickness);
 
 			double dfBeamHeightAccordingToPlateDir = computeBeamHeightAccordingToPlateDir(nSide);
 
-			double dfProfileWebHeight = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
-			double dfProfileWebWidth = (double)bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_WebThickness);
+			double dfProfileWebHeight = bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
+			double dfProfileWebWidth = bm.getProfType().getGeometricalData(eProfCommonData.ePFCD_WebThickness);
 
 			double dfType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);			
 			double dfProjTop = (double)Utils.getJointParameter(m_joint, "ProjTop", 15.0);
@@ -2376,18 +2370,18 @@ namespace NAJointDesign
 			{
 				ICS3d pConnCS = bm.PhysicalCSMid;
 				IVector3d ptNorm = pConnCS.ZAxis;
-				IPoint3d ptNorm2 = pConnCS.Origin;
+				IPoint3d ptOrigin = pConnCS.Origin;
 
-				DSCGEOMCOMLib.Vector3d sCoordinate = new DSCGEOMCOMLib.Vector3d();
-				sCoordinate.Create(0.0, 0.0, 1.0);
+				DSCGEOMCOMLib.Vector3d vecGlobalZ = new DSCGEOMCOMLib.Vector3d();
+				vecGlobalZ.Create(0.0, 0.0, 1.0);
 
 				DSCGEOMCOMLib.Line3d rLn = new DSCGEOMCOMLib.Line3d();
-				rLn.CreateFromVectorAndPoint((DSCGEOMCOMLib.Point3d)ptNorm2, (DSCGEOMCOMLib.Vector3d)ptNorm);
+				rLn.CreateFromVectorAndPoint((DSCGEOMCOMLib.Point3d)ptOrigin, (DSCGEOMCOMLib.Vector3d)ptNorm);
 
-				IAstModeler Modeler = (IAstModeler)bm.getAstModeler(eBodyContext.eBodyContext_Coat);
+				IAstModeler Modeler = bm.getAstModeler(eBodyContext.eBodyContext_Coat);
 
 				IPoint3dArray dataPoints = Modeler.intersectWithLine((ILine3d)rLn); 
-				Utils.SortPoints(ref dataPoints, (IVector3d)sCoordinate);
+				Utils.SortPoints(ref dataPoints, (IVector3d)vecGlobalZ);
 				if(dataPoints.Count > 0)
 				{
 					IPoint3d pointA = dataPoints[0];
@@ -2492,9 +2486,9 @@ namespace NAJointDesign
 		private void setDefaultValues(bool bUsedForChecking)
 		{
             string sElectrodeCategory;
-			int nDefaultNAStandard, nDefaultUFLType, nDefaultReactionSolverAlgo, nBoltThreadCondition;
+			int nDefaultNAStandard, nDefaultUFLType, nDefaultMomentType, nBoltThreadCondition;
 
-			Utils.getConfigurationData(out sElectrodeCategory, out nDefaultNAStandard, out m_nDefaultUniformLoad, out nDefaultUFLType, out nDefaultReactionSolverAlgo, out m_nBoltCheckMethod);
+			Utils.getConfigurationData(out sElectrodeCategory, out nDefaultNAStandard, out m_nDefaultUniformLoad, out nDefaultUFLType, out nDefaultMomentType, out m_nBoltCheckMethod);
 			
 			nDefaultNAStandard = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultNAStandard", nDefaultNAStandard);			
 			m_nDefaultUniformLoad = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultUniformLoad", m_nDefaultUniformLoad);			
@@ -2503,10 +2497,10 @@ namespace NAJointDesign
 			nBoltThreadCondition = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltThreadCondition", 0);
 			m_nBoltCheckMethod = 0;
 
-			m_BoltThreadCondition = (nBoltThreadCondition == 0 ? 
+			m_BoltThreadCondition = (nBoltThreadCondition == (int)eBoltThreadCondition.N ? 
 									eBoltThreadCondition.N : eBoltThreadCondition.X);
 
-			m_NAStandard = (nDefaultNAStandard == 0 ? NAStandard.LRFD : NAStandard.ASD);
+			m_NAStandard = (nDefaultNAStandard == (int)NAStandard.LRFD ? NAStandard.LRFD : NAStandard.ASD);
 			m_DesignSystem = DesignSystem.Metric;
 
 			Utils.getDesignSystem(m_joint, ref m_DesignSystem);
@@ -2518,8 +2512,8 @@ namespace NAJointDesign
 			int nUniformLoad = 1;
 			Utils.computeTheEfforts(m_joint.GetJointNSAModuleLoadingCases(this), m_joint.UseDetailedTorsors, ref dfMomentAtConnection, ref dfAxialForce, ref dfShearForce, nUniformLoad);
 
-			int dwImportDataSource = 1;
-			dwImportDataSource = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "AutomaticValues", dwImportDataSource);
+			int nAutomaticValues = 1;
+			nAutomaticValues = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "AutomaticValues", nAutomaticValues);
 
 			// Uniform-load efforts are computed twice with the beams swapped. The first result is
 			// kept in locals, and the second stays in the fields.
@@ -2549,41 +2543,41 @@ namespace NAJointDesign
 										    out m_dfMPlastic,
 										    out m_dfMElastic);
 
-			bool b = false;
+			bool bFirstCallSmaller = false;
 			// With automatic values, V is the smaller of the two beams' shears, and M comes from
 			// the beam that gave that smaller shear. P is zero.
-			if(1 == dwImportDataSource)
+			if(1 == nAutomaticValues)
 			{
 				m_dfP = 0.0;
 				if(m_nDefaultUniformLoad == 0)
 				{
 					m_dfV = Math.Min(m_dfVR, dfVR); 
-					b = (dfVR < m_dfVR);
+					bFirstCallSmaller = (dfVR < m_dfVR);
 				}
 				else
 				{
 					if(nDefaultUFLType == 0)
 					{
 						m_dfV = Math.Min(m_dfTRPlastic, dfTRPlastic);
-						b = (dfTRPlastic < m_dfTRPlastic);
+						bFirstCallSmaller = (dfTRPlastic < m_dfTRPlastic);
 					}
 					else
 					{
 						m_dfV = Math.Min(m_dfTRElastic, dfTRElastic);
-						b = (dfTRElastic < m_dfTRElastic);
+						bFirstCallSmaller = (dfTRElastic < m_dfTRElastic);
 					}
 				}
 				
 				if(nDefaultUFLType == 0)
 				{
-					if(b == true)
+					if(bFirstCallSmaller == true)
 						m_dfM = dfMPlastic; 				
 					else
 						m_dfM = m_dfMPlastic;
 				}
 				else
 				{
-					if(b == true)
+					if(bFirstCallSmaller == true)
 						m_dfM = dfMElastic; 				
 					else
 						m_dfM = m_dfMElastic;
@@ -2635,7 +2629,7 @@ namespace NAJointDesign
 			computePlateHeight4Presize();
 			computePlateWidth4Presize();
 
-			m_dfHoleTolerance = (double)Utils.getDefaultDBL("C401_HoleTolerance");
+			m_dfHoleTolerance = Utils.getDefaultDBL("C401_HoleTolerance");
 
 			m_dfPlateThickness = (double)Utils.getJointParameter(m_joint, "PlateThickness", Utils.getDefaultDBL("C300_Thickness"));
 			m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", Utils.getDefaultDBL("C401_Diameter"));
@@ -2657,23 +2651,23 @@ namespace NAJointDesign
 		{
 			double dfBoltDiameter = 0.0;
 
-			double dfFluxDepth, dfMainBeamDepth;
-			int nFlagPayable;
+			double dfVertSetOutDist, dfNominalDepth;
+			int nBoltRows;
 
 			double mainBeamHeight = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
 			double secBeamHeight = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
 
-			int nSize = 0;
+			int nNoLinesGr1 = 0;
 
 			if(secBeamHeight < mainBeamHeight)
-				dfMainBeamDepth = Utils.getMappedNominalDepth(((IBeam)m_joint.InputObjects[1]), m_DesignSystem);
+				dfNominalDepth = Utils.getMappedNominalDepth(((IBeam)m_joint.InputObjects[1]), m_DesignSystem);
 			else
-				dfMainBeamDepth = Utils.getMappedNominalDepth(((IBeam)m_joint.InputObjects[0]), m_DesignSystem);
+				dfNominalDepth = Utils.getMappedNominalDepth(((IBeam)m_joint.InputObjects[0]), m_DesignSystem);
 
-			if(DbUtils.getGeneralPresizeValues(dfMainBeamDepth, out dfBoltDiameter, out nFlagPayable, out dfFluxDepth))
+			if(DbUtils.getGeneralPresizeValues(dfNominalDepth, out dfBoltDiameter, out nBoltRows, out dfVertSetOutDist))
 			{
 				m_joint.SetJointParam(dfBoltDiameter, "BoltsDiameter");
-				m_joint.SetJointParam(dfFluxDepth, "VertStartDistGr1");
+				m_joint.SetJointParam(dfVertSetOutDist, "VertStartDistGr1");
 				m_joint.SetJointParam(0, "CenterGr1");
 				m_joint.SetJointParam(0, "BoltDistFrom");
 				m_dfBoltDiameter = dfBoltDiameter;
@@ -2683,11 +2677,11 @@ namespace NAJointDesign
 
 				// Group 1 is only changed when the table count exceeds the rows in groups 2 and 3.
 				// For example, 5 with 1 + 1 already set gives 3.
-				if(nFlagPayable > nNoLinesGr2 + nNoLinesGr3)
-					nSize = nFlagPayable - (nNoLinesGr2 + nNoLinesGr3);
+				if(nBoltRows > nNoLinesGr2 + nNoLinesGr3)
+					nNoLinesGr1 = nBoltRows - (nNoLinesGr2 + nNoLinesGr3);
 				
-				if(nSize != 0)
-					m_joint.SetJointParam(nSize, "NoLinesGr1");
+				if(nNoLinesGr1 != 0)
+					m_joint.SetJointParam(nNoLinesGr1, "NoLinesGr1");
 			}
 			
 			setSituationPresizeValues();
@@ -2705,13 +2699,13 @@ namespace NAJointDesign
 		{
 			int nType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);
 			double secBeamHeight = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
-			double mainBeamHeight = (double)Utils.getJointParameter(m_joint, "PlateHeight", secBeamHeight + 30.0);
+			double dfPlateHeight = (double)Utils.getJointParameter(m_joint, "PlateHeight", secBeamHeight + 30.0);
 
 			double dfProjTop = (double)Utils.getJointParameter(m_joint, "ProjTop", 15.0);
 			double dfProjBottom = (double)Utils.getJointParameter(m_joint, "ProjBottom", 15.0);
 
 			if(nType == 0)
-				m_dfPlateHeight = mainBeamHeight;
+				m_dfPlateHeight = dfPlateHeight;
 			else
 			{
 				//plate type = partial depth:
@@ -2724,7 +2718,7 @@ namespace NAJointDesign
 		{
 			int nPlateType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);
 			double secBeamWidth = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
-			double mainBeamWidth = (double)Utils.getJointParameter(m_joint, "PlateWidth", secBeamWidth + 30.0);
+			double dfPlateWidth = (double)Utils.getJointParameter(m_joint, "PlateWidth", secBeamWidth + 30.0);
 
 			double dfProjLeft = (double)Utils.getJointParameter(m_joint, "ProjLeft", 15.0);
 			double dfProjRight = (double)Utils.getJointParameter(m_joint, "ProjRight", 15.0);
@@ -2736,7 +2730,7 @@ namespace NAJointDesign
 			case 0:
 			case 2:
 			case 3:
-				m_dfPlateWidth = mainBeamWidth;
+				m_dfPlateWidth = dfPlateWidth;
 				break;
 			default:
 				m_dfPlateWidth = secBeamWidth + dfProjLeft + dfProjRight;
@@ -2750,25 +2744,25 @@ namespace NAJointDesign
         /// </summary>
         private double computeBeamHeightAccordingToPlateDir(int nIndex)
 		{
-			double dfBeamHeightAccordingToPlateDir = (double)((IBeam)m_joint.InputObjects[nIndex]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
+			double dfBeamHeightAccordingToPlateDir = ((IBeam)m_joint.InputObjects[nIndex]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
 
 			//Compute realoffset according to plate direction:
 			
 			//1.calculate [0] beam web for axis x
 			IBeam bmMain = ((IBeam)m_joint.InputObjects[nIndex]);
 
-			DSCGEOMCOMLib.Vector3d ptNormMain = new DSCGEOMCOMLib.Vector3d();
-			ptNormMain.Create(0.0, 0.0, 1.0);
+			DSCGEOMCOMLib.Vector3d vecGlobalZ = new DSCGEOMCOMLib.Vector3d();
+			vecGlobalZ.Create(0.0, 0.0, 1.0);
 
-			IPoint3d ptNorm2Main = bmMain.PhysicalCSMid.Origin;
+			IPoint3d ptOriginMain = bmMain.PhysicalCSMid.Origin;
 
 			DSCGEOMCOMLib.Line3d rLnMain = new DSCGEOMCOMLib.Line3d();
-			rLnMain.CreateFromVectorAndPoint((DSCGEOMCOMLib.Point3d)ptNorm2Main, ptNormMain);
-			IAstModeler ModelerMain = (IAstModeler)bmMain.getAstModeler(eBodyContext.eBodyContext_SimplePart);
+			rLnMain.CreateFromVectorAndPoint((DSCGEOMCOMLib.Point3d)ptOriginMain, vecGlobalZ);
+			IAstModeler ModelerMain = bmMain.getAstModeler(eBodyContext.eBodyContext_SimplePart);
 			IPoint3dArray dataPointsMain = ModelerMain.intersectWithLine((ILine3d)rLnMain); 
 		
 			if(dataPointsMain.Count > 1)
-				dfBeamHeightAccordingToPlateDir = (double)dataPointsMain[0].DistanceTo((IPoint3d)dataPointsMain[(int)dataPointsMain.Count-1]);
+				dfBeamHeightAccordingToPlateDir = dataPointsMain[0].DistanceTo((IPoint3d)dataPointsMain[dataPointsMain.Count-1]);
 
 			return dfBeamHeightAccordingToPlateDir;
 		}
@@ -2811,8 +2805,8 @@ namespace NAJointDesign
 
 					IPoint3d pPhysicalMiddleOrigin = pPhysCSEnd.Origin;
 					IVector3d xv =  MainBeam.getSysCSMid().XAxis;
-					IPoint3d cs_sys2SIMatrix = MainBeam.getSysCSMid().Origin;
-					IVector3d resultTempV = pPhysicalMiddleOrigin.Subtract(cs_sys2SIMatrix);
+					IPoint3d ptSysCSMidOrigin = MainBeam.getSysCSMid().Origin;
+					IVector3d resultTempV = pPhysicalMiddleOrigin.Subtract(ptSysCSMidOrigin);
 
 					if(resultTempV.IsParallelTo(xv, 0.001))
 						dfOffsetY = (dfMainBeamHeight - dfSecBeamHeight)/2;
@@ -2828,7 +2822,7 @@ namespace NAJointDesign
 			}
 
 			int nPlateType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);
-			double md_Depth = (double)((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
+			double md_Depth = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Depth);
 			double dfPlateHeight = (double)Utils.getJointParameter(m_joint, "PlateHeight", (md_Depth + 30.0));
 			double dfProjTop = (double)Utils.getJointParameter(m_joint, "ProjTop", 15.0);
 
@@ -2847,9 +2841,9 @@ namespace NAJointDesign
 			// For a rotated main beam the web is the connected face, so the web thickness is used
 			// instead of the flange thickness.
 			if(isMainBeamRotated)
-                return (double)((IBeam)(m_joint.InputObjects[mainBeamIndex])).getProfType().getGeometricalData(eProfCommonData.ePFCD_WebThickness);
+                return ((IBeam)(m_joint.InputObjects[mainBeamIndex])).getProfType().getGeometricalData(eProfCommonData.ePFCD_WebThickness);
 			else
-				return (double)((IBeam)(m_joint.InputObjects[mainBeamIndex])).getProfType().getGeometricalData(eProfCommonData.ePFCD_FlangeThickness);
+				return ((IBeam)(m_joint.InputObjects[mainBeamIndex])).getProfType().getGeometricalData(eProfCommonData.ePFCD_FlangeThickness);
 		}
 
 		private void setGaugeValues(int nGaugeType)
@@ -2872,15 +2866,15 @@ namespace NAJointDesign
 		{
 			bool rv = true;
 
-			double dfUnitMultiplicationFactor = Utils.getDefaultDBL("C401_Diameter");
-			double dfSecBeamProfWidth = (double)((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
+			double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
+			double dfSecBeamProfWidth = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.ePFCD_Width);
 
-			m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", dfUnitMultiplicationFactor);
+			m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", dfDefaultBoltDiameter);
 			
 			int nPresetNoBoltsPerSide = (int)Utils.getJointParameter(m_joint, "NoBoltsPerSide", 1);
 			double dfPresetHorizSpacing4BoltLine, dfPresetGaugeDist;
-			dfPresetGaugeDist = (double)Utils.getJointParameter(m_joint, "GaugeDist", (double)120.0);
-			dfPresetHorizSpacing4BoltLine = (double)Utils.getJointParameter(m_joint, "HorizIntermDist", (double)50.0);
+			dfPresetGaugeDist = (double)Utils.getJointParameter(m_joint, "GaugeDist", 120.0);
+			dfPresetHorizSpacing4BoltLine = (double)Utils.getJointParameter(m_joint, "HorizIntermDist", 50.0);
 			
 			// Width of the bolt lines, 2(n − 1) × spacing + gauge. For example, n = 2, spacing 50
 			// and gauge 120 give 220. With a plate width of 280, the edge is 30. With d = 20 the
@@ -2888,7 +2882,7 @@ namespace NAJointDesign
 			double dfTotalBoltLineDist = ((2*(nPresetNoBoltsPerSide-1))*dfPresetHorizSpacing4BoltLine + dfPresetGaugeDist);
 
 			int nPlateType = (int)Utils.getJointParameter(m_joint, "PlateType", 0);
-			double nPresetPlateWidth = (double)Utils.getJointParameter(m_joint, "PlateWidth", dfSecBeamProfWidth + 30.0);
+			double dfPresetPlateWidth = (double)Utils.getJointParameter(m_joint, "PlateWidth", dfSecBeamProfWidth + 30.0);
 
 			double edgeOffsetL;
 			double edgeOffsetR;
@@ -2898,7 +2892,7 @@ namespace NAJointDesign
 				case 0:
 				case 2:
 				case 3:
-					edgeOffsetL = (nPresetPlateWidth - dfTotalBoltLineDist)/2;
+					edgeOffsetL = (dfPresetPlateWidth - dfTotalBoltLineDist)/2;
 					edgeOffsetR = edgeOffsetL;
 					break;
 				default:

@@ -337,7 +337,7 @@ namespace NAJointDesign
             eJointStatus Status = eJointStatus.JS_CHECKED_OK;
             // A splice needs exactly two input beams. With any other count the method returns
             // JS_CHECKED_OK at once and writes no report files.
-            if ((int)m_joint.InputObjects.Count != 2 )
+            if (m_joint.InputObjects.Count != 2 )
                 return Status;
 
             // Passing true makes setDefaultValues read the plate material from the created
@@ -424,7 +424,7 @@ namespace NAJointDesign
             AstSTEELAUTOMATIONLib.eJointStatus Status = AstSTEELAUTOMATIONLib.eJointStatus.JS_CHECKED_OK;
             // Unlike CheckJoint, a wrong input count returns JS_NO_STATUS here, so callers can
             // tell that presizing was skipped.
-            if ((int)m_joint.InputObjects.Count != 2)
+            if (m_joint.InputObjects.Count != 2)
                 return AstSTEELAUTOMATIONLib.eJointStatus.JS_NO_STATUS;
 
             // false selects the default plate material, because the plates may not exist yet when
@@ -544,15 +544,15 @@ namespace NAJointDesign
 		private void setDefaultValues(bool bUsedForChecking)
 		{
 			string  sElectrode;
-			int		nDistSetting;
+			int		nConfigNAStandard;
 			int		nUniformLoadType;
 			int		nMomentType;
 
 			// Reads the configured defaults first. The joint-specific values read next replace
 			// them only where the joint stores its own value.
-			Utils.getConfigurationData(out sElectrode, out nDistSetting, out m_nDefaultUniformLoad, out nUniformLoadType, out nMomentType, out m_nBoltCheckMethod);
+			Utils.getConfigurationData(out sElectrode, out nConfigNAStandard, out m_nDefaultUniformLoad, out nUniformLoadType, out nMomentType, out m_nBoltCheckMethod);
 
-			int nDefaultNAStandard =(int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultNAStandard", nDistSetting);
+			int nDefaultNAStandard =(int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultNAStandard", nConfigNAStandard);
 			m_nDefaultUniformLoad = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultUniformLoad", m_nDefaultUniformLoad);
 			nUniformLoadType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "UFLType", nUniformLoadType); //0 == "PlasticFLType"; 1 elasticFLType
 			sElectrode = (string)Utils.getJointNSAModuleSpecificData(m_joint, this, "WeldElectrode", sElectrode);
@@ -561,14 +561,14 @@ namespace NAJointDesign
 			nMomentType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "MomentType", nMomentType);
 			m_nBoltCheckMethod = (int) Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", 0);
 
-			if (nDefaultThreadCondition == 0)
+			if (nDefaultThreadCondition == (int)eBoltThreadCondition.N)
 				m_BoltThreadCondition = eBoltThreadCondition.N;
 			else
 				m_BoltThreadCondition = eBoltThreadCondition.X;
 
 			// 0 selects LRFD. Any other value selects ASD. The result affects the beam efforts
 			// computed below, so it must be set before they are computed.
-			if (nDefaultNAStandard == 0)
+			if (nDefaultNAStandard == (int)NAStandard.LRFD)
 				m_NAStandard = NAStandard.LRFD;
 			else
 				m_NAStandard = NAStandard.ASD;
@@ -695,7 +695,7 @@ namespace NAJointDesign
 			m_sDefaultBoltMaterial = Utils.getDefaultSTR("C401_Material");
 			m_dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
 			// Added to the bolt diameter to get every hole length in the bolt patterns.
-			m_dfHoleTolerance = (double)Utils.getDefaultDBL("C401_HoleTolerance");
+			m_dfHoleTolerance = Utils.getDefaultDBL("C401_HoleTolerance");
 		}
 
         /// <summary>
@@ -728,7 +728,7 @@ namespace NAJointDesign
             }
             // WebPlateSide 0 means plates on both sides, which gives 2 identical connected
             // objects. Any other value gives 1.
-            int nNumIdenticalConnectingObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == 0) ? 2 : 1;
+            int nNumIdenticalConnectingObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == (int)Constants.WebPlateSide.BothSides) ? 2 : 1;
 
             Report.AddChapter(Prompts.Instance[sChapterName]);
             BoltStrengthCheck Check = new BoltStrengthCheck(NAJoints.SpliceJoint,
@@ -755,9 +755,9 @@ namespace NAJointDesign
 
             // The required shear is passed in three of the four slots and the axial load in the
             // second slot. A return of 0 means every bolt check passed.
-            if ((int)Check.Check(m_dfRequiredStrength, m_dfRequiredAxialLoad,
+            if (Check.Check(m_dfRequiredStrength, m_dfRequiredAxialLoad,
                                 m_dfRequiredStrength,
-                                m_dfRequiredStrength) == 0)
+                                m_dfRequiredStrength) == CheckState.kOK)
                 Status = eJointStatus.JS_CHECKED_OK;
             else
                 Status = eJointStatus.JS_NOT_CHECKED;			//Bolt doesn't work
@@ -800,9 +800,9 @@ namespace NAJointDesign
                                         dfWeb_tw,
                                         dfPlateHeight,
                                         m_PlateMaterial);
-            Check.NumberOfIdenticalConnObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == 0) ? 2 : 1;
+            Check.NumberOfIdenticalConnObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == (int)Constants.WebPlateSide.BothSides) ? 2 : 1;
 
-            if ((int)Check.Check(m_dfRequiredStrength) == 0)
+            if (Check.Check(m_dfRequiredStrength) == CheckState.kOK)
                 Status = eJointStatus.JS_CHECKED_OK;
             else
                 Status = eJointStatus.JS_NOT_CHECKED;
@@ -873,7 +873,7 @@ namespace NAJointDesign
 			// the holes at the same height.
 			Check.BoltVerticalTopOffset = getVerticalTopOffset(bMainBeam);
 			
-			if ((int)Check.Check(m_dfRequiredStrength) == 0)
+			if (Check.Check(m_dfRequiredStrength) == CheckState.kOK)
 				Status = eJointStatus.JS_CHECKED_OK;			
 			else
 				Status = eJointStatus.JS_NOT_CHECKED;
@@ -898,8 +898,8 @@ namespace NAJointDesign
 			
 			// The width default here is 0.7·H, while other web-plate readers default to 0.7·(H −
 			// 2·tf). The two agree only when the parameter is stored.
-			double dfClearance = (double)Utils.getJointParameter(m_joint, "WidthWebPlate", Utils.roundValueUp(m_joint, 0.7 * m_MainBeamProfileData.H, 5, 0));
-			int nNumIdenticalConnectingObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == 0) ? 2 : 1;
+			double dfWebPlateWidth = (double)Utils.getJointParameter(m_joint, "WidthWebPlate", Utils.roundValueUp(m_joint, 0.7 * m_MainBeamProfileData.H, 5, 0));
+			int nNumIdenticalConnectingObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == (int)Constants.WebPlateSide.BothSides) ? 2 : 1;
 			double[] dfThickness = new double[2];
 			double[] dfTensileStrenghts = new double[2];
 			
@@ -923,7 +923,7 @@ namespace NAJointDesign
 			// method needs, based on the plate length and width.
 			computeData4WebWeldCheck(dfPlateLength, dfPlateWidth, ref dfIp, ref dfe, ref dfcx, ref dfcy);
 			
-			int nNumberOfIdenticalConnObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == 0) ? 2 : 1;
+			int nNumberOfIdenticalConnObjs = ((int)Utils.getJointParameter(m_joint, "WebPlateSide", (int)Constants.WebPlateSide.BothSides) == (int)Constants.WebPlateSide.BothSides) ? 2 : 1;
 			bool bCreatedByTopFlange = false;
 			// With plates on both sides the weld check is told that the welds are created by the
 			// top flange.
@@ -936,7 +936,7 @@ namespace NAJointDesign
 				Report,
 				m_NAStandard,
 				m_DesignSystem,
-				dfClearance,
+				dfWebPlateWidth,
 				dfWeldThick,
 				m_dfFEXX,
 				nNumIdenticalConnectingObjs,
@@ -951,14 +951,14 @@ namespace NAJointDesign
 			Check.NumberOfIdenticalConnObjs = nNumberOfIdenticalConnObjs;
 			// Status is first set by the minimum-size check. The two checks that follow can only
 			// turn it into NOT_CHECKED.
-			if ((int)Check.CheckMinWeldSize() == 0)
+			if (Check.CheckMinWeldSize() == CheckState.kOK)
 				Status = eJointStatus.JS_CHECKED_OK;
 			else
 				Status = eJointStatus.JS_NOT_CHECKED;
-			if ((int)Check.CheckMaxWeldSize() != 0)
+			if (Check.CheckMaxWeldSize() != CheckState.kOK)
 				Status = eJointStatus.JS_NOT_CHECKED;
 			
-			if ((int)Check.CheckWeldStrength_ElasticMethod(m_dfRequiredAxialLoad, m_dfRequiredStrength) != 0)
+			if (Check.CheckWeldStrength_ElasticMethod(m_dfRequiredAxialLoad, m_dfRequiredStrength) != CheckState.kOK)
 				Status = eJointStatus.JS_NOT_CHECKED;
 			
 			return Status;
@@ -982,7 +982,7 @@ namespace NAJointDesign
 
 			// CreateInnerPlates 0 means no inner plates. Any other value adds inner plates as a
 			// third ply.
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			double dfThickness = (double)Utils.getJointParameter(m_joint, "FlangePlateThicknessTop", m_dfDefaultPlateThickness);
 			double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "WeldsTopFlangePlate1stBeam", m_dfDefaultWeldThickness);
 			double dfInnerPlateThick = (double)Utils.getJointParameter(m_joint, "InnerPlatesThicknessTop", m_dfDefaultPlateThickness);
@@ -1103,7 +1103,7 @@ namespace NAJointDesign
 			double dfPlateLength;
 			double dfInnerPlateLength;
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			int nFlangeSetting = (int)Utils.getJointParameter(m_joint, "FlangeSetting", (int)Constants.FlangeSetting.TopFlange);
 			int nFlangeSetting4InnerPlates = (int)Utils.getJointParameter(m_joint, "FlangeSetting4InnerPlates", (int)Constants.FlangeSetting.TopFlange);
 			int nBoltsFlangeSetting = (int)Utils.getJointParameter(m_joint, "BoltsFlangeSetting", (int)Constants.BoltsFlangeSetting.TopFlange);
@@ -1250,7 +1250,7 @@ namespace NAJointDesign
 			double dfPlateLength;
 			double dfInnerPlateLength;
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			double dfThickness = (double)Utils.getJointParameter(m_joint, "FlangePlateThicknessTop", m_dfDefaultPlateThickness);
 			double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "WeldsTopFlangePlate2ndBeam", m_dfDefaultWeldThickness);
 			double dfInnerPlateThick = (double)Utils.getJointParameter(m_joint, "InnerPlatesThicknessTop", m_dfDefaultPlateThickness);
@@ -1351,7 +1351,7 @@ namespace NAJointDesign
 			double dfPlateLength;
 			double dfInnerPlateLength;
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			int nFlangeSetting = (int)Utils.getJointParameter(m_joint, "FlangeSetting", (int)Constants.FlangeSetting.TopFlange);
 			int nFlangeSetting4InnerPlates = (int)Utils.getJointParameter(m_joint, "FlangeSetting4InnerPlates", (int)Constants.FlangeSetting.TopFlange);
 			int nBoltsFlangeSetting = (int)Utils.getJointParameter(m_joint, "BoltsFlangeSetting", (int)Constants.BoltsFlangeSetting.TopFlange);
@@ -1769,7 +1769,7 @@ namespace NAJointDesign
 
             dfVerticalPlaneDist -= (double)Utils.getJointParameter(m_joint, "GapTo1stBeam", 5.0);
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			// The plies are the cover plate and the flange, plus the inner plates when they exist.
 			int nNoOfConnectingObjs = (bCreateInnerPlates) ? 3 : 2;
 
@@ -1857,7 +1857,7 @@ namespace NAJointDesign
 
 			dfVerticalPlaneDist -= (double)Utils.getJointParameter(m_joint, "GapTo2ndBeam", 5.0);
 			
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			int nNoOfConnectingObjs = (bCreateInnerPlates) ? 3 : 2;
 
 			BoltPattern = new RectangularBoltPattern(m_DesignSystem,
@@ -1975,7 +1975,7 @@ namespace NAJointDesign
 
             dfVerticalPlaneDist -= (double)Utils.getJointParameter(m_joint, "GapTo1stBeam", 5.0);
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			int nNoOfConnectingObjs = (bCreateInnerPlates) ? 3 : 2;
 
 
@@ -2098,7 +2098,7 @@ namespace NAJointDesign
 			}
 			dfVerticalPlaneDist -= (double)Utils.getJointParameter(m_joint, "GapTo2ndBeam", 5.0);
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			int nNoOfConnectingObjs = (bCreateInnerPlates) ? 3 : 2;
 
 
@@ -2234,7 +2234,7 @@ namespace NAJointDesign
 			
 			// Only the flange force is passed. The other three loads are 0, because flange bolts
 			// carry no shear in this model.
-			if ((int)Check.Check(P_fl, 0, 0, 0) == 0)
+			if (Check.Check(P_fl, 0, 0, 0) == CheckState.kOK)
 				Status = eJointStatus.JS_CHECKED_OK;
 			else
 				Status = eJointStatus.JS_NOT_CHECKED;			//Bolt doesn't work
@@ -2283,7 +2283,7 @@ namespace NAJointDesign
 			Check.AddPlateHeight = dfAddPlateHeight;
 			Check.DistBtwCenterBolts = dfDistBtwCenterBolts;
 
-			if ((int)Check.Check(P_fl) == 0)
+			if (Check.Check(P_fl) == CheckState.kOK)
 				Status = eJointStatus.JS_CHECKED_OK;
 			else
 				Status = eJointStatus.JS_NOT_CHECKED;
@@ -2305,15 +2305,15 @@ namespace NAJointDesign
 			eJointStatus Status = eJointStatus.JS_CHECKED_OK;
 			
 			double dfFlangeWidth;
-			double dfWeb_tw;
+			double dfFlange_tf;
 			if (bMainBeam)
 			{
-				dfWeb_tw = m_MainBeamProfileData.tf;
+				dfFlange_tf = m_MainBeamProfileData.tf;
 				dfFlangeWidth = m_MainBeamProfileData.W;
 			}
 			else
 			{
-				dfWeb_tw = m_SecBeamProfileData.tf;
+				dfFlange_tf = m_SecBeamProfileData.tf;
 				dfFlangeWidth = m_SecBeamProfileData.W;
 			}
 			Report.AddChapter(Prompts.Instance[sChapterName]);
@@ -2327,7 +2327,7 @@ namespace NAJointDesign
 					m_NAStandard,
 					BoltPattern,
 					m_DesignSystem,
-					dfWeb_tw,
+					dfFlange_tf,
 					dfPlateThickness,
 					dfFlangeWidth,
                     m_MainBeamMaterial,
@@ -2342,7 +2342,7 @@ namespace NAJointDesign
 					m_NAStandard,
 					BoltPattern,
 					m_DesignSystem,
-					dfWeb_tw,
+					dfFlange_tf,
 					dfPlateThickness,
 					dfFlangeWidth,
                     m_SecBeamMaterial,
@@ -2350,7 +2350,7 @@ namespace NAJointDesign
 			}
 			// Adds the section heading before the check so that the check's output goes under it.
 			Report.AddSection(Prompts.Instance["JCheck_BlockTensionRuptureStrength"]);
-			if ((int)Check.Check_BlockTensionRuptureStrength(P_fl) == 0)
+			if (Check.Check_BlockTensionRuptureStrength(P_fl) == CheckState.kOK)
 				Status = eJointStatus.JS_CHECKED_OK;
 			else
 				Status = eJointStatus.JS_NOT_CHECKED;
@@ -2430,9 +2430,9 @@ namespace NAJointDesign
 			
 			Report.AddChapter(Prompts.Instance[sChapterName]);
 
-			int nDistSetting = (int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates);
+			int nInnerPlatesSetting = (int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates);
 			bool bCreatedByTopFlange = false;
-			if (nDistSetting != (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates)
+			if (nInnerPlatesSetting != (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates)
 				bCreatedByTopFlange = true;
 			
 			
@@ -2453,12 +2453,12 @@ namespace NAJointDesign
 			Check.WeldThicknessAdditional = dfAddWeldThick;
 			// Overrides the constructor's count: 1 without inner plates and 3 with them. The value
 			// from the created-weld search therefore only reaches the constructor.
-			if (nDistSetting == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates)
+			if (nInnerPlatesSetting == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates)
 				Check.NumberOfIdenticalConnObjs = 1;
 			else
 				Check.NumberOfIdenticalConnObjs = 3;
 			
-			if ((int)Check.Check(P_fl) == 0)
+			if (Check.Check(P_fl) == CheckState.kOK)
 				Status = eJointStatus.JS_CHECKED_OK;
 			else
 				Status = eJointStatus.JS_NOT_CHECKED;			//Weld Thickness or Weld Strength doesn't work
@@ -2491,7 +2491,7 @@ namespace NAJointDesign
 			double dfPlateLength;
 			double dfInnerPlateLength;
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "WeldsTopFlangePlate1stBeam", m_dfDefaultWeldThickness);
 			double dfThickness = (double)Utils.getJointParameter(m_joint, "FlangePlateThicknessTop", m_dfDefaultPlateThickness);
 			double dfInnerPlateThick = (double)Utils.getJointParameter(m_joint, "InnerPlatesThicknessTop", m_dfDefaultPlateThickness);
@@ -2729,7 +2729,7 @@ namespace NAJointDesign
 			FakeReport.Name = Prompts.Instance["CurrentReport"];
 			getBoltPattern_MainFlangeBottom(out BoltPattern, out dfOffsetX, out dfOffsetY);
 			
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "WeldsBottomFlangePlate1stBeam", m_dfDefaultWeldThickness);
 			double dfThickness;
 			int nConnectionType;
@@ -3028,7 +3028,7 @@ namespace NAJointDesign
 			double dfPlateLength;
 			double dfInnerPlateLength;
 
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "WeldsTopFlangePlate2ndBeam", m_dfDefaultWeldThickness);
 			double dfThickness = (double)Utils.getJointParameter(m_joint, "FlangePlateThicknessTop", m_dfDefaultPlateThickness);
 			double dfInnerPlateThick = (double)Utils.getJointParameter(m_joint, "InnerPlatesThicknessTop", m_dfDefaultPlateThickness);
@@ -3247,7 +3247,7 @@ namespace NAJointDesign
 			FakeReport.Name = Prompts.Instance["CurrentReport"];
 			getBoltPattern_SecFlangeBottom(out BoltPattern, out dfOffsetX, out dfOffsetY);
 			
-			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == 0) ? false : true;
+			bool bCreateInnerPlates = ((int)Utils.getJointParameter(m_joint, "CreateInnerPlates", (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) == (int)Constants.InnerPlatesSetting.DoNotCreateInnerPlates) ? false : true;
 			double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "WeldsBottomFlangePlate2ndBeam", m_dfDefaultWeldThickness);
 			double dfThickness;
 			int nConnectionType;
