@@ -68,12 +68,6 @@ namespace NAJointDesign
         #region Constructor & Destructor
         public GableWallEPDesign()
         {
-            m_dfFEXX = 413.685;
-            m_DesignSystem = DesignSystem.Metric;
-            m_NAStandard = NAStandard.LRFD;
-            m_nBoltCheckMethod = 0;
-            m_nRecalculateSimpleMaxTorsor = 0;
-            
             m_dfFEXX = 413.685; // default value for E70 weld electrode
             m_DesignSystem = DesignSystem.Metric; // default value for design system
             m_NAStandard = NAStandard.LRFD; // default value for design system
@@ -87,8 +81,6 @@ namespace NAJointDesign
             m_dfTRElastic = 50;
             m_dfVR = 50;
 
-            m_dfMPlastic = 0;
-            m_dfMElastic = 0;
             m_dfV = 50;
             m_dfP = 0;
             m_dfM = 0;
@@ -225,7 +217,7 @@ namespace NAJointDesign
             eJointStatus status = eJointStatus.eJntStatusNoProcessing;
 
             // The joint needs exactly two inputs: the rafter at index 0 and the beam at index 1.
-            if(((IAstObjectsArr)(m_joint.InputObjects)).Count!=2)
+            if(m_joint.InputObjects.Count!=2)
                 return eJointStatus.eJntStatusNoProcessing;
 
             status = eJointStatus.eJntStatusBeingProcessed;
@@ -272,7 +264,7 @@ namespace NAJointDesign
         {
             eJointStatus status = eJointStatus.eJntStatusNoProcessing;
             
-            if (((IAstObjectsArr)(m_joint.InputObjects)).Count != 2)
+            if (m_joint.InputObjects.Count != 2)
                 return eJointStatus.eJntStatusNoProcessing;
 
             status = eJointStatus.eJntStatusBeingProcessed;
@@ -345,7 +337,7 @@ namespace NAJointDesign
             m_dPlateLength = 0;
             m_dPlateWidth = 0;
 
-            int  nPlateLayout              =   (int)Utils.getJointParameter(m_joint, "PlateLayout", (int)2);
+            int  nPlateLayout              =   (int)Utils.getJointParameter(m_joint, "PlateLayout", 2);
             double dfProj1                 =   (double)Utils.getJointParameter(m_joint, "Projection1", (double)0);
             double dfProj2                 =   (double)Utils.getJointParameter(m_joint, "Projection2", (double)0);
             double dfProj3                 =   (double)Utils.getJointParameter(m_joint, "Projection3", (double)0);
@@ -353,8 +345,8 @@ namespace NAJointDesign
             double dfPlateLength           =   (double)Utils.getJointParameter(m_joint, "PlateLength", (double)10);
             double dfPlateWidth            =   (double)Utils.getJointParameter(m_joint, "PlateWidth", (double)10);
             int  nOnGaugeLine              =   (int)Utils.getJointParameter(m_joint, "OnGaugeLine", 1);
-            int  nNumberOfBoltsInX         =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", (int)2);
-            int  nNumberOfBoltsInY         =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInY", (int)2);
+            int  nNumberOfBoltsInX         =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", 2);
+            int  nNumberOfBoltsInY         =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInY", 2);
             double       dfIntermedDistCols      =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceX", (double)75);
             double DistColsDefaultValue = (double)35;
             // On the gauge line, the default row spacing comes from the main beam's gauge
@@ -362,13 +354,13 @@ namespace NAJointDesign
             // either.
             if(nOnGaugeLine==1)
                 Utils.GetGaugeLinesDist((IBeam)(m_joint.InputObjects[0]), out DistColsDefaultValue, false);
-            double       dfIntermedDistRows      =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceY", (double)DistColsDefaultValue);
+            double       dfIntermedDistRows      =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceY", DistColsDefaultValue);
             double       dfOffset                =   (double)Utils.getJointParameter(m_joint, "Offset", (double)0);
             double       dfBoltDiameter          =   (double)Utils.getJointParameter(m_joint, "BoltDiameter", (double)16);
-            int  nSlottedPart              =   (int)Utils.getJointParameter(m_joint, "SlottedPart", (int)0);
-            int  nSlotDirection            =   (int)Utils.getJointParameter(m_joint, "SlotDirection", (int)0);
+            int  nSlottedPart              =   (int)Utils.getJointParameter(m_joint, "SlottedPart", 0);
+            int  nSlotDirection            =   (int)Utils.getJointParameter(m_joint, "SlotDirection", 0);
             double dfSlotOffset            =   (double)Utils.getJointParameter(m_joint, "SlotOffset", (double)0);   
-            double dfSlotLength            =   (double)Utils.getJointParameter(m_joint, "SlotLength", (double)(2.0 * dfBoltDiameter));   
+            double dfSlotLength            =   (double)Utils.getJointParameter(m_joint, "SlotLength", 2.0 * dfBoltDiameter);   
 
             BoltPattern = new RectangularBoltPattern(m_DesignSystem, nNumberOfBoltsInX, nNumberOfBoltsInY, dfBoltDiameter, 2);
 
@@ -582,11 +574,11 @@ namespace NAJointDesign
             p0.Project(shorteningPlane,dir);
             p2.Project(shorteningPlane,dir);
 
-            int  nPlateLayout              =   (int)Utils.getJointParameter(m_joint, "PlateLayout", (int)2);
+            int  nPlateLayout              =   (int)Utils.getJointParameter(m_joint, "PlateLayout", 2);
             double dfProj1                 =   (double)Utils.getJointParameter(m_joint, "Projection1", (double)0);
             double dfProj2                 =   (double)Utils.getJointParameter(m_joint, "Projection2", (double)0);
             double dfPlateLength           =   (double)Utils.getJointParameter(m_joint, "PlateLength", (double)10);
-            int  nNumberOfBoltsInX         =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", (int)2);
+            int  nNumberOfBoltsInX         =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", 2);
             double       dfIntermedDistCols      =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceX", (double)75);
             double       dfOffset                =   (double)Utils.getJointParameter(m_joint, "Offset", (double)0);
 
@@ -737,15 +729,15 @@ namespace NAJointDesign
             plane shorteningPlane = new plane();
             shorteningPlane.CreateFromPointAndNormal(beamCS.Origin, beamCS.ZAxis);
 
-            int  nPlateLayout            =   (int)Utils.getJointParameter(m_joint, "PlateLayout", (int)2);
+            int  nPlateLayout            =   (int)Utils.getJointParameter(m_joint, "PlateLayout", 2);
             double dfOffset               =   (double)Utils.getJointParameter(m_joint, "Offset", (double)0);
             double dfProj1                =   (double)Utils.getJointParameter(m_joint, "Projection1", (double)0);
             double dfProj2                =   (double)Utils.getJointParameter(m_joint, "Projection2", (double)0);
             double dfProj3                =   (double)Utils.getJointParameter(m_joint, "Projection3", (double)0);
             double dfProj4                =   (double)Utils.getJointParameter(m_joint, "Projection4", (double)0);
             double dfPlateLength          =   (double)Utils.getJointParameter(m_joint, "PlateLength", (double)10);
-            int  nNumberOfBoltsInX        =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", (int)2);
-            int  nNumberOfBoltsInY        =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInY", (int)2);
+            int  nNumberOfBoltsInX        =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", 2);
+            int  nNumberOfBoltsInY        =   (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInY", 2);
             double       dfIntermedDistCols     =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceX", (double)75);
         
             int nOnGaugeLine = 1;
@@ -756,7 +748,7 @@ namespace NAJointDesign
             if (nOnGaugeLine == 1)
                 Utils.GetGaugeLinesDist((IBeam)(m_joint.InputObjects[0]), out DistColsDefaultValue, false);
 
-            double       dfIntermedDistRows     =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceY", (double)DistColsDefaultValue);
+            double       dfIntermedDistRows     =   (double)Utils.getJointParameter(m_joint, "IntermediateDistanceY", DistColsDefaultValue);
             
             IProfType beamProfile = beam.getProfType();
                         
@@ -772,7 +764,7 @@ namespace NAJointDesign
             string sBeamType = Utils.getBeamType(beam);
             // The angle is measured from the perpendicular. Thicknesses seen in the sloped cut are
             // stretched by 1/cos. A near-zero cosine is replaced by 1 to avoid dividing by zero.
-            double dAngleBetvReferenceBeam = ((Vector3d)rafter.PhysicalCSMid.XAxis).GetAngle((Vector3d)beam.PhysicalCSMid.XAxis);
+            double dAngleBetvReferenceBeam = rafter.PhysicalCSMid.XAxis.GetAngle(beam.PhysicalCSMid.XAxis);
             dAngleBetvReferenceBeam -= (Math.PI / 2);
             double dcos = Math.Abs(Math.Cos(dAngleBetvReferenceBeam));
 
@@ -982,7 +974,7 @@ namespace NAJointDesign
             BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfB);
             BoltCheck.VerfiyConditions = false;
 
-            status = (BoltCheck.VerifyConditions() == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+            status = (BoltCheck.VerifyConditions() == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
             // The beam piece's rows are shifted by the plate offset found against the rafter. This
             // is applied after VerifyConditions, so the geometric verification uses the unshifted
@@ -1002,14 +994,14 @@ namespace NAJointDesign
             // Once a step has failed, later checks still run so their results appear in the
             // report, but they no longer change the status.
             if (status == eJointStatus.eJntStatusBeingProcessed)
-                status = (BoltCheck.Check(m_dfV_proj, 0, 0, 0) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (BoltCheck.Check(m_dfV_proj, 0, 0, 0) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
             else
                 BoltCheck.Check(m_dfV_proj, 0, 0, 0);
 
             if (m_dfP_proj > 0 && !Utils.Equals(m_dfP_proj, 0))
             {
                 if (status == eJointStatus.eJntStatusBeingProcessed)
-                    status = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                    status = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
                 else
                     BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj);
             }
@@ -1023,7 +1015,7 @@ namespace NAJointDesign
             double[] dPieceThickness = new double[2];
             double[] dPieceUltStrength = new double[2];
 
-            int nNumberOfBoltsInX = (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", (int)2);
+            int nNumberOfBoltsInX = (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", 2);
             double dOldBoltDiameter = m_dfBoltDiameter;
             string sBoltType = (string)Utils.getJointParameter(m_joint, "BoltType", Utils.getDefaultSTR("C401_Norm"));
             string sBoltAssembly = (string)Utils.getJointParameter(m_joint, "BoltAssembly", Utils.getDefaultSTR("C401_Garnitur"));
@@ -1066,7 +1058,7 @@ namespace NAJointDesign
                 BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfB);
                 BoltCheck.VerfiyConditions = false;
 
-                status = (BoltCheck.VerifyConditions() == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (BoltCheck.VerifyConditions() == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
                 BoltCheck.BoltVerticalTopOffset[1] = -dSecBeamXOffsetFromMain;
                 // Presizing removes the beam piece from the check when no bearing on it is needed.
@@ -1078,14 +1070,14 @@ namespace NAJointDesign
                     BoltCheck.OnlyShearForceExists = true;
 
                 if (status == eJointStatus.eJntStatusBeingProcessed)
-                    status = (BoltCheck.Check(m_dfV_proj, 0, 0, 0) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                    status = (BoltCheck.Check(m_dfV_proj, 0, 0, 0) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
                 else
                     BoltCheck.Check(m_dfV_proj, 0, 0, 0);
 
                 if (m_dfP_proj > 0 && !Utils.Equals(m_dfP_proj, 0))
                 {
                     if (status == eJointStatus.eJntStatusBeingProcessed)
-                        status = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                        status = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
                     else
                         BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj);
                 }
@@ -1095,9 +1087,8 @@ namespace NAJointDesign
                 // back from the joint rather than from this field.
                 if (status != eJointStatus.eJntStatusBeingProcessed)
                 {
-                    double dfPreviousBoltDiameter = m_dfBoltDiameter;
 
-                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(sBoltType, sBoltAssembly, sBoltGrade, dfPreviousBoltDiameter, out bFound);
+                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(sBoltType, sBoltAssembly, sBoltGrade, m_dfBoltDiameter, out bFound);
                     m_joint.SetJointParam(BoltPattern.BoltDiameter, "BoltDiameter");
                     m_dfBoltDiameter = BoltPattern.BoltDiameter;
                 }
@@ -1136,7 +1127,7 @@ namespace NAJointDesign
                 BoltCheck.SecBeamWidth = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfB);
                 BoltCheck.VerfiyConditions = false;
 
-                status = (BoltCheck.VerifyConditions() == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (BoltCheck.VerifyConditions() == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
                 BoltCheck.BoltVerticalTopOffset[1] = -dSecBeamXOffsetFromMain;
                 if (!bBoltBearing4BeamNeeded)
@@ -1146,14 +1137,14 @@ namespace NAJointDesign
                     BoltCheck.OnlyShearForceExists = true;
 
                 if (status == eJointStatus.eJntStatusBeingProcessed)
-                    status = (BoltCheck.Check(m_dfV_proj, 0, 0, 0) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                    status = (BoltCheck.Check(m_dfV_proj, 0, 0, 0) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
                 else
                     BoltCheck.Check(m_dfV_proj, 0, 0, 0);
 
                 if (m_dfP_proj > 0 && !Utils.Equals(m_dfP_proj, 0))
                 {
                     if (status == eJointStatus.eJntStatusBeingProcessed)
-                        status = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                        status = (BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
                     else
                         BoltCheck.BoltStrengthVerificationAtCombinedForces(m_dfP_proj, m_dfV_proj);
                 }
@@ -1181,25 +1172,25 @@ namespace NAJointDesign
         {
             eJointStatus status = eJointStatus.eJntStatusNoProcessing;
             
-            double dfFlangeThickness = getMainBeamFaceThickness();
+            double dfMainBeamFaceThickness = getMainBeamFaceThickness();
             IProfType beamProfile = ((IBeam)m_joint.InputObjects[1]).getProfType();
 
-            double bm;
+            double dfProfileDepth;
             bool bRotated;
-            // The argument order here is the reverse of the geometry helpers, and bm is the
+            // The argument order here is the reverse of the geometry helpers, and dfProfileDepth is the
             // secondary beam's depth or width accordingly.
             Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bRotated, true);
             if (bRotated)
-                bm = beamProfile.getGeometricalData(eProfCommonData.eProfH);
+                dfProfileDepth = beamProfile.getGeometricalData(eProfCommonData.eProfH);
             else
-                bm = beamProfile.getGeometricalData(eProfCommonData.eProfB);
+                dfProfileDepth = beamProfile.getGeometricalData(eProfCommonData.eProfB);
 
             Report.AddChapter(Prompts.Instance["JCheck_PlateChecking"]);
             EndPlateStrengthCheck PlateCheck = new EndPlateStrengthCheck(new UnitsManager(m_joint.Units), Report, m_NAStandard, BoltPattern,
-                                                                            m_DesignSystem, m_dfPlateThickness, dfFlangeThickness,
-                                                                            m_dPlateLength, m_dPlateWidth, m_PlateMaterial, bm);
+                                                                            m_DesignSystem, m_dfPlateThickness, dfMainBeamFaceThickness,
+                                                                            m_dPlateLength, m_dPlateWidth, m_PlateMaterial, dfProfileDepth);
 
-            status = (PlateCheck.Check(m_dfV_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+            status = (PlateCheck.Check(m_dfV_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
             return status;
         }
@@ -1209,7 +1200,7 @@ namespace NAJointDesign
 
             double dOldPlateThickness = m_dfPlateThickness;
           
-            double dfFlangeThickness = getMainBeamFaceThickness();
+            double dfMainBeamFaceThickness = getMainBeamFaceThickness();
             
             IProfType beamProfile = ((IBeam)m_joint.InputObjects[1]).getProfType();
             double dfProfileDepth;
@@ -1231,10 +1222,10 @@ namespace NAJointDesign
                 Report2.ConnectionCapacity.resetValues();
 
                 EndPlateStrengthCheck PlateCheck = new EndPlateStrengthCheck(new UnitsManager(m_joint.Units), Report2, m_NAStandard, BoltPattern,
-                                                                                                            m_DesignSystem, m_dfPlateThickness, dfFlangeThickness,
+                                                                                                            m_DesignSystem, m_dfPlateThickness, dfMainBeamFaceThickness,
                                                                                                             m_dPlateLength, m_dPlateWidth, m_PlateMaterial, dfProfileDepth);
 
-                status = (PlateCheck.Check(m_dfV_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (PlateCheck.Check(m_dfV_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
                 if (status != eJointStatus.eJntStatusBeingProcessed)
                 {
@@ -1255,10 +1246,10 @@ namespace NAJointDesign
                 Report2.AddChapter(Prompts.Instance["JCheck_PlateChecking"]);
                 Report2.ConnectionCapacity.resetValues();
                 EndPlateStrengthCheck PlateCheck = new EndPlateStrengthCheck(new UnitsManager(m_joint.Units),Report2, m_NAStandard, BoltPattern, m_DesignSystem,
-                                                    m_dfPlateThickness, dfFlangeThickness, 
+                                                    m_dfPlateThickness, dfMainBeamFaceThickness, 
                                                     m_dPlateLength, m_dPlateWidth, 
                                                     m_PlateMaterial,dfProfileDepth);
-                status = (PlateCheck.Check(m_dfV_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (PlateCheck.Check(m_dfV_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
             }
             else
             {
@@ -1297,7 +1288,7 @@ namespace NAJointDesign
             dfUltStrength[0] = m_PlateMaterial.Fu;
             dfUltStrength[1] = m_SecBeamMaterial.Fu;
 
-            double dTmp = 0;
+            double dfForce = 0;
 
             Report.AddChapter(Prompts.Instance["JCheck_WeldChecking"]);
             WeldStrengthCheck WeldCheck = new WeldStrengthCheck(NAJoints.GableWallEndPlate, new UnitsManager(m_joint.Units), Report, m_NAStandard, m_DesignSystem, m_dfWeldLengthOnWeb, dWeldThicknessWeb, m_dfFEXX, nWeldNumberOfPasses, dfElementThickness, dfUltStrength, true);
@@ -1308,8 +1299,8 @@ namespace NAJointDesign
             // The weld check uses the resultant of the axial force and the shear, sqrt(P^2 + V^2),
             // not the projected components used by the bolt checks. With P = 30 and V = 40 the
             // resultant is 50.
-            dTmp = Math.Pow(m_dfP* m_dfP + m_dfV * m_dfV, 0.5);
-            status = (WeldCheck.Check(dTmp) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+            dfForce = Math.Pow(m_dfP* m_dfP + m_dfV * m_dfV, 0.5);
+            status = (WeldCheck.Check(dfForce) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
             return status;
         }
@@ -1379,7 +1370,7 @@ namespace NAJointDesign
                 WeldCheck.WeldThicknessAdditional = dWeldThicknessFlange;
                 WeldCheck.doCheckMaxWeldSize = false;
                 WeldCheck.StrengthCheck1Obj = true;
-                status = (WeldCheck.Check(dfForce) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (WeldCheck.Check(dfForce) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
                 
                 if (status != eJointStatus.eJntStatusBeingProcessed)
                 {
@@ -1416,7 +1407,7 @@ namespace NAJointDesign
                 WeldCheck.WeldThicknessAdditional = dWeldThicknessFlange;
                 WeldCheck.doCheckMaxWeldSize = false;
                 WeldCheck.StrengthCheck1Obj = true;
-                status = (WeldCheck.Check(dfForce) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+                status = (WeldCheck.Check(dfForce) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
             }
             else
             {
@@ -1439,14 +1430,14 @@ namespace NAJointDesign
             eJointStatus status = eJointStatus.eJntStatusNoProcessing;
 
             string sBoltType = (string)Utils.getJointParameter(m_joint, "BoltType", Utils.getDefaultSTR("C401_Norm"));
-            double dSecondaryBeamProfileWeight = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfTF);
+            double dSecondaryBeamFlangeThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfTF);
             
             AxialLoadCheck AxialLoadCheck = new AxialLoadCheck(new UnitsManager(m_joint.Units), Report, m_NAStandard, BoltPattern, null, m_DesignSystem, 
-                                                                                    m_dfPlateThickness, m_PlateMaterial, sBoltType, dSecondaryBeamProfileWeight);
+                                                                                    m_dfPlateThickness, m_PlateMaterial, sBoltType, dSecondaryBeamFlangeThickness);
             AxialLoadCheck.PryingCheck = bPryingCheck;
             AxialLoadCheck.ObjectStrengthOnAxialLoad = false;
             AxialLoadCheck.ObjectIsPlate = true;
-            status = (AxialLoadCheck.Check(m_dfP_proj) == 0) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
+            status = (AxialLoadCheck.Check(m_dfP_proj) == CheckState.kOK) ? eJointStatus.eJntStatusBeingProcessed : eJointStatus.eJntStatusFailed;
 
             return status;
         }
@@ -1454,8 +1445,8 @@ namespace NAJointDesign
         private void checkSecondaryBeamProfile(JointDesignReport Report)
         {
             double dfProfileWidth = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfB);
-            double dfWebThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfTF);
-            ProfileStrengthCheck ProfileCheck = new ProfileStrengthCheck(new UnitsManager(m_joint.Units), Report, dfProfileWidth, dfWebThickness);
+            double dfFlangeThickness = ((IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(eProfCommonData.eProfTF);
+            ProfileStrengthCheck ProfileCheck = new ProfileStrengthCheck(new UnitsManager(m_joint.Units), Report, dfProfileWidth, dfFlangeThickness);
             ProfileCheck.Check();
         }
 
@@ -1476,28 +1467,28 @@ namespace NAJointDesign
         #region Set Part
         private void setDefaultValues(bool bUsedForChecking)
         {
-            string string1;
-            int int1, int2, int3, int4;
+            string strDefaultWelding;
+            int nDefaultNAStandard, nDefaultUFLType, nDefaultBoltThreadCondition, nDefaultMomentType;
             
             // The configuration defaults are overridden by the joint's stored module data. The
             // bolt check method is then forced to 0.
-            Utils.getConfigurationData(out string1, out int1, out m_nDefaultUniformLoad, out int2, out int4, out m_nBoltCheckMethod);
+            Utils.getConfigurationData(out strDefaultWelding, out nDefaultNAStandard, out m_nDefaultUniformLoad, out nDefaultUFLType, out nDefaultMomentType, out m_nBoltCheckMethod);
 
-            int1 = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultNAStandard", int1);
+            nDefaultNAStandard = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultNAStandard", nDefaultNAStandard);
             m_nDefaultUniformLoad = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "DefaultUniformLoad", m_nDefaultUniformLoad);
-            int2 = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "UFLType", int2);
-            string1 = (string)Utils.getJointNSAModuleSpecificData(m_joint, this, "WeldElectrode", string1);
+            nDefaultUFLType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "UFLType", nDefaultUFLType);
+            strDefaultWelding = (string)Utils.getJointNSAModuleSpecificData(m_joint, this, "WeldElectrode", strDefaultWelding);
 
-            int3 = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltThreadCondition", (int)0);
-            int4 = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "MomentType", (int)int4);
+            nDefaultBoltThreadCondition = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltThreadCondition", 0);
+            nDefaultMomentType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "MomentType", nDefaultMomentType);
             m_nBoltCheckMethod = 0;
 
-            if (int3 == 0)
+            if (nDefaultBoltThreadCondition == 0)
                 m_BoltThreadCondition = eBoltThreadCondition.N;
             else
                 m_BoltThreadCondition = eBoltThreadCondition.X;
 
-            if (int1 == 0)
+            if (nDefaultNAStandard == 0)
                 m_NAStandard = NAStandard.LRFD;
             else
                 m_NAStandard = NAStandard.ASD;
@@ -1505,13 +1496,13 @@ namespace NAJointDesign
             m_DesignSystem = DesignSystem.Metric;
             Utils.getDesignSystem(m_joint, ref m_DesignSystem);
 
-            m_dfFEXX = Utils.getFEXXValue(string1);
+            m_dfFEXX = Utils.getFEXXValue(strDefaultWelding);
             
             double dfMoment = 0;
-            double dfUniformalyDistLoad = 0;
+            double dfAxialForce = 0;
             double dfShearReaction = 0;
             
-            Utils.computeTheEfforts(m_joint.GetJointNSAModuleLoadingCases(this), m_joint.UseDetailedTorsors, ref dfMoment, ref dfUniformalyDistLoad, ref dfShearReaction, 1);
+            Utils.computeTheEfforts(m_joint.GetJointNSAModuleLoadingCases(this), m_joint.UseDetailedTorsors, ref dfMoment, ref dfAxialForce, ref dfShearReaction, 1);
             int iDefaultLoadingOption = 1;
 
             iDefaultLoadingOption = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "AutomaticValues", iDefaultLoadingOption);
@@ -1525,10 +1516,10 @@ namespace NAJointDesign
                 if (m_nDefaultUniformLoad == 0)
                     m_dfV = m_dfVR;
                 else 
-                    if (int2 == 0) m_dfV = m_dfTRPlastic;
+                    if (nDefaultUFLType == 0) m_dfV = m_dfTRPlastic;
                     else m_dfV = m_dfTRElastic;
 
-                if (int4 == 0) m_dfM = m_dfMPlastic;
+                if (nDefaultMomentType == 0) m_dfM = m_dfMPlastic;
                 else m_dfM = m_dfMElastic;
 
                 m_dfP = 0;
@@ -1536,7 +1527,7 @@ namespace NAJointDesign
             else
             {
                 m_dfV = dfShearReaction;
-                m_dfP = dfUniformalyDistLoad;
+                m_dfP = dfAxialForce;
                 m_dfM = dfMoment;
             }
 
@@ -1568,13 +1559,13 @@ namespace NAJointDesign
                 m_PlateMaterial = new Material(Utils.getDefaultSTR("C300_Material"));
             }
 
-            m_dfDefaultWeldThickness = (double)Utils.getDefaultDBL("C800_Thickness");
+            m_dfDefaultWeldThickness = Utils.getDefaultDBL("C800_Thickness");
 
-            m_dfHoleTolerance = (double)Utils.getDefaultDBL("C401_HoleTolerance");
+            m_dfHoleTolerance = Utils.getDefaultDBL("C401_HoleTolerance");
             
             // The bolt diameter and plate thickness are reread from the joint each time, so
             // presized values stored earlier become the new starting point.
-            m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltDiameter", (double)Utils.getDefaultDBL("C401_Diameter"));
+            m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltDiameter", Utils.getDefaultDBL("C401_Diameter"));
 
             m_dfPlateThickness = (double)Utils.getJointParameter(m_joint, "PlateThickness", (double)8);            
         }
@@ -1584,15 +1575,15 @@ namespace NAJointDesign
 
             int iNumOfBolts = 0;
             double dNominalDepth = Utils.getMappedNominalDepth((IBeam)m_joint.InputObjects[1], m_DesignSystem);
-            double dMaxNumberOfControlNominalDepth;
+            double dVertSetOutDist;
             // Table presizing by nominal depth sets the diameter and only ever increases the row
             // count.
-            if (DbUtils.getGeneralPresizeValues(dNominalDepth, out dBoltDiameter, out iNumOfBolts, out dMaxNumberOfControlNominalDepth))
+            if (DbUtils.getGeneralPresizeValues(dNominalDepth, out dBoltDiameter, out iNumOfBolts, out dVertSetOutDist))
             {
                 m_joint.SetJointParam(dBoltDiameter, "BoltDiameter");
                 m_dfBoltDiameter = dBoltDiameter;
 
-                int currentNumOfBolts = (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", ((int)2));
+                int currentNumOfBolts = (int)Utils.getJointParameter(m_joint, "NumberOfBoltsInX", 2);
                 if (iNumOfBolts > currentNumOfBolts)
                     m_joint.SetJointParam(iNumOfBolts, "NumberOfBoltsInX");
             }
@@ -1600,7 +1591,7 @@ namespace NAJointDesign
             setSituationPresizeValues();
             // The diameter is reread after the situation parameters are applied, because they may
             // override the table value.
-            m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltDiameter", (double)m_dfBoltDiameter);
+            m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltDiameter", m_dfBoltDiameter);
             getBoltPattern(out BoltPattern, false);
         }
         private void setSituationPresizeValues()

@@ -79,8 +79,6 @@ namespace NAJointDesign
             m_dfTRPlastic = 50;
             m_dfTRElastic = 50;
             m_dfVR = 50;
-            m_dfMPlastic = 0.0;
-            m_dfMElastic = 0.0;    			
             m_dfV = 50;
             m_dfP = 0;
             m_dfM = 0;
@@ -372,8 +370,7 @@ namespace NAJointDesign
                 // centres, then adds half the projected axial force. m_dfM is multiplied by 1000
                 // to match the length unit of H and tf. Example: M=100, H=300, tf=10, P_proj=20
                 // gives 100000/290 + 10 ≈ 354.8.
-                double dfMomentToFlanceForces = m_dfM*1000 / (m_SecBeamProfileData.H-m_SecBeamProfileData.tf) + m_dfP_proj/2;
-                return dfMomentToFlanceForces;
+                return m_dfM*1000 / (m_SecBeamProfileData.H-m_SecBeamProfileData.tf) + m_dfP_proj/2;
             }
         }
 
@@ -398,8 +395,8 @@ namespace NAJointDesign
             double dfBoltDiameter = m_dfBoltDiameter;
 
             double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
-            double dfMinEdgeDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
-            double dfMinIntermedDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinEdgeDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinIntermedDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
 
             // With BoltsOnGaugeLines set to 1, the centre distance comes from the main beam gauge
             // lines and the CenterDistance parameter is ignored.
@@ -581,7 +578,7 @@ namespace NAJointDesign
             int nPlateHeightBy = (int)Utils.getJointParameter(m_joint, "PlateHeightBy", 0);
             double dfPlateHeight = (double)Utils.getJointParameter(m_joint, "PlateHeight", 100.0);
                         
-            IBeam secondaryBeam = (IBeam)(m_joint.InputObjects[0]);
+            IBeam mainBeam = (IBeam)(m_joint.InputObjects[0]);
             
             //Get the plate and it's positions
             int i = 0;
@@ -599,11 +596,11 @@ namespace NAJointDesign
             IVector3d profileNormal, profileLength;
 
             DSCGEOMCOMLib.Line3dClass lineX = new DSCGEOMCOMLib.Line3dClass();
-            IAstModeler axisModeler = secondaryBeam.getAstModeler(eBodyContext.eProfileBasedBody);
+            IAstModeler axisModeler = mainBeam.getAstModeler(eBodyContext.eProfileBasedBody);
 
-            profileNormal = secondaryBeam.PhysicalCSMid.ZAxis;
-            profileLength = secondaryBeam.PhysicalCSMid.XAxis;
-            axisMiddlePoint = secondaryBeam.PhysicalCSMid.Origin;
+            profileNormal = mainBeam.PhysicalCSMid.ZAxis;
+            profileLength = mainBeam.PhysicalCSMid.XAxis;
+            axisMiddlePoint = mainBeam.PhysicalCSMid.Origin;
             lineX.CreateFromVectorAndPoint((DSCGEOMCOMLib.Point3d)axisMiddlePoint, (DSCGEOMCOMLib.Vector3d)profileNormal);
 
             IPoint3dArray intersectPoints = axisModeler.intersectWithLine((ILine3d)lineX);
@@ -636,9 +633,9 @@ namespace NAJointDesign
                 // After the plate points are merged in and sorted again, a plate edge that lands
                 // at the very bottom or top lies outside the section, so its offset becomes
                 // negative.
-                if ((double)intersectPoints[0].DistanceTo(plateBottomPoint) <= 0.000001)
+                if (intersectPoints[0].DistanceTo(plateBottomPoint) <= Utils.Tolerance)
                     Lc_edgeENDOffset = Lc_edgeENDOffset * (-1);
-                if ((double)intersectPoints[intersectPoints.Count-1].DistanceTo(plateTopPoint) <= 0.000001)
+                if (intersectPoints[intersectPoints.Count-1].DistanceTo(plateTopPoint) <= Utils.Tolerance)
                     Lc_edgeSTARTOffset = Lc_edgeSTARTOffset * (-1);
             }
             }
@@ -689,7 +686,7 @@ namespace NAJointDesign
                     startPoint = intersectPoints[0];                                        
                     Utils.SortPoints(ref intersectPoints, normZVector);
                     IPoint3d endPoint = intersectPoints[0];                    
-                    if ((double)startPoint.DistanceTo(endPoint) < 0.000001)
+                    if (startPoint.DistanceTo(endPoint) < Utils.Tolerance)
                         bOnt = false;
                 }
 			}
@@ -870,7 +867,7 @@ namespace NAJointDesign
 				augPol.TransformBy(matToBeamXY);
 				augPol.TransformBy(matBeamEnd);
 
-				m_dfWeldLengthOnWeb = (double)augPol.Perimeter;
+				m_dfWeldLengthOnWeb = augPol.Perimeter;
             }
             #endregion
         }
@@ -1151,8 +1148,8 @@ namespace NAJointDesign
                 m_PlateMaterial = new Material(Utils.getDefaultSTR("C300_Material"));
                 computePlateWidth4Presize();
             }
-            m_dfDefaultWeldThickness = (double)Utils.getDefaultDBL("C800_Thickness");
-            m_dfHoleTolerance = (double)Utils.getDefaultDBL("C401_HoleTolerance");
+            m_dfDefaultWeldThickness = Utils.getDefaultDBL("C800_Thickness");
+            m_dfHoleTolerance = Utils.getDefaultDBL("C401_HoleTolerance");
             // Plate thickness and bolt diameter are read last, so joint parameters written by
             // presize steps win over the defaults.
             m_dfPlateThickness = (double)Utils.getJointParameter(m_joint, "PlateThickness", Utils.getDefaultDBL("C300_Thickness"));
@@ -1330,7 +1327,7 @@ namespace NAJointDesign
 
             // The weld takes the resultant of the unprojected P and V. Example: P=30 and V=40 give
             // 50.
-            double dfMaxFAtWeld = (double)Math.Pow((double)m_dfP * (double)m_dfP + (double)m_dfV * (double)m_dfV, 0.5);
+            double dfMaxFAtWeld = Math.Pow(m_dfP * m_dfP + m_dfV * m_dfV, 0.5);
             if (WeldStrengthSec.Check(dfMaxFAtWeld) == VerificationStatus.VERIFICATIONSTATUS_SUCCESS)
                 Status = eJointStatus.JOINTSTATUS_SUCCESS;
             else
@@ -1401,8 +1398,8 @@ namespace NAJointDesign
                 // changed only when that remainder is positive.
                 if (nNoBoltsTotal > nNoBoltsGr2 + nNoBoltsGr3)
                     m_joint.SetJointParam(nNoBoltsTotal - nNoBoltsGr2 - nNoBoltsGr3, "NoBoltsGr1");
-                double dfDefaultBoltDiameter = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * (double)Utils.getDefaultDBL("C401_Diameter"), 5.0);
-                double dfEdgeDistance = (double)Utils.getJointParameter(m_joint, "EdgeDistance", dfDefaultBoltDiameter);
+                double dfMinEdgeDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * Utils.getDefaultDBL("C401_Diameter"), 5.0);
+                double dfEdgeDistance = (double)Utils.getJointParameter(m_joint, "EdgeDistance", dfMinEdgeDist);
                 m_joint.SetJointParam(0, "VertLayout");
                 m_joint.SetJointParam(0, "PlateHeightBy");
                 // LayoutDist is set to the edge distance minus the table horizontal spacing,
@@ -1507,10 +1504,9 @@ namespace NAJointDesign
 
                 if (Status != eJointStatus.JOINTSTATUS_SUCCESS)
                 {
-                    double dfCurrentBoltDiameter = m_dfBoltDiameter;
                     // The next size comes from the standard, set and material catalogue;
                     // bNotMaxDiameterReached turning false ends the loop.
-                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(sBoltStandard, sBoltGarnitur, sBoltMaterial, dfCurrentBoltDiameter, out bNotMaxDiameterReached);
+                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(sBoltStandard, sBoltGarnitur, sBoltMaterial, m_dfBoltDiameter, out bNotMaxDiameterReached);
                     m_joint.SetJointParam(BoltPattern.BoltDiameter, "BoltsDiameter");
                     m_dfBoltDiameter = BoltPattern.BoltDiameter;
                 }
@@ -1642,8 +1638,7 @@ namespace NAJointDesign
 
                 if (Status != eJointStatus.JOINTSTATUS_SUCCESS)
                 {
-                    double dfCurrentBoltDiameter = m_dfBoltDiameter;
-                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(sBoltStandard, sBoltGarnitur, sBoltMaterial, dfCurrentBoltDiameter, out bNotMaxDiameterReached);
+                    BoltPattern.BoltDiameter = Utils.getNextAvailableBoltDiameter(sBoltStandard, sBoltGarnitur, sBoltMaterial, m_dfBoltDiameter, out bNotMaxDiameterReached);
                     m_joint.SetJointParam(BoltPattern.BoltDiameter, "BoltsDiameter");
                     m_dfBoltDiameter = BoltPattern.BoltDiameter;
                 }
@@ -1832,7 +1827,7 @@ namespace NAJointDesign
 
             // Starts from the fillet size needed for the resultant force on the web weld alone: F
             // / (φ·0.6·FEXX·cos·L) with φ=0.75 for LRFD, or the capacity divided by Ω=2 for ASD.
-            double dfMinWeldThickness = (double)Math.Pow(m_dfP * m_dfP + m_dfV * m_dfV, 0.5);
+            double dfMinWeldThickness = Math.Pow(m_dfP * m_dfP + m_dfV * m_dfV, 0.5);
 
             double dfWeldThickness = (double)Utils.getJointParameter(m_joint, "Sec1Web", m_dfDefaultWeldThickness);
             double dfWeldThicknessAdditional = (double)Utils.getJointParameter(m_joint, "Sec1FlTop", m_dfDefaultWeldThickness);
@@ -1853,13 +1848,13 @@ namespace NAJointDesign
 
             if (m_NAStandard == NAStandard.LRFD)
             {
-                double dfTemp = 0.75;
-                dfMinWeldThickness = dfMinWeldThickness / (dfTemp * nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb);
+                double dfPhi = 0.75;
+                dfMinWeldThickness = dfMinWeldThickness / (dfPhi * nNo * 0.6 * m_dfFEXX * Math.Cos(Math.PI / 4) * m_dfWeldLengthOnWeb);
             }
             else
             {
-                double dfTemp = 2.0;
-                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb / dfTemp);
+                double dfOmega = 2.0;
+                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * m_dfFEXX * Math.Cos(Math.PI / 4) * m_dfWeldLengthOnWeb / dfOmega);
             }
             // The estimate only raises the given sizes; it never lowers them.
             if (dfWeldThickness < dfMinWeldThickness)
@@ -1880,7 +1875,7 @@ namespace NAJointDesign
                 WeldStrengthSec.doCheckMaxWeldSize = false;
                 WeldStrengthSec.StrengthCheck1Obj = true;
 
-                double dfMaxFAtWeld = (double)Math.Pow((double)m_dfP * (double)m_dfP + (double)m_dfV * (double)m_dfV, 0.5);
+                double dfMaxFAtWeld = Math.Pow(m_dfP * m_dfP + m_dfV * m_dfV, 0.5);
                 if (WeldStrengthSec.Check(dfMaxFAtWeld) == VerificationStatus.VERIFICATIONSTATUS_SUCCESS)
                     Status = eJointStatus.JOINTSTATUS_SUCCESS;
                 else
@@ -1927,7 +1922,7 @@ namespace NAJointDesign
                 WeldStrengthSec.doCheckMaxWeldSize = false;
                 WeldStrengthSec.StrengthCheck1Obj = true;
 
-                double dfMaxFAtWeld = (double)Math.Pow((double)m_dfP * (double)m_dfP + (double)m_dfV * (double)m_dfV, 0.5);
+                double dfMaxFAtWeld = Math.Pow(m_dfP * m_dfP + m_dfV * m_dfV, 0.5);
                 if (WeldStrengthSec.Check(dfMaxFAtWeld) == VerificationStatus.VERIFICATIONSTATUS_SUCCESS)
                     Status = eJointStatus.JOINTSTATUS_SUCCESS;
                 else
@@ -1979,13 +1974,13 @@ namespace NAJointDesign
 
             if (m_NAStandard == NAStandard.LRFD)
             {
-                double dfTemp = 0.75;
-                dfMinWeldThickness = dfMinWeldThickness / (dfTemp * nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb);
+                double dfPhi = 0.75;
+                dfMinWeldThickness = dfMinWeldThickness / (dfPhi * nNo * 0.6 * m_dfFEXX * Math.Cos(Math.PI / 4) * m_dfWeldLengthOnWeb);
             }
             else
             {
-                double dfTemp = 2.0;
-                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * (double)m_dfFEXX * (double)Math.Cos(Math.PI / 4) * (double)m_dfWeldLengthOnWeb / dfTemp);
+                double dfOmega = 2.0;
+                dfMinWeldThickness = dfMinWeldThickness / ((double)nNo * 0.6 * m_dfFEXX * Math.Cos(Math.PI / 4) * m_dfWeldLengthOnWeb / dfOmega);
             }
             if (dfWeldThickness < dfMinWeldThickness)
                 dfWeldThickness = dfMinWeldThickness;
@@ -2257,8 +2252,8 @@ namespace NAJointDesign
                 m_dfPlateHeight = (double)Utils.getJointParameter(m_joint, "PlateHeight", 100.0);
                 return;
             }
-            double dfDefaultSeatDistance = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinIntermedDistanceHoles"), 5.0);
-            double dfDefaultBoltDiameter = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * (double)Utils.getDefaultDBL("C401_Diameter"), 5.0);
+            double dfDefaultSeatDistance = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinIntermedDistanceHoles"), 5.0);
+            double dfMinEdgeDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * Utils.getDefaultDBL("C401_Diameter"), 5.0);
             int nPlateHeightBy = (int)Utils.getJointParameter(m_joint, "PlateHeightBy", 0);
             int nVertLayout = (int)Utils.getJointParameter(m_joint, "VertLayout", 0);
             double dfLayoutDist = (double)Utils.getJointParameter(m_joint, "LayoutDist", -30.0);
@@ -2269,7 +2264,7 @@ namespace NAJointDesign
             int nNoBoltsGr3 = (int)Utils.getJointParameter(m_joint, "NoBoltsGr3", 0); //the group number for group 3
 
             //distances
-            double dfEdgeDistance = (double)Utils.getJointParameter(m_joint, "EdgeDistance", dfDefaultBoltDiameter); //the edge distance
+            double dfEdgeDistance = (double)Utils.getJointParameter(m_joint, "EdgeDistance", dfMinEdgeDist); //the edge distance
             double dfDist2FirstGr = (double)Utils.getJointParameter(m_joint, "Dist2FirstGr", 30.0); //distance to the next group
             double dfDist2SecGr = (double)Utils.getJointParameter(m_joint, "Dist2SecGr", 30.0); //distance to the next group
 
@@ -2277,7 +2272,7 @@ namespace NAJointDesign
             double dfSpacingGr1 = (double)Utils.getJointParameter(m_joint, "SpacingGr1", 2 * dfDefaultSeatDistance);
             double dfSpacingGr2 = (double)Utils.getJointParameter(m_joint, "SpacingGr2", dfDefaultSeatDistance);
             double dfSpacingGr3 = (double)Utils.getJointParameter(m_joint, "SpacingGr3", dfDefaultSeatDistance);
-            double dfEndDistance = (double)Utils.getJointParameter(m_joint, "EndDistance", dfDefaultBoltDiameter);
+            double dfEndDistance = (double)Utils.getJointParameter(m_joint, "EndDistance", dfMinEdgeDist);
 
             //compute from the plate bottom edge
             if (nVertLayout == 0 || nVertLayout == 2 || nVertLayout == 3)
@@ -2661,8 +2656,8 @@ namespace NAJointDesign
             nNumberOfShearCapableBolts = 0;
 
             double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
-            double dfMinEdgeDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
-            double dfMinIntermedDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinEdgeDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinIntermedDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
 
             //get vertical layout and distances
             int nVertLayout = (int)Utils.getJointParameter(m_joint, "VertLayout", 0);
@@ -2923,7 +2918,7 @@ namespace NAJointDesign
                     dfRowBoltVectorMinus = dfBeamHeight - dfHorizDist;
             }
             //***
-            if (Math.Abs(dfDistBtwWeightCenters) < 0.000001 || Math.Abs(dfPlateBendingLength) < 0.000001)
+            if (Math.Abs(dfDistBtwWeightCenters) < Utils.Tolerance || Math.Abs(dfPlateBendingLength) < Utils.Tolerance)
                 m_dfBoltFlangeDist = dfPlateBendingLength + dfDistBtwWeightCenters;
             else
                  m_dfBoltFlangeDist=Math.Min(dfDistBtwWeightCenters, dfPlateBendingLength);
@@ -3087,8 +3082,8 @@ namespace NAJointDesign
         {
             m_dfPlateWidth = 0;
             double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
-            double dfMinEdgeDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
-            double dfMinIntermedDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinEdgeDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinIntermedDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
 
             int nHorizLayout = (int)Utils.getJointParameter(m_joint, "HorizLayout", 2);
             double dfWidth = (double)Utils.getJointParameter(m_joint, "Width", 100.0);
@@ -3159,14 +3154,14 @@ namespace NAJointDesign
             double dfIntermediateDist;
 
             // If not rotated beam then re-calculate the Bolts on gauge lines parameter
-            bool bPlateIsRotated;
-            Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bPlateIsRotated, true);
+            bool bMainBeamIsRotated;
+            Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bMainBeamIsRotated, true);
             Utils.GetGaugeValues4EndPlateJoints(nGaugeType, out dfPlateThickness, out nBoltsSetting, out dfGaugeWidth, out nPairsOfBolts, out dfIntermediateDist);
             // Gauge-line bolts on an unrotated column take the column gauge distance and are
             // limited to its line count, with at least one pair.
             if (nBoltsSetting == 1)
             {
-                if (bColumnBeamSitation && !bPlateIsRotated)
+                if (bColumnBeamSitation && !bMainBeamIsRotated)
                 {
                     double dfDist;
                     Utils.GetGaugeLinesDist((IBeam)m_joint.InputObjects[0], out dfDist, false);
@@ -3211,8 +3206,8 @@ namespace NAJointDesign
             m_dfBoltDiameter = (double)Utils.getJointParameter(m_joint, "BoltsDiameter", Utils.getDefaultDBL("C401_Diameter"));
             // Re-Calculate the Plate width
             double dfDefaultBoltDiameter = Utils.getDefaultDBL("C401_Diameter");
-            double dfMinEdgeDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
-            double dfMinIntermedDist = Utils.roundValueUp((double)Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinEdgeDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinEdgeDistanceHoles") * dfDefaultBoltDiameter, 5.0);
+            double dfMinIntermedDist = Utils.roundValueUp(Utils.getDefaultDBL("C0_MinIntermedDistanceHoles") * dfDefaultBoltDiameter, 5.0);
 
             double dfDistance = (double)Utils.getJointParameter(m_joint, "CenterDistance", 75.0);
 
@@ -3297,7 +3292,7 @@ namespace NAJointDesign
             IPoint3d pEnd = mainBeam.EndPoint;
             // A sloped main beam takes its top direction from the end-point heights. Otherwise the
             // direction comes from the cut normal crossed with global Z.
-            if (Utils.Equals((double)pStart.z, (double)pEnd.z) == false)
+            if (Utils.Equals(pStart.z, pEnd.z) == false)
             {
                 IPoint3d beamInnerEdge, beamOuterEdge;
                 vGlobalZAxis.Multiply(-1);
