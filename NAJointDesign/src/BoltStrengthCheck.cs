@@ -136,15 +136,15 @@ namespace NAJointDesign
             CheckState bRes = CheckState.kOK;
             AddReportSection(Prompts.Instance["Conditions"]);
             
-            double ehRMin,ehLMin;
+            double ehLMax,ehRMin;
             double sMin;
             double sMax;
             if (m_DesignSystem == DesignSystem.kMetric)
             {
                 // The metric minimums are rounded up to 5, while the imperial branch rounds up to
                 // 3.175, one eighth of an inch.
-                ehLMin = Utils.roundValueUp(2.0 * m_BoltPattern.BoltDiameter, 5.0);
-                ehRMin = 90;
+                ehRMin = Utils.roundValueUp(2.0 * m_BoltPattern.BoltDiameter, 5.0);
+                ehLMax = 90;
                 sMin = Utils.roundValueUp(3.0 * m_BoltPattern.BoltDiameter, 5.0);
                 // Utils.MinDoubleValue takes the thinnest connecting object, because the spacing
                 // cap depends on it.
@@ -152,8 +152,8 @@ namespace NAJointDesign
             }
             else
             {
-                ehLMin = Utils.roundValueUp(2.0 * m_BoltPattern.BoltDiameter, 3.175);
-                ehRMin = 3.5 * 25.4;
+                ehRMin = Utils.roundValueUp(2.0 * m_BoltPattern.BoltDiameter, 3.175);
+                ehLMax = 3.5 * 25.4;
                 sMin = Utils.roundValueUp(3.0 * m_BoltPattern.BoltDiameter, 3.175);
                 sMax = Math.Min(12.0 * 25.4,24.0 * Utils.MinDoubleValue(m_ConnObjThickness));
             }
@@ -183,7 +183,7 @@ namespace NAJointDesign
                 m_NAJoint == NAJoints.ThroughPlate)
             {
                 AddReportLine(Prompts.Instance["Conditions_Bolts_HorizDistStart1"]);
-                bRes |= m_Report.Inequality1_GR("Inequality_Distance", m_BoltPattern.ehL, ehRMin);
+                bRes |= m_Report.Inequality1_GR("Inequality_Distance", m_BoltPattern.ehL, ehLMax);
             }
             // Verifications of edge distances
             bRes |= VerifyEdgeDistances();
@@ -209,7 +209,7 @@ namespace NAJointDesign
             if (m_NAJoint == NAJoints.SingleSideEndPlate)
             {
                 AddReportLine(Prompts.Instance["Conditions_Bolts_MinHorizDistEnd"]);
-                bRes |= m_Report.Inequality1_GR("Inequality_Distance", ehLMin, m_BoltPattern.ehR);
+                bRes |= m_Report.Inequality1_GR("Inequality_Distance", ehRMin, m_BoltPattern.ehR);
             }
             return bRes;
         }
@@ -484,8 +484,6 @@ namespace NAJointDesign
                 m_Report.AddSection(Prompts.Instance["JCheck_BoltStrengthVerification_Elastic"]);
             }
             double phi = Phi;
-            // This local Omega hides the class constant and has the same value.
-            double Omega = 2.0;
             //
             double ru;
             // Ru combines direct and eccentric shear on the most heavily loaded bolt. It is
@@ -613,13 +611,11 @@ namespace NAJointDesign
         {
             get
             {
-                double result = 0;
                 DBEccentricallyLoadedBoltsTools EccentricallyLoadedBoltsTools = new DBEccentricallyLoadedBoltsTools();
                 string relatedCoeffTableName = EccentricallyLoadedBoltsTools.getRelatedTableName(m_BoltPattern.nh, m_BoltPattern.sh, m_dfLoadAngle);
                 // The table is chosen by column count, column spacing and load angle, then read
                 // with row count, row spacing and eccentricity.
-                result = EccentricallyLoadedBoltsTools.getEccentricLoadCoeff(relatedCoeffTableName, m_BoltPattern.nv, m_BoltPattern.sv, m_BoltPattern.ehL + m_BoltPattern.HorizLength / 2.0);
-                return result;
+                return EccentricallyLoadedBoltsTools.getEccentricLoadCoeff(relatedCoeffTableName, m_BoltPattern.nv, m_BoltPattern.sv, m_BoltPattern.ehL + m_BoltPattern.HorizLength / 2.0);
             }
         }
         /// <summary>
@@ -705,21 +701,21 @@ namespace NAJointDesign
             int nrow = m_BoltPattern.IntermedDistRows.Length - 1;
             // The direct shear is shared equally among ncol * nrow bolts. Length minus one counts
             // bolts, on the assumption that both ends of the distance array are edge distances.
-            double rxi = V_proj / (ncol * nrow);
-            double ryi = P_proj / (ncol * nrow);
+            double ryi = V_proj / (ncol * nrow);
+            double rxi = P_proj / (ncol * nrow);
             // The fixed 10 x 10 arrays with 1-based indices allow at most 9 columns and 9 rows.
             // More than that raises IndexOutOfRange.
-            double[,] hsum = new double[10, 10];
+            double[,] xi = new double[10, 10];
             double[,] yi = new double[10, 10];
             double radilDist = 0.0;
             for (int i = 1; i <= ncol; i++)
             {
                 for (int j = 1; j <= nrow; j++)
                 {
-                    getRadialDist(i, j, XG, YG, ref hsum[i, j], ref yi[i, j]);
+                    getRadialDist(i, j, XG, YG, ref xi[i, j], ref yi[i, j]);
                     // The polar term is the sum of x^2 + y^2 over all bolts. A single bolt, or all
                     // bolts at the centroid, make it zero and divide the moment terms by zero.
-                    radilDist = radilDist + hsum[i, j] * hsum[i, j] + yi[i, j] * yi[i, j];
+                    radilDist = radilDist + xi[i, j] * xi[i, j] + yi[i, j] * yi[i, j];
                 }
             }
             for (int i = 1; i <= ncol; i++)
@@ -729,11 +725,11 @@ namespace NAJointDesign
                     double rvx = 0.0;
                     double rvy = 0.0;
                     rvx = V_proj * lv * yi[i, j] / radilDist;
-                    rvy = V_proj * lv * hsum[i, j] / radilDist;
+                    rvy = V_proj * lv * xi[i, j] / radilDist;
                     // Ru is the largest vector sum of direct and torsional components over all
                     // bolts. The torsional x component pairs with P_proj and the y component with
                     // V_proj.
-                    ru = Math.Max(ru, Math.Sqrt(Math.Pow((ryi + rvx), 2.0) + Math.Pow((rxi + rvy), 2.0)));
+                    ru = Math.Max(ru, Math.Sqrt(Math.Pow((rxi + rvx), 2.0) + Math.Pow((ryi + rvy), 2.0)));
                 }
             }
         }
@@ -805,8 +801,7 @@ namespace NAJointDesign
             {
                 // The nominal shear strength is stress times the bolt area pi * d^2 / 4. Example:
                 // d 20 gives 314.16 times the stress.
-                double capacity = ShearStress * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;
-                return capacity;
+                return ShearStress * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;
             }
         }
         /// <summary>
@@ -1004,8 +999,7 @@ namespace NAJointDesign
             }
             else
             {
-                double Fvn = ShearStress;
-                double fvn = Fvn * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;
+                double fvn = ShearStress * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;
                 bRes |= BoltStrengthVerification_Elastic(P_proj, V_proj, V, fvn, false);
             }
             // When the object is only used to obtain values, the state before the bearing check is
@@ -1189,10 +1183,6 @@ namespace NAJointDesign
         {
             CheckState bRes = CheckState.kOK;
             m_Report.AddSection(Prompts.Instance["BoltStrengthVerificationAtCombinedForces"]);
-            // These local constants hide the class constants Phi and Omega. They hold the same
-            // values, so any change to the class constants must be repeated here.
-            double Phi = 0.75;
-            double Omega = 2.0;
             double C= EccentricallyLoadedBoltsCoeff;
             if (m_NAJoint == NAJoints.SingleSideEndPlate ||
                 m_NAJoint == NAJoints.DoubleSideEndPlate || 
@@ -1205,21 +1195,21 @@ namespace NAJointDesign
                 // = 2 give C = 8.
                 C = m_BoltPattern.nv * m_BoltPattern.nh;
             }
-            int m_NumberOfShearPlanes = 1;
+            int nNumberOfShearPlanes = 1;
             if (m_NAJoint == NAJoints.DoubleSideClipAngle)
             {
-                m_NumberOfShearPlanes = 2;
+                nNumberOfShearPlanes = 2;
             }
             if (m_NAJoint == NAJoints.ClipAngle || m_NAJoint == NAJoints.ClipAngleSkewed)
             {
                 // For single clip angles the number of shear planes equals the number of identical
                 // connecting objects. If that count is set to zero, Fb divides by zero.
-                m_NumberOfShearPlanes = m_nNumberOfIdenticalConnObjs;
+                nNumberOfShearPlanes = m_nNumberOfIdenticalConnObjs;
             }
             // Fb is the tensile stress per bolt: Pproj spread over every bolt (nh * nv) on every
             // shear plane, each with area pi * d^2 / 4. Example: Pproj = 100000, one plane, 2 x 3
             // bolts, d = 20 gives area 314.16 per bolt and Fb of about 53.05.
-            double Fb = Pproj / (m_NumberOfShearPlanes * m_BoltPattern.nh * m_BoltPattern.nv * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0);
+            double Fb = Pproj / (nNumberOfShearPlanes * m_BoltPattern.nh * m_BoltPattern.nv * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0);
             double Ft = 0.0;
             Utils.getBoltTensileStress(m_sBoltStandard, out Ft);
             double Fvn = ShearStress;

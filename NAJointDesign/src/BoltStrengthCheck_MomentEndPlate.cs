@@ -36,7 +36,7 @@ namespace NAJointDesign
             const double criticalBoltDia = 24.0;
             CheckState retVal = CheckState.kOK;
             AddReportSection(Prompts.Instance["Conditions"]);
-            double minBoltFlangeDist, maxRowCols, maxRowRowsColsThicknessBased;
+            double minBoltFlangeDist, minRowCols, maxRowRowsColsThicknessBased;
             if (m_DesignSystem == DesignSystem.SI)
             {
                 // Minimum clearance from bolt to flange is d+10 up to and including the 24 mm
@@ -48,7 +48,7 @@ namespace NAJointDesign
 
                 // Minimum spacing is 3d rounded up to a 5 mm step. Example: d=22 gives 66, which
                 // becomes 70.
-                maxRowCols = Utils.roundValueUp(3.0 * m_BoltPattern.BoltDiameter, 5.0);
+                minRowCols = Utils.roundValueUp(3.0 * m_BoltPattern.BoltDiameter, 5.0);
                 // Maximum spacing is the smaller of 305 and 24 times the thinner of the first two
                 // connected parts. m_ConnObjThickness must therefore hold at least two entries.
                 maxRowRowsColsThicknessBased = Math.Min(305.0, 
@@ -62,7 +62,7 @@ namespace NAJointDesign
                     ? m_BoltPattern.BoltDiameter + 12.7 
                     : 19.05;
 
-                maxRowCols = Utils.roundValueUp(3.0 * m_BoltPattern.BoltDiameter, 3.175);
+                minRowCols = Utils.roundValueUp(3.0 * m_BoltPattern.BoltDiameter, 3.175);
                 maxRowRowsColsThicknessBased = Math.Min(304.8,  
                     24.0 * Math.Min(m_ConnObjThickness[0], m_ConnObjThickness[1]));
             }
@@ -78,9 +78,9 @@ namespace NAJointDesign
             // If either pitch is zero or negative (a single row or column), the larger pitch is
             // tested so the real spacing is still checked. Otherwise the smaller pitch governs.
             if(m_BoltPattern.sh <= 0.0 || m_BoltPattern.sv <= 0.0)
-                retVal |= m_Report.Inequality1_GR("Inequality_Distance", maxRowCols, Math.Max(m_BoltPattern.sh, m_BoltPattern.sv));
+                retVal |= m_Report.Inequality1_GR("Inequality_Distance", minRowCols, Math.Max(m_BoltPattern.sh, m_BoltPattern.sv));
             else
-                retVal |= m_Report.Inequality1_GR("Inequality_Distance", maxRowCols, Math.Min(m_BoltPattern.sh, m_BoltPattern.sv));
+                retVal |= m_Report.Inequality1_GR("Inequality_Distance", minRowCols, Math.Min(m_BoltPattern.sh, m_BoltPattern.sv));
             AddReportLine(Prompts.Instance["Conditions_Bolts_MaxSpacing1"]);
             AddReportLine(Prompts.Instance["Conditions_Bolts_MaxSpacing2"]);
             // The larger pitch must not exceed the thickness-based maximum.
@@ -89,65 +89,65 @@ namespace NAJointDesign
         }
         private CheckState VerifyBolts(double M, double P, double V)
         {
-            double tensionRatio = 0.75;
-            double bufferFactor = 2.0;
+            double phi = 0.75;
+            double omega = 2.0;
             CheckState retVal = CheckState.kOK;
             // Tensile stress per moment bolt: M*1000 divided by dm gives the flange-pair force,
             // shared over nM bolts along with P/nM, then divided by the gross bolt area pi*d^2/4.
             // The factor 1000 brings M into the unit of dm before dividing. nM and dm must be
             // nonzero here, or the double division yields infinity or NaN.
-            double fubrhn = ((M * 1000.0) / (dm * nM) + (P / nM)) / (3.1415927 * 
+            double frt = ((M * 1000.0) / (dm * nM) + (P / nM)) / (3.1415927 * 
                 Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0);
             double fv = getNominalShearStress(m_CheckStandard);
             double ft;
-            double Rn, fvrnv, Rnt, Pc, phi_Pc, om_Pc;
+            double Rn, fvrnv, Rnt, PcShear, PcMoment, PcTotal;
             Utils.getBoltTensileStress(m_sBoltStandard, out ft);
             Rn = fv * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;
             fvrnv = fv;
 	        if(m_CheckStandard == NAStandard.kLRFD)
             {
 		        // Reduced shear strength of a bolt that also carries tension, 1.3*fv minus a term
-		        // growing with fubrhn, capped at fv. If the expression is not positive, fvrnv
-		        // is zero. Example: fv=372, ft=620, fubrhn=310 gives 1.3*372 -
+		        // growing with frt, capped at fv. If the expression is not positive, fvrnv
+		        // is zero. Example: fv=372, ft=620, frt=310 gives 1.3*372 -
 		        // 372*310/465 = 483.6 - 248 = 235.6, below fv, so 235.6 is used.
-		        if (1.3 * fv - fv * fubrhn / (tensionRatio * ft) > 0.0)
-			        fvrnv = System.Math.Min(1.3 * fv - fv * fubrhn / ( tensionRatio * ft), fv);
+		        if (1.3 * fv - fv * frt / (phi * ft) > 0.0)
+			        fvrnv = System.Math.Min(1.3 * fv - fv * frt / ( phi * ft), fv);
 		        else
 			        fvrnv = 0.0;
             }
 	        else
             {
-		        // Same interaction in allowable-stress form, with bufferFactor standing for the
-		        // safety factor in place of tensionRatio. Example: fv=372, ft=620, fubrhn=155
+		        // Same interaction in allowable-stress form, with omega standing for the
+		        // safety factor in place of phi. Example: fv=372, ft=620, frt=155
 		        // gives 483.6 - 2*372*155/620 = 483.6 - 186 = 297.6.
-		        if (1.3 * fv - bufferFactor * fv * fubrhn / ft > 0.0)
-			        fvrnv = System.Math.Min(1.3 * fv - bufferFactor * fv * fubrhn / ft, fv);
+		        if (1.3 * fv - omega * fv * frt / ft > 0.0)
+			        fvrnv = System.Math.Min(1.3 * fv - omega * fv * frt / ft, fv);
 		        else
 			        fvrnv = 0.0;
 
             }
 	        Rnt = fvrnv * 3.1415927 * Math.Pow(m_BoltPattern.BoltDiameter, 2.0) / 4.0;
 	        // Shear-only bolts (nV) take the full Rn, while moment bolts (nM) take only the
-	        // reduced Rnt. The two groups are summed in om_Pc.
-	        Pc = nV * Rn;
-	        phi_Pc = nM * Rnt;
-            om_Pc = Pc + phi_Pc;
+	        // reduced Rnt. The two groups are summed in PcTotal.
+	        PcShear = nV * Rn;
+	        PcMoment = nM * Rnt;
+            PcTotal = PcShear + PcMoment;
 	        if(m_CheckStandard == NAStandard.kLRFD)
             {
                 AddReportLine(Prompts.Instance["JCheck_LRFD_MomentEndPlateBoltsFormula"]);
                 AddReportLine(GenericString.Format(Prompts.Instance["JCheck_LRFD_MomentEndPlateBoltsFormulaVals"],
-                    new object[] { V, tensionRatio, om_Pc }));
-                // The strength form compares V against tensionRatio (0.75) times the summed
+                    new object[] { V, phi, PcTotal }));
+                // The strength form compares V against phi (0.75) times the summed
                 // capacity.
-                retVal |= m_Report.Inequality1_GR("Inequality_Force", V, tensionRatio * om_Pc);                
+                retVal |= m_Report.Inequality1_GR("Inequality_Force", V, phi * PcTotal);                
             }
 	        else
             {
                 AddReportLine(Prompts.Instance["JCheck_ASD_MomentEndPlateBoltsFormula"]);
                 AddReportLine(GenericString.Format(Prompts.Instance["JCheck_ASD_MomentEndPlateBoltsFormulaVals"],
-                    new object[] { V, om_Pc, bufferFactor }));
-                // The allowable form divides the summed capacity by bufferFactor (2.0) instead.
-                retVal |= m_Report.Inequality1_GR("Inequality_Force", V, om_Pc / bufferFactor);                
+                    new object[] { V, PcTotal, omega }));
+                // The allowable form divides the summed capacity by omega (2.0) instead.
+                retVal |= m_Report.Inequality1_GR("Inequality_Force", V, PcTotal / omega);                
             }
         
             return retVal;

@@ -39,7 +39,7 @@ namespace NAJointDesign
                     y[i * nv + j] = bx * Math.Sin(angle) + by * Math.Cos(angle);
                 }
             double e = Math.Abs(dfEccentricity * Math.Cos(angle));
-            if (e < 1e-6) return n;
+            if (e < Utils.Tolerance) return n;
             // The centre lies at distance r0 on the far side of the group; find r0 where the load
             // from the moment balance equals the load from the vertical force balance.
             Func<double, double[]> loads = r0 =>
