@@ -927,7 +927,7 @@ namespace AstBomReport
                 {
                     // When true, the do-while runs exactly once; it starts true when no unnamed
                     // assembly sits at index 0.
-                    bool b2lex = false;
+                    bool bLastPass = false;
                     int nMinId = 0;
                     int nMaxId = BomModelExtractRepr.Assemblies.Length;
                     // group all items not assigned to an assembly in this special group!
@@ -938,7 +938,7 @@ namespace AstBomReport
                     else
                     {
                         // no empty name-assembly, a single pass is enough
-                        b2lex = true;
+                        bLastPass = true;
                     }
                     // The first pass covers only the named assemblies (from index 1) when slot 0
                     // has an empty name; the second pass then handles just slot 0, so items of the
@@ -948,7 +948,7 @@ namespace AstBomReport
                         // adjust variables
                         if (nMinId == 0 && nMaxId == 1)
                         {
-                            b2lex = true;
+                            bLastPass = true;
                         }
                         // for every assembly we create a group for all mainparts and for every part/bolt/article a subgroup
                         for (int i = nMinId; i < nMaxId; i++)
@@ -1007,7 +1007,7 @@ namespace AstBomReport
                         nMinId = 0;
                         nMaxId = 1;
                     }
-                    while (!b2lex);
+                    while (!bLastPass);
                 }
             }
 

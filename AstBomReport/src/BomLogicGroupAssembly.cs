@@ -160,9 +160,8 @@ namespace AstBomReport
             foreach (KeyValuePair<string, object> pair in m_EvaluatedMappingAttrs.getDictionary()) // replace "#" characters since they are not in the xml schema
             {
                 // For example, a mapping key "A#B" is written as the element "AXXXB".
-                string temp = pair.Key.Replace("#", "XXX");
                 // A value that is null would throw here.
-                writer.WriteElementString(temp, pair.Value.ToString());
+                writer.WriteElementString(pair.Key.Replace("#", "XXX"), pair.Value.ToString());
             }
 
         }

@@ -103,8 +103,7 @@ namespace AstBomReport
             writer.WriteElementString("MTOC", strTOC);
             writer.WriteElementString("MNum", m_myItem.Num);
             // For example, an explicit quantity of 2 on a main part used 3 times is written as 6.
-            long number = m_myItem.ExplicitQuantity * m_myItem.GetMainpartQuantity();
-            writer.WriteElementString("MQuantity", number.ToString());
+            writer.WriteElementString("MQuantity", (m_myItem.ExplicitQuantity * m_myItem.GetMainpartQuantity()).ToString());
 
 
             writer.WriteElementString("MUnitWeight", bomUnits.astUnitOfWeight.getDisplayString(m_dfUnitWeight, bomUnits.TrimLastZeros));

@@ -320,8 +320,7 @@ namespace AstBomReport
             foreach(KeyValuePair<string, object> pair in m_EvaluatedMappingAttrs.getDictionary()) // replace "#" characters since they are not in the xml schema
             {
                 // Element names cannot hold "#", so for example "A#B" is written as "AXXXB".
-                string temp = pair.Key.Replace("#","XXX");
-                writer.WriteElementString(temp, pair.Value.ToString());
+                writer.WriteElementString(pair.Key.Replace("#","XXX"), pair.Value.ToString());
             }
         }
         #endregion Methods

@@ -217,8 +217,7 @@ namespace AstBomReport
 			// is not allowed in an XML element name, so it is written as "XXX".
 			foreach (KeyValuePair<string, object> kvp in m_EvaluatedMappingAttrs.getDictionary())
 			{
-				string strUserName = kvp.Key.Replace("#", "XXX");
-				writer.WriteElementString(strUserName, kvp.Value.ToString());
+				writer.WriteElementString(kvp.Key.Replace("#", "XXX"), kvp.Value.ToString());
 			}
         }
 
@@ -358,13 +357,13 @@ namespace AstBomReport
 			if (null != m_myItem.m_userAttr && m_myItem.m_userAttr.Count >= idx)
 			{
 				string sMainpartSeparator = BomDbAccess.ReadDefaultStr("C40_MainpartMarkSeparator");
-				string[] sMainparts = (string[])(m_myItem.m_userAttr[idx - 1]);
-				if (null != sMainparts)
+				string[] sUserAttrValues = (string[])(m_myItem.m_userAttr[idx - 1]);
+				if (null != sUserAttrValues)
 				{
-					for (int i = 0; i < sMainparts.Length; i++)
+					for (int i = 0; i < sUserAttrValues.Length; i++)
 					{
-						sRes += sMainparts[i];
-						if (i < (sMainparts.Length - 1))
+						sRes += sUserAttrValues[i];
+						if (i < (sUserAttrValues.Length - 1))
 						{
 							sRes += sMainpartSeparator;
 						}

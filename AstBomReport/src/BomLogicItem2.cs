@@ -31,8 +31,7 @@ namespace AstBomReport
         {
             // This cast throws if the item is not a BomBeamItem, so createLogicItem must only
             // build this class for beam types.
-            BomBeamItem item = (BomBeamItem)m_myItem;
-            m_sawLength = item.SawLength;
+            m_sawLength = ((BomBeamItem)m_myItem).SawLength;
         }
 
         public override void writeXml(ref System.Xml.XmlTextWriter writer, ref BomUnits bomUnits, ref LogicSummaryInfo ParentInfo)

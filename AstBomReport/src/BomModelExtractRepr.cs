@@ -56,7 +56,7 @@ namespace AstBomReport
 
         public static bool isNumPFromMPNum()
         {
-            if( m_BomTemplateType == 3 || m_BomTemplateType == 5 )
+            if( m_BomTemplateType == (int)eTemplateType.kQuabtityTakeOff || m_BomTemplateType == (int)eTemplateType.kStructuredRepr )
             {
                 return true;
             }
@@ -236,7 +236,7 @@ namespace AstBomReport
 
                     if (!bNoMP)
                     {
-                        int count = -1;
+                        int nMatchIndex = -1;
                         // Without the assembly level, main parts with the same Num in different
                         // assemblies are merged by adding their quantities. The last matching
                         // index wins.
@@ -246,7 +246,7 @@ namespace AstBomReport
                             {
                                 if (MainParts[i].Num == curMainP.Num)
                                 {
-                                    count = i;
+                                    nMatchIndex = i;
                                 }
                             }
                         }
@@ -255,15 +255,15 @@ namespace AstBomReport
                             curMainP.AssemblyName = curAssembly.Name;
                         }
 
-                        if (count == -1)
+                        if (nMatchIndex == -1)
                         {
                             Array.Resize(ref MainParts, MainParts.Length + 1);
                             MainParts.SetValue(curMainP, MainParts.Length - 1);
                         }
                         else
                         {
-                            MainParts[count].Quantity += curMainP.Quantity;
-                            MainParts[count].XQuantity += curMainP.XQuantity;
+                            MainParts[nMatchIndex].Quantity += curMainP.Quantity;
+                            MainParts[nMatchIndex].XQuantity += curMainP.XQuantity;
                         }
                     }
                 }
@@ -342,8 +342,8 @@ namespace AstBomReport
         public static void AppendUnNumberedObjects(XmlDocument bomXml)
         {
             // Unnumbered parts each count once, with main-part number 0.
-            long num = 1;
-            long mpNum = 0;
+            long nQuantity = 1;
+            long nMainPartQuantity = 0;
             // The document is cloned because the loop moves each part node into a new wrapper
             // element, which takes it out of its parent. Working on the clone leaves the loaded
             // document unchanged.
@@ -368,8 +368,8 @@ namespace AstBomReport
                             if (!IsItemPresent(eSteelObjects.kBeam) && !IsItemPresent(eSteelObjects.kCompoundBeam))
                                 break;
 
-                            BomBeamItem curItem = new BomBeamItem(wrapper, mpNum);
-                            curItem.Quantity = num;
+                            BomBeamItem curItem = new BomBeamItem(wrapper, nMainPartQuantity);
+                            curItem.Quantity = nQuantity;
                             if (curItem.usedForList())
                             {
                                 Array.Resize(ref BomBeams, BomBeams.Length + 1);
@@ -381,8 +381,8 @@ namespace AstBomReport
                         {
                             if (!IsItemPresent(eSteelObjects.kBentBeam))
                                 break;
-                            BomBentBeamItem curBent = new BomBentBeamItem(wrapper, mpNum);
-                            curBent.Quantity = num;
+                            BomBentBeamItem curBent = new BomBentBeamItem(wrapper, nMainPartQuantity);
+                            curBent.Quantity = nQuantity;
                             if (curBent.usedForList())
                             {
                                 Array.Resize(ref BomBentBeams, BomBentBeams.Length + 1);
@@ -395,8 +395,8 @@ namespace AstBomReport
                         {
                             if (!IsItemPresent(eSteelObjects.kBeam) && !IsItemPresent(eSteelObjects.kCompoundBeam))
                                 break;
-                            BomCompoundBeamItem curItem = new BomCompoundBeamItem(wrapper, mpNum);  
-                            curItem.Quantity = num;
+                            BomCompoundBeamItem curItem = new BomCompoundBeamItem(wrapper, nMainPartQuantity);  
+                            curItem.Quantity = nQuantity;
                             if (curItem.usedForList())
                             {
                                 Array.Resize(ref BomCompoundBeams, BomCompoundBeams.Length + 1);
@@ -408,8 +408,8 @@ namespace AstBomReport
                         {
                             if (!IsItemPresent(eSteelObjects.kPlate))
                                 break;
-                            BomPlateItem curPlate = new BomPlateItem(wrapper, mpNum);
-                            curPlate.Quantity = num;
+                            BomPlateItem curPlate = new BomPlateItem(wrapper, nMainPartQuantity);
+                            curPlate.Quantity = nQuantity;
                             if (curPlate.usedForList())
                             {
                                 Array.Resize(ref BomPlates, BomPlates.Length + 1);
@@ -421,8 +421,8 @@ namespace AstBomReport
                         {
                             if (IsItemPresent(eSteelObjects.kArticle))
                             {
-                                BomArticleItem curArticle = new BomArticleItem(wrapper, mpNum);
-                                curArticle.Quantity = num;
+                                BomArticleItem curArticle = new BomArticleItem(wrapper, nMainPartQuantity);
+                                curArticle.Quantity = nQuantity;
                                 if (curArticle.usedForList())
                                 {
                                     Array.Resize(ref BomArticles, BomArticles.Length + 1);
@@ -501,9 +501,9 @@ namespace AstBomReport
             // Summary names are filled only for template types 4 and 7. For the others the method
             // reports false and does nothing.
             if( 
-                m_BomTemplateType != 4 
+                m_BomTemplateType != (int)eBomTemplateType.kContourPlatesAndSummary 
                     &&
-                m_BomTemplateType != 7
+                m_BomTemplateType != (int)eBomTemplateType.kPartsAndSummary
                 )
             {
                 return false;
@@ -544,7 +544,7 @@ namespace AstBomReport
             {
                 // All connectors share one summary name, taken from index 6 of the steel object
                 // names.
-                cConn.Summary = BomDbAccess.SteelObjectNames[6];
+                cConn.Summary = BomDbAccess.SteelObjectNames[(int)eSteelObjects.kConnectors];
             }
 
             return true;
@@ -647,8 +647,8 @@ namespace AstBomReport
          */
         public static bool FillXslProcessedModelExtract(XmlDocument bomSrcXml)
         {
-            XmlNodeList singlePartsList = bomSrcXml.SelectNodes("//modelExtract/parts/assembly");
-            foreach (XmlNode assmb in singlePartsList)
+            XmlNodeList assemblyList = bomSrcXml.SelectNodes("//modelExtract/parts/assembly");
+            foreach (XmlNode assmb in assemblyList)
             {
                 BomAssembly assemb = new BomAssembly(assmb);
                 // if mainparts have no assembly defined in the model, then we add the tag Xsl created for them
@@ -870,7 +870,7 @@ namespace AstBomReport
         /// </summary>
         public static bool isTemplateStructured()
         {
-            if(m_BomTemplateType==3 || m_BomTemplateType==5)
+            if(m_BomTemplateType==(int)eTemplateType.kQuabtityTakeOff || m_BomTemplateType==(int)eTemplateType.kStructuredRepr)
             {
                 return true;
             }
@@ -958,11 +958,10 @@ namespace AstBomReport
                 /* Mainpart for OrphanNodes
                  * this is dummy, will not be displayed on the model, just to ensure blank description in the Num field
                  */
-                string strCounting = "-";
                 // The placeholder main part for orphan bolts uses a five-space Num and the
                 // BasePart "OrphanNodes". Orphan bolts point at it through MainPartId and
                 // MainPartNum.
-                BomMainPart MPart = new BomMainPart(strCounting);
+                BomMainPart MPart = new BomMainPart("-");
                 MPart.Num = "     ";
                 MPart.BasePart = "OrphanNodes";
                 MPart.Quantity = 1;
@@ -972,7 +971,6 @@ namespace AstBomReport
                 MainParts.SetValue(MPart, MainParts.Length - 1);
 
 
-                // CHASSE-122
                 // For bolt patterns anchored to an non assigned origin point (pos -1 id)
                 foreach (XmlNode orphanBolt in xmlListPattern)
                 {
@@ -1087,7 +1085,6 @@ namespace AstBomReport
             }
         }
 
-        // CHASSE-122
         // bolt assigned in structure will be reassigned to the appropriate mainpart and subpart
         // the case: non assigned bolt patterns to a point that belongs to an assigned object
         private static void regroupAndAssignTempOrphanBolts(ref BomBoltItem[] tmpBolts)
@@ -1477,8 +1474,8 @@ namespace AstBomReport
             }
             // Template types 2 and 6 sum workshop and site bolts into one combined bolt set. The
             // other types write the two bolt lists as separate categories.
-            if (m_BomTemplateType == 2
-                || m_BomTemplateType == 6)
+            if (m_BomTemplateType == (int)eBomTemplateType.kContourPlates
+                || m_BomTemplateType == (int)eBomTemplateType.kBomTestLists)
             {
                 SumIdenticalBolts(BomBoltsSite);
                 SumIdenticalBolts(BomBolts);
@@ -1602,7 +1599,7 @@ namespace AstBomReport
 
             foreach (BomConnectorPatternItem cConn in BomConnectors)
             {
-                cConn.Summary = BomDbAccess.SteelObjectNames[6];
+                cConn.Summary = BomDbAccess.SteelObjectNames[(int)eSteelObjects.kConnectors];
             }
 
             BomMainPart[] BeamParts = new BomMainPart[0];
@@ -2204,8 +2201,6 @@ namespace AstBomReport
             }
 
             curDesc = "MNum"; curValue = ""; astGenericString.sAddSEntry(ref curDesc, ref curValue);
-            curDesc = "MName";
-            curValue = m_strPlateSumName;
             curDesc = "MName"; astGenericString.sAddSEntry(ref curDesc, ref m_strPlateSumName);
             curDesc = "SSummary"; astGenericString.sAddSEntry(ref curDesc, ref m_strBeamSumName);
             curDesc = "MQuantity"; curValue = "1"; astGenericString.sAddSEntry(ref curDesc, ref curValue); 
@@ -2496,7 +2491,7 @@ namespace AstBomReport
             }
             // Identical bolts are summed only for template type 1, after the totals above have
             // already been taken.
-            if (m_BomTemplateType == 1)
+            if (m_BomTemplateType == (int)eBomTemplateType.kTotalPartsProfileTypes)
             {
                 SumIdenticalBolts( BomBolts );
             }
@@ -2596,7 +2591,6 @@ namespace AstBomReport
                             && b1.BoltLength == b2.BoltLength
                             && b1.MaterialName == b2.MaterialName
                             && b1.CoatingName == b2.CoatingName
-                            && b1.SetName == b2.SetName
                             ;
 
                         // A duplicate is hidden and its quantity, weights and paint are added to
@@ -2625,8 +2619,8 @@ namespace AstBomReport
                 return false;
             }
             // no need for exploded bolts for global templates
-            if (m_BomTemplateType == 4 || 
-                m_BomTemplateType == 7)
+            if (m_BomTemplateType == (int)eBomTemplateType.kContourPlatesAndSummary || 
+                m_BomTemplateType == (int)eBomTemplateType.kPartsAndSummary)
             {
                 return false;
             }

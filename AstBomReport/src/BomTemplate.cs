@@ -416,7 +416,7 @@ namespace AstBomReport
 			
 			ProcessModelExtract(strFile);
 
-			double	CarriageLength = (double) 10.0;
+			double	CarriageLength = 10.0;
 			string strTempl = getTemplateXmlWithoutReportType(m_Template.Xml);
 			byte[] bTempl = System.Text.Encoding.Unicode.GetBytes( strTempl);
 			MemoryStream strBuff = new MemoryStream(bTempl);
@@ -626,15 +626,15 @@ namespace AstBomReport
 				}
 				
 				rpt.Document.Printer.PrinterName = "";
-				if (m_lOperation == (int)BomUtils.kPrintPreview)
+				if (m_lOperation == BomUtils.kPrintPreview)
 				{
 					if (rpt.PageSettings.Orientation == PageOrientation.Landscape)
 					{
-						CarriageLength = (double)(25.4 * rpt.PageSettings.PaperHeight);
+						CarriageLength = 25.4 * rpt.PageSettings.PaperHeight;
 					}
 					else
 					{
-						CarriageLength = (double)(25.4 * rpt.PageSettings.PaperWidth);
+						CarriageLength = 25.4 * rpt.PageSettings.PaperWidth;
 					}
 					rpt.PageSettings.PaperKind = System.Drawing.Printing.PaperKind.Custom;
 					rpt.Document.Printer.PaperSize = new System.Drawing.Printing.PaperSize("VeryBigPageSize", 10000, 10000);
@@ -677,15 +677,13 @@ namespace AstBomReport
 						System.Drawing.RectangleF rc = new System.Drawing.RectangleF( 0, 0,
 							rpt.Document.Pages[nPage].Width * 1000.0F,
 							rpt.Document.Pages[nPage].Height * 1000.0F);
-						int nTmp = (int)CarriageLength;
-						string strTmp = nTmp.ToString();
+						string strTmp = ((int)CarriageLength).ToString();
 						while (strTmp.Length < 4)
 						{
 							strTmp = strTmp.Insert(0, "0");
 						}
 						strTmp = strTmp.Insert(0, "GRTC");
-						char[] c = strTmp.ToCharArray();
-						byte[] bTmp = new System.Text.ASCIIEncoding().GetBytes(c);
+						byte[] bTmp = new System.Text.ASCIIEncoding().GetBytes(strTmp.ToCharArray());
 						try { gr.AddMetafileComment(bTmp); } catch (System.NotImplementedException) { } // Mono adds no metafile comments
 						rpt.Document.Pages[nPage].Draw(gr, rc);
 	
@@ -941,13 +939,13 @@ namespace AstBomReport
 		}
 		private void UpdateSectionColPositions(Section senderSection)
 		{
-			double[] wdthTmp = m_colsPositions;
+			double[] colsPositionsTmp = m_colsPositions;
 			for (int i = 0; i < senderSection.Controls.Count; i++)
 			{
 				bool bNewItem = true;
-				for (int j = 0; j < wdthTmp.Length; j++)
+				for (int j = 0; j < colsPositionsTmp.Length; j++)
 				{
-					if (Math.Abs(senderSection.Controls[i].Left - wdthTmp[j]) <= EPS)
+					if (Math.Abs(senderSection.Controls[i].Left - colsPositionsTmp[j]) <= EPS)
 					{
 						bNewItem = false;
 						break;
@@ -957,32 +955,32 @@ namespace AstBomReport
 				if (true == bNewItem)
 				{
 					int iIndex = 0;
-					if (wdthTmp.Length > 0)
+					if (colsPositionsTmp.Length > 0)
 					{
-						iIndex = wdthTmp.Length;
+						iIndex = colsPositionsTmp.Length;
 					}
 
-					for (int j = 0; j < wdthTmp.Length; j++)
+					for (int j = 0; j < colsPositionsTmp.Length; j++)
 					{
-						if (wdthTmp[j] > senderSection.Controls[i].Left)
+						if (colsPositionsTmp[j] > senderSection.Controls[i].Left)
 						{
 							iIndex = j;
 							break;
 						}
 					}
-					Array.Resize(ref wdthTmp, wdthTmp.Length + 1);
-					if (wdthTmp.Length > 1)
+					Array.Resize(ref colsPositionsTmp, colsPositionsTmp.Length + 1);
+					if (colsPositionsTmp.Length > 1)
 					{
-						for (int k = wdthTmp.Length - 2; k >= iIndex; k--)
+						for (int k = colsPositionsTmp.Length - 2; k >= iIndex; k--)
 						{
-							wdthTmp[k+1] = wdthTmp[k];
+							colsPositionsTmp[k+1] = colsPositionsTmp[k];
 						}
 					}
-					wdthTmp[iIndex] = senderSection.Controls[i].Left;
+					colsPositionsTmp[iIndex] = senderSection.Controls[i].Left;
 				}
 
 			}
-			m_colsPositions = wdthTmp;
+			m_colsPositions = colsPositionsTmp;
 		}
 		private void FormatReportHeader(object sender, System.EventArgs eArgs)
 		{
@@ -1110,7 +1108,7 @@ namespace AstBomReport
 				System.StringSplitOptions.None);
 			if (twoLevelsNext[0] == "2")
 			{
-				m_nStartLevel = 2;
+				m_nStartLevel = (int)eStartLevel.kMainparts;
 			}
 		}
 		
@@ -1179,7 +1177,7 @@ namespace AstBomReport
 				detailTmp2 = detailTmp[1].Split( delimeterString,
 					System.StringSplitOptions.None);
 				string tmp = detailTmp2[0];
-				if (m_nStartLevel == 2)
+				if (m_nStartLevel == (int)eStartLevel.kMainparts)
 				{
 					delimeterString[0] = "<<<reportlevel>>>";
 					string[] reportlevel = tmpSubTemplate.Xml.Split( delimeterString,
@@ -1194,31 +1192,24 @@ namespace AstBomReport
 					delimeterString[0] = "</Sections>";
 					string[] tmp4;
 					tmp4 = tmp3.Split( delimeterString, System.StringSplitOptions.None);
-					string newDef;
-					newDef = tmp4[0];
-					tmp = newDef;
+					tmp = tmp4[0];
 				}
 				if ((m_nStartLevel == 1) && (m_nLevels == 2))
 				{
 					delimeterString[0] = "<<<reportlevel>>>";
 					string[] reportlevel = tmpSubTemplate.Xml.Split( delimeterString,
 						System.StringSplitOptions.None);
-					string[] tmp1;
-					tmp1 = reportlevel;
 					string tmp2;
-					tmp2 = tmp1[1];
+					tmp2 = reportlevel[1];
 					string tmp3;
 					delimeterString[0] = "<Sections>";
 					tmp3 = tmp2.Split( delimeterString, System.StringSplitOptions.None)[1];
 					string tmp4;
-					tmp4 = tmp3;
 					delimeterString[0] = "</Sections>";
-					tmp4 = tmp4.Split( delimeterString, System.StringSplitOptions.None)[0];
-					string tmp5;
-					tmp5 = tmp;
+					tmp4 = tmp3.Split( delimeterString, System.StringSplitOptions.None)[0];
 					delimeterString[0] = "<Section";
 					string[] tmp6;
-					tmp6 = tmp5.Split( delimeterString, System.StringSplitOptions.None);
+					tmp6 = tmp.Split( delimeterString, System.StringSplitOptions.None);
 					tmp = "<Section " + tmp6[1] + tmp4 + "<Section " + tmp6[3];
 				}
 				det = UpdateOldTokens(tmp);
@@ -1536,32 +1527,32 @@ namespace AstBomReport
 			XmlNodeList xnl = XmlDoc.SelectNodes("//Section");
 			for (int i = 0; i < xnl.Count; i++)
 			{
-				XmlAttribute strHeight = BomUtils.FindAttributeByName(xnl[i].Attributes, "Height");
-				XmlAttribute strType = BomUtils.FindAttributeByName(xnl[i].Attributes, "Type");
-				if (strHeight != null && strType != null)
+				XmlAttribute attrHeight = BomUtils.FindAttributeByName(xnl[i].Attributes, "Height");
+				XmlAttribute attrType = BomUtils.FindAttributeByName(xnl[i].Attributes, "Type");
+				if (attrHeight != null && attrType != null)
 				{
-					strHeight.InnerXml = (strHeight.InnerXml.Split(new string[] { @".", @"," }, 
+					attrHeight.InnerXml = (attrHeight.InnerXml.Split(new string[] { @".", @"," }, 
 						StringSplitOptions.None))[0];
 				}
 			}
 			for (int i = 0; i < xnl.Count; i++)
 			{
 				attr = BomUtils.FindAttributeByName(xnl[i].Attributes, "Height");
-				XmlAttribute strType = BomUtils.FindAttributeByName(xnl[i].Attributes, "Type");
-				if (attr != null && strType != null)
+				XmlAttribute attrType = BomUtils.FindAttributeByName(xnl[i].Attributes, "Type");
+				if (attr != null && attrType != null)
 				{
 					Int32 height = 0;
 					Int32.TryParse(attr.InnerXml, out height);
-					if ((strType.InnerXml == "GroupHeader") && (height < 50))
+					if ((attrType.InnerXml == "GroupHeader") && (height < 50))
 					{
 						Int32 dif = 1;
 						for (int j = i + 1; j < xnl.Count; j++)
 						{
-							XmlAttribute strType1 = BomUtils.FindAttributeByName(xnl[j].Attributes,
+							XmlAttribute attrType1 = BomUtils.FindAttributeByName(xnl[j].Attributes,
 								"Type");
-							if (strType1 == null) continue;
-							if (strType1.InnerXml == "GroupHeader") dif++;
-							if (strType1.InnerXml == "GroupFooter") dif--;
+							if (attrType1 == null) continue;
+							if (attrType1.InnerXml == "GroupHeader") dif++;
+							if (attrType1.InnerXml == "GroupFooter") dif--;
 							if (dif == 0)
 							{
 								XmlAttribute attr1 = BomUtils.FindAttributeByName(xnl[j].Attributes,
@@ -1589,12 +1580,12 @@ namespace AstBomReport
 				XmlNodeList XNL2 = xnl[i].SelectNodes("Control");
 				for (int j = 0; j < XNL2.Count; j++)
 				{
-					XmlAttribute strHtemp = BomUtils.FindAttributeByName(XNL2[j].Attributes, "Height");
-					if (null != strHtemp)
+					XmlAttribute attrCtlHeight = BomUtils.FindAttributeByName(XNL2[j].Attributes, "Height");
+					if (null != attrCtlHeight)
 					{
 						Double ht;
 						ht = 0;
-						Double.TryParse(strHtemp.Value, out ht);
+						Double.TryParse(attrCtlHeight.Value, out ht);
 						if (ht < 10.0)
 						{
 							// controls lower than 10 are dropped
@@ -2433,8 +2424,8 @@ namespace AstBomReport
 			//Loop throw the list
 			for (nCount = 0; nCount < items.Count; nCount++)
 			{
-				BomLogicItem liGroup = (BomLogicItem)items[nCount];
-				BomItem item = liGroup.getItem();
+				BomLogicItem liItem = (BomLogicItem)items[nCount];
+				BomItem item = liItem.getItem();
 				Array.Resize(ref objectIds, objectIds.Length + 1);
 				objectIds[objectIds.Length - 1] = item.Id;
 			}
