@@ -108,23 +108,22 @@ namespace AstBomReport {
                     // Without any extract there is nothing to run the report on, so only a prompt
                     // is shown and 0 is returned.
                     if (0 == extractDataList.Length) {
-                        string stringNoExtract = BomDbAccess.getPrompt(27021, "No valid model extract exists.");
-                        System.Windows.Forms.MessageBox.Show(stringNoExtract);
+                        System.Windows.Forms.MessageBox.Show(BomDbAccess.getPrompt(27021, "No valid model extract exists."));
                     }
                     else {
-                        int design = 0;
+                        int location = 0;
                         int template = -1;
                         // The designer returns location and template packed in one value: commCode
                         // = template * 16 + location. For example 35 gives template 2 and location
                         // 3.
                         template = commCode / 16;
-                        design = commCode - (16 * template);
+                        location = commCode - (16 * template);
                         AstBomReport.frmModelExtractSelection mesDlg = new frmModelExtractSelection(strDirectory + "\\" + strName, extractDataList);
                         if (System.Windows.Forms.DialogResult.OK == mesDlg.ShowDialog()) {
                             AstBomReport.BomTemplate _bomTemplate =
                                 new AstBomReport.BomTemplate(
                                       template
-                                    , (AstBomReport.eReportLocation)design
+                                    , (AstBomReport.eReportLocation)location
                                     , mesDlg.getModelExtractKey()
                                     , strDirectory
                                     , strName
@@ -134,7 +133,7 @@ namespace AstBomReport {
                             // These assignments only change local copies, since both parameters
                             // are passed by value.
                             nTemplateKey = template;
-                            _Location = (AstBomReport.eReportLocation)design;
+                            _Location = (AstBomReport.eReportLocation)location;
                             return (1);
                         }
                     }
@@ -175,7 +174,7 @@ namespace AstBomReport {
                 }
                 // Operation 2 writes the report to a file; the given path is forced to the .rdf
                 // extension.
-                if (2 == lOper) {
+                if (BomUtils.kSaveRdf == lOper) {
                     bomTemplate.RdfFilePath = System.IO.Path.ChangeExtension(strRdfFileFullPathName, ".rdf");
                 }
                 if (!bomTemplate.isValid()) {
@@ -194,12 +193,10 @@ namespace AstBomReport {
 
         private static void ReleaseProcessSemaphore() {
             System.Threading.Semaphore sem = null;
-            string semName;
             try {
                 // A caller may wait on a semaphore named after this process id; releasing it
                 // signals that report creation has ended, whether or not it succeeded.
-                semName = "BOMDESIGNERSEMAPHORE_" + System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
-                sem = System.Threading.Semaphore.OpenExisting(semName);
+                sem = System.Threading.Semaphore.OpenExisting("BOMDESIGNERSEMAPHORE_" + System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
                 if (null != sem) {
                     sem.Release(1);
                     sem.Close();
@@ -221,7 +218,7 @@ namespace AstBomReport {
             BomDbKeyNamePair[] reportCategories = BomDbAccess.GetReportCategories(location);
             foreach (BomDbKeyNamePair category in reportCategories) {
                 // Category 2 is skipped entirely during conversion.
-                if (2 == category.id) {
+                if ((int)DotNetRoots.Constants.eReportCategories.kSortingGroupKey == category.id) {
                     continue;
                 }
                 BomDbKeyNamePair[] reportTypes = BomDbAccess.GetReportTypesByCategory(location, category.id);
@@ -234,7 +231,7 @@ namespace AstBomReport {
                             // translations must be copied over.
                             using (AstBomReport.BomTemplate oTemplate = new AstBomReport.BomTemplate(reportTemplate.id, location, -1, "", "", -1, m_strLicence)) {
                                 if (reportTemplate.id != oTemplate.TemplateKey) {
-                                    string strA = System.String.Format("Report definition was converted: \nOld key = {0:D}\nOld name = {1}\nNew key = {2:D}\n", reportTemplate.id, reportTemplate.Name, oTemplate.TemplateKey);
+                                    string strMessage = System.String.Format("Report definition was converted: \nOld key = {0:D}\nOld name = {1}\nNew key = {2:D}\n", reportTemplate.id, reportTemplate.Name, oTemplate.TemplateKey);
                                     string strNewSql = BomDbAccess.buildUpdateReportTranslationSQL(location, reportTemplate.id, oTemplate.TemplateKey);
                                     if (!System.String.IsNullOrEmpty(strNewSql)) {
                                         System.Array.Resize(ref strNewSqlCommands, strNewSqlCommands.Length + 1);
@@ -244,7 +241,7 @@ namespace AstBomReport {
                             }
                         }
                         catch {
-                            string strA = System.String.Format("ERROR converting report: \nOld key = {0:D}\nOld name = {1}\n", reportTemplate.id, reportTemplate.Name);
+                            string strMessage = System.String.Format("ERROR converting report: \nOld key = {0:D}\nOld name = {1}\n", reportTemplate.id, reportTemplate.Name);
                         }
                     }
                     // Report types of category 3 are drawing reports; their ids are collected so

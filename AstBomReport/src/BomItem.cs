@@ -349,7 +349,7 @@ namespace AstBomReport
                         userAttr[nAttr] = nlXMLNodePartList.Item(nAttr).InnerText;
                     }
                 }
-                m_userAttr.Add((object)userAttr);
+                m_userAttr.Add(userAttr);
             }
         }//!BomItem(XmlNode, long)
 
@@ -420,17 +420,6 @@ namespace AstBomReport
             coatingInside               = src.coatingInside;
             unitNumberOfBolts           = src.unitNumberOfBolts;
             totalNumberOfBolts          = src.totalNumberOfBolts;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
-            TotalPaint = src.TotalPaint;
             strLexSort = null;
             if (src.strLexSort != null)
             {
@@ -537,8 +526,7 @@ namespace AstBomReport
                     case "../DDrawingNumber":
                         // These cast keys require the item to actually be of that derived type.
                         // Otherwise the cast throws InvalidCastException.
-                        BomDetailDrawing bomDetailDrawing = (BomDetailDrawing) this;
-                        strLexSort[i] = bomDetailDrawing.DrawingNumber;
+                        strLexSort[i] = ((BomDetailDrawing)this).DrawingNumber;
                         BomItem.sorting.SortType[i] = eSortType.kAlphaNumeric;
                         break;
                     case "DDrawingName":

@@ -99,12 +99,12 @@ namespace AstBomReport
 		  }
 
       // explicit quantity is used for collections: this quantity has always to be used
-      XmlNodeList XmlMainPartList4 = XmlMainParts.SelectNodes("explicitQuantity");
+      XmlNodeList XmlExplicitQuantityList = XmlMainParts.SelectNodes("explicitQuantity");
       // An explicitQuantity element overrides the quantity attribute. For example, quantity="3"
       // with explicitQuantity 5 gives Quantity = XQuantity = 5.
-      if(XmlMainPartList4.Count > 0)
+      if(XmlExplicitQuantityList.Count > 0)
       {
-        XQuantity = Int64.Parse(XmlMainPartList4[0].InnerXml);
+        XQuantity = Int64.Parse(XmlExplicitQuantityList[0].InnerXml);
         Quantity=XQuantity;
       }
       else
@@ -130,17 +130,17 @@ namespace AstBomReport
       XmlMainPartList = XmlMainParts.SelectNodes("proxy");
 		  if(XmlMainPartList.Count > 0)
 		  {
-        XmlNodeList XmlMainPartList2 = XmlMainParts.SelectNodes("proxy/collisionSize");
-        if(XmlMainPartList2.Count > 0)
+        XmlNodeList XmlCollisionSizeList = XmlMainParts.SelectNodes("proxy/collisionSize");
+        if(XmlCollisionSizeList.Count > 0)
         {
           XmlAttribute XmlMainPartCollision;
-          XmlMainPartCollision = BomUtils.FindAttributeByName(XmlMainPartList2[0].Attributes,"x");
+          XmlMainPartCollision = BomUtils.FindAttributeByName(XmlCollisionSizeList[0].Attributes,"x");
           if(XmlMainPartCollision != null)
             xCollision = double.Parse(XmlMainPartCollision.Value);
-          XmlMainPartCollision = BomUtils.FindAttributeByName(XmlMainPartList2[0].Attributes,"y");
+          XmlMainPartCollision = BomUtils.FindAttributeByName(XmlCollisionSizeList[0].Attributes,"y");
           if(XmlMainPartCollision != null)
             yCollision = double.Parse(XmlMainPartCollision.Value);
-          XmlMainPartCollision = BomUtils.FindAttributeByName(XmlMainPartList2[0].Attributes,"z");
+          XmlMainPartCollision = BomUtils.FindAttributeByName(XmlCollisionSizeList[0].Attributes,"z");
           if(XmlMainPartCollision != null)
             zCollision = double.Parse(XmlMainPartCollision.Value);
         }
@@ -157,22 +157,22 @@ namespace AstBomReport
           m_strEqualPartIDs.Add(XmlMainPartIdPart.Value);
 
 
-        XmlNodeList XmlMainPartList6 = XmlMainParts.SelectNodes("proxy/singlepart");
-        for(int count=0; count < XmlMainPartList6.Count; ++count)
+        XmlNodeList XmlSinglePartList = XmlMainParts.SelectNodes("proxy/singlepart");
+        for(int count=0; count < XmlSinglePartList.Count; ++count)
         {
-          XmlNodeList XmlMainPartList7 = XmlMainPartList6[count].SelectNodes("part");
-          if(XmlMainPartList7.Count > 0)
+          XmlNodeList XmlSinglePartPartList = XmlSinglePartList[count].SelectNodes("part");
+          if(XmlSinglePartPartList.Count > 0)
           {
-            XmlAttribute XmlMainPartAttributeId = BomUtils.FindAttributeByName(XmlMainPartList7[0].Attributes,"id");
+            XmlAttribute XmlMainPartAttributeId = BomUtils.FindAttributeByName(XmlSinglePartPartList[0].Attributes,"id");
             // Name and class are taken only from the singlepart whose part id equals the base
             // part. All other singleparts are ignored here.
             if(XmlMainPartAttributeId != null && BasePart == XmlMainPartAttributeId.Value)
             {
-              XmlAttribute XmlMainPartAttributeName = BomUtils.FindAttributeByName(XmlMainPartList7[0].Attributes,"name");
+              XmlAttribute XmlMainPartAttributeName = BomUtils.FindAttributeByName(XmlSinglePartPartList[0].Attributes,"name");
               if(XmlMainPartAttributeName != null)
                 BasePartName = XmlMainPartAttributeName.Value;
 
-              XmlAttribute XmlMainPartAttributeClass = BomUtils.FindAttributeByName(XmlMainPartList7[0].Attributes,"class");
+              XmlAttribute XmlMainPartAttributeClass = BomUtils.FindAttributeByName(XmlSinglePartPartList[0].Attributes,"class");
               if(XmlMainPartAttributeClass != null)
                 BasePartType = XmlMainPartAttributeClass.Value;
             }
@@ -198,10 +198,10 @@ namespace AstBomReport
 			  XmlNodeList XmlMainPartReference = XmlMainPartsPart.SelectNodes("part");
 			  // Each singlepart must contain a part element; indexing [0] of an empty list throws.
 			  // A missing class attribute falls to the default case, so the item is skipped.
-			  XmlAttribute XmlMainPartReference2 = BomUtils.FindAttributeByName(XmlMainPartReference[0].Attributes,"class");
+			  XmlAttribute XmlPartClassAttribute = BomUtils.FindAttributeByName(XmlMainPartReference[0].Attributes,"class");
 			  string strClass = "";
-			  if(XmlMainPartReference2 != null)
-				  strClass = XmlMainPartReference2.Value;
+			  if(XmlPartClassAttribute != null)
+				  strClass = XmlPartClassAttribute.Value;
 
 			  switch(strClass)
 			  {

@@ -22,14 +22,12 @@ namespace AstBomReport
         /// </summary>
         public static XmlAttribute FindAttributeByName(XmlAttributeCollection listNodes, String nodeName)
         {
-            XmlAttribute attribute;
 
             foreach (XmlAttribute xmlItem in listNodes)
             {
                 if (xmlItem.Name.ToUpper() == nodeName.ToUpper())
                 {
-                    attribute = xmlItem;
-                    return attribute;
+                    return xmlItem;
                 }
             }
             return null;
@@ -84,9 +82,8 @@ namespace AstBomReport
             {
                 return false;
             }
-            String oldSectHeight = attr.Value;
             double dOldSectionHeight = 0;
-            Double.TryParse(oldSectHeight, out dOldSectionHeight);
+            Double.TryParse(attr.Value, out dOldSectionHeight);
             // Written with the current culture's number format.
             attr.Value = dSectionHeight.ToString();
             return true;
@@ -245,10 +242,9 @@ namespace AstBomReport
 
                     if (result != 0)
                     {
-                        bool bresult = bSortUp == true ? true : false;
                         // Ascending returns the negated CompareTo, matching the double overload
                         // where 1 means s1 belongs first.
-                        return bresult == true ? -result : result;
+                        return bSortUp ? -result : result;
                     }
                 }
 
@@ -466,7 +462,7 @@ namespace AstBomReport
                 {
                     swapItem = (BomLogicItem)srcArray[l];
                     srcArray[l] = srcArray[h];
-                    srcArray[h] = (object)swapItem;
+                    srcArray[h] = swapItem;
                     ++l;
                     --h;
                 }

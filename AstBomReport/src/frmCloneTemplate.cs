@@ -27,10 +27,10 @@ namespace AstBomReport
             if (BomDbAccess.m_project != null)
                 cmbDestination.Items.Add(eReportLocation.kProject);
             cmbDestination.SelectedItem = eReportLocation.kUser;
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(180, 76, 80, 26);
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(270, 76, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { txtName, cmbDestination, btnOK, btnCancel });

@@ -986,7 +986,7 @@ namespace AstBomReport
 						float oldZoom = ardMain.Zoom;
 						// Zoom steps by 0.5. Zooming in stops at 8.0, and zooming out stops once
 						// the result would drop below 0.9.
-						if ((double)(oldZoom + 0.5) > 8.0)
+						if ((oldZoom + 0.5) > 8.0)
 						{
 							return;
 						}
@@ -997,7 +997,7 @@ namespace AstBomReport
 				case "ZoomOut":
 					{
 						float oldZoom = ardMain.Zoom;
-						if (((double)(oldZoom - 0.5)) < 0.9f)
+						if ((oldZoom - 0.5) < 0.9f)
 						{
 							return;
 						}
@@ -1058,7 +1058,6 @@ namespace AstBomReport
 			// Builds the context menu items once, when the designer loads. selChangeMenuItems then
 			// picks which ones to show.
 			m_ContextMenu = new ContextMenu();
-			m_ContextMenu = new ContextMenu();
 			string menuText = BomDbAccess.getPrompt((long)Constants.ePrompts.kMnu_Content, "Content");
 			m_MenuContent = new MenuItem(menuText, new EventHandler(this.onFieldContent));
 			menuText = BomDbAccess.getPrompt((long)Constants.ePrompts.kMnu_Borders, "Borders");
@@ -1102,9 +1101,8 @@ namespace AstBomReport
 			if (!isHeaderField && ardMain.Report.Sections["PageFooter"] != null)
 				isHeaderField = this.ardMain.Report.Sections["PageFooter"].Controls.Contains(t);
 			fieldContentStruct fs = new fieldContentStruct(t);
-			// Location value 0 is compared directly here; this counts as manager mode only when
-			// advanced editing is off.
-			bool bIsManager = 0 == (int)m_BomTemplate.Location && !m_AdvanceEdit;
+			// An Advance template counts as manager mode only when advanced editing is off.
+			bool bIsManager = m_BomTemplate.Location == eReportLocation.kAdvance && !m_AdvanceEdit;
 			frmFieldContent frm = new frmFieldContent(isHeaderField, fs, bIsManager);
 			if (System.Windows.Forms.DialogResult.OK == frm.ShowDialog(this))
 			{
@@ -1243,8 +1241,7 @@ namespace AstBomReport
 			// The dialog changes sortingNode, which belongs to doc, in place. That is why
 			// doc.InnerXml is written back after OK.
 			frmSorting frm = new frmSorting(this.ardMain.Report.Sections[sectionName].Controls, sortingNode, sectionName == "Detail", doXmlDocumentUpdate);
-			DialogResult dr = frm.ShowDialog();
-			if (dr == DialogResult.OK)
+			if (frm.ShowDialog() == DialogResult.OK)
 				if (doXmlDocumentUpdate)
 				{
 					this.m_BomTemplate.getTemplate().Xml = doc.InnerXml;
@@ -1264,8 +1261,7 @@ namespace AstBomReport
 			bool closeNow = SaveTemplateIfModified(MessageBoxButtons.YesNoCancel);
 			if (closeNow == false)
 				e.Cancel = true;
-			int nTemp = (int)m_BomTemplate.Location;
-			RegistryUtility.LastOpenTemplate = nTemp.ToString() + "/" + m_BomTemplate.TemplateKey.ToString();
+			RegistryUtility.LastOpenTemplate = ((int)m_BomTemplate.Location).ToString() + "/" + m_BomTemplate.TemplateKey.ToString();
 		}
 
 		private bool SaveTemplateIfModified(MessageBoxButtons buttons)
@@ -1313,8 +1309,7 @@ namespace AstBomReport
 				return -1;
 
 			frmCloneTemplate cloneTemplate = new frmCloneTemplate("Copy of " + m_BomTemplate.getTemplate().sRunName, m_AdvanceEdit);
-			DialogResult result = cloneTemplate.ShowDialog();
-			if (result == DialogResult.OK)
+			if (cloneTemplate.ShowDialog() == DialogResult.OK)
 			{
 				// Save the template first to save any overridden resource strings	
 				if (m_bTemplateIsDirty)
@@ -1358,14 +1353,12 @@ namespace AstBomReport
 				return false;
 
 			int key = -1;
-			TreeNode ss = this.ReportList.SelectedNode;
-			if (ss != null)
+			TreeNode selectedNode = this.ReportList.SelectedNode;
+			if (selectedNode != null)
 			{
-				string selectedKey = (string)ss.Tag;
-				int.TryParse(selectedKey, out key);
+				int.TryParse((string)selectedNode.Tag, out key);
 
-				int templateKey = this.m_BomTemplate.TemplateKey;
-				BomDbAccess.RemoveTemplateFromDatabase(m_BomTemplate.Location, templateKey);
+				BomDbAccess.RemoveTemplateFromDatabase(m_BomTemplate.Location, this.m_BomTemplate.TemplateKey);
 
 				FillReportList();
 				return true;
@@ -1393,7 +1386,7 @@ namespace AstBomReport
 			// Skips the first 2 bytes of the saved report stream before parsing. The stream is
 			// read from offset 2 on, so the XML parser never sees the leading bytes that
 			// SaveReport writes.
-			stream.Seek(2, 0);
+			stream.Seek(2, SeekOrigin.Begin);
 			cloneReport.Load(stream);
 
 
@@ -1503,8 +1496,7 @@ namespace AstBomReport
 						// from the template shown before.
 						this.ardMain.NewReport();
 						this.ardMain.LoadReport(oStream);
-						string dummy = BomDbAccess.saveExtractExample();
-						this.m_BomTemplate.ProcessModelExtract(dummy);
+						this.m_BomTemplate.ProcessModelExtract(BomDbAccess.saveExtractExample());
 						string bomPath = BomUtils.GetProcessXMLFullPath();
 						DataDynamics.ActiveReports.DataSources.XMLDataSource dataSource = new DataDynamics.ActiveReports.DataSources.XMLDataSource();
 						dataSource.FileURL = bomPath;
@@ -1523,7 +1515,7 @@ namespace AstBomReport
 						// Index 0 is the advance-templates root. Unless advanced editing is on, those
 						// templates are read only: saving, deleting, the toolbars and layout changes
 						// are all turned off.
-						if (grandParentNode.Index == 0 && !this.m_AdvanceEdit)
+						if ((eReportLocation)grandParentNode.Index == eReportLocation.kAdvance && !this.m_AdvanceEdit)
 						{
 							this.mnuSaveLayout.Enabled = false;
 							this.saveTemplate.Visible = false;
@@ -1648,14 +1640,14 @@ namespace AstBomReport
 					break;
 
 				case (int)BomTemplate.eTreeviewStructure.eLevelCategory:
-					int kNo = 0;
-					int.TryParse((string)e.Node.Tag, out kNo);
+					int nLocation = 0;
+					int.TryParse((string)e.Node.Tag, out nLocation);
 					this.ardMain.Visible = false;
 					this.listTemplates.Visible = true;
 					this.listTemplates.Dock = DockStyle.Fill;
 					int dbPath = 0;
 					int.TryParse((string)e.Node.Tag, out dbPath);
-					BomDbKeyNamePair[] catNames = BomDbAccess.GetReportCategories((eReportLocation)kNo);
+					BomDbKeyNamePair[] catNames = BomDbAccess.GetReportCategories((eReportLocation)nLocation);
 					foreach (BomDbKeyNamePair s in catNames)
 						this.listTemplates.Items.Add(s.Name, (int)Constants.eIcons.kIconReport);
 					this.pgMain.Enabled = false;
@@ -1681,16 +1673,16 @@ namespace AstBomReport
 		{
 			this.ReportList.Nodes.Clear();
 
-			string sDummy = BomDbAccess.getPrompt((long)Constants.ePrompts.kAdvanceTemplates, "Advance templates");
-			TreeNode remoteNode = this.ReportList.Nodes.Add(sDummy);
+			string sRootText = BomDbAccess.getPrompt((long)Constants.ePrompts.kAdvanceTemplates, "Advance templates");
+			TreeNode remoteNode = this.ReportList.Nodes.Add(sRootText);
 			remoteNode.ImageIndex = (int)Constants.eIcons.kIconAdvanceReport;
 			remoteNode.SelectedImageIndex = (int)Constants.eIcons.kIconAdvanceReport;
 			remoteNode.Tag = ((int)eReportLocation.kAdvance).ToString();
 			FillReportListByDbLevel(eReportLocation.kAdvance, ref remoteNode);
 
 
-			sDummy = BomDbAccess.getPrompt((long)Constants.ePrompts.kUserTemplates, "User templates");
-			TreeNode userNode = this.ReportList.Nodes.Add(sDummy);
+			sRootText = BomDbAccess.getPrompt((long)Constants.ePrompts.kUserTemplates, "User templates");
+			TreeNode userNode = this.ReportList.Nodes.Add(sRootText);
 			userNode.ImageIndex = (int)Constants.eIcons.kIconAdvanceReport;
 			userNode.SelectedImageIndex = (int)Constants.eIcons.kIconAdvanceReport;
 			userNode.Tag = ((int)eReportLocation.kUser).ToString();
@@ -1700,8 +1692,8 @@ namespace AstBomReport
 			// roots.
 			if (BomDbAccess.m_project != null)
 			{
-				sDummy = BomDbAccess.getPrompt((long)Constants.ePrompts.kProjectTemplates, "Project templates");
-				TreeNode projNode = this.ReportList.Nodes.Add(sDummy);
+				sRootText = BomDbAccess.getPrompt((long)Constants.ePrompts.kProjectTemplates, "Project templates");
+				TreeNode projNode = this.ReportList.Nodes.Add(sRootText);
 				projNode.ImageIndex = (int)Constants.eIcons.kIconAdvanceReport;
 				projNode.SelectedImageIndex = (int)Constants.eIcons.kIconAdvanceReport;
 				projNode.Tag = ((int)eReportLocation.kProject).ToString();
@@ -1718,23 +1710,23 @@ namespace AstBomReport
 				if (cat.id == (long)Constants.eReportCategories.kSortingGroupKey) continue; // sortierung wird hier nicht gebraucht, da an dieser stelle nur die sammel-reports dargestellt werden sollen
 				// Node keys are the database ids. ReportList_AfterSelect parses a template node's
 				// key back from its Name.
-				TreeNode i = node.Nodes.Add(cat.id.ToString(), cat.Name, (int)Constants.eIcons.kIconReport, (int)Constants.eIcons.kIconReport);
-				i.Tag = cat.id.ToString();
+				TreeNode catNode = node.Nodes.Add(cat.id.ToString(), cat.Name, (int)Constants.eIcons.kIconReport, (int)Constants.eIcons.kIconReport);
+				catNode.Tag = cat.id.ToString();
 				BomDbKeyNamePair[] reps = BomDbAccess.GetReportTypesByCategory(currLevel, cat.id);
 				foreach (BomDbKeyNamePair rep in reps)
 				{
-					TreeNode j = i.Nodes.Add(rep.id.ToString(), rep.Name, (int)Constants.eIcons.kIconReport, (int)Constants.eIcons.kIconReport);
-					j.Tag = rep.id.ToString();
+					TreeNode typeNode = catNode.Nodes.Add(rep.id.ToString(), rep.Name, (int)Constants.eIcons.kIconReport, (int)Constants.eIcons.kIconReport);
+					typeNode.Tag = rep.id.ToString();
 					BomDbKeyNamePair[] templates = BomDbAccess.GetTemplatesByType(currLevel, rep.id);
 					foreach (BomDbKeyNamePair templ in templates)
 					{
-						TreeNode k = j.Nodes.Add(templ.id.ToString(), templ.Name, (int)Constants.eIcons.kIconTemplate, (int)Constants.eIcons.kIconTemplate);
-						k.Tag = templ.id.ToString();
+						TreeNode templNode = typeNode.Nodes.Add(templ.id.ToString(), templ.Name, (int)Constants.eIcons.kIconTemplate, (int)Constants.eIcons.kIconTemplate);
+						templNode.Tag = templ.id.ToString();
 						// Selects the node that matches the current template. Setting SelectedNode
 						// raises AfterSelect, which loads that template into the designer.
 						if (m_BomTemplate.isValid() && m_BomTemplate.TemplateKey == templ.id && m_BomTemplate.Location == currLevel)
 						{
-							this.ReportList.SelectedNode = k;
+							this.ReportList.SelectedNode = templNode;
 						}
 					}
 				}
@@ -1896,8 +1888,7 @@ namespace AstBomReport
 			this.nKeyToUse = this.nKeyToUse * 16; // 4 Bit frei machen
 			this.nKeyToUse += nLocation; // Nummer vom DB-Level drin unterbringen
 
-			DialogResult res = DialogResult.Yes;
-			this.DialogResult = res;
+			this.DialogResult = DialogResult.Yes;
 			this.Close();
 		}
 
@@ -1908,17 +1899,16 @@ namespace AstBomReport
 
 			// Skips 2 bytes, but GetBuffer returns the whole underlying buffer from offset 0, so
 			// the first character is dropped with Substring(1) instead.
-			stream.Seek(2, 0);
+			stream.Seek(2, SeekOrigin.Begin);
 			System.Text.UnicodeEncoding enc = new System.Text.UnicodeEncoding();
 			string converted = enc.GetString(stream.GetBuffer(), 0, (int)stream.Length);
-			string t1 = converted.Substring(1);
 
-			string t2 = this.m_BomTemplate.doCosmeticsOnReport(t1);
+			string cosmeticLayout = this.m_BomTemplate.doCosmeticsOnReport(converted.Substring(1));
 
-			System.Text.Encoding.Unicode.GetBytes(t2);
+			System.Text.Encoding.Unicode.GetBytes(cosmeticLayout);
 			// The transformed layout is reloaded without its ReportType block, the same way as at
 			// selection time.
-			byte[] s = System.Text.Encoding.Unicode.GetBytes(BomTemplate.getTemplateXmlWithoutReportType(t2));
+			byte[] s = System.Text.Encoding.Unicode.GetBytes(BomTemplate.getTemplateXmlWithoutReportType(cosmeticLayout));
 			System.IO.MemoryStream ostream = new System.IO.MemoryStream(s);
 			try
 			{
@@ -1985,16 +1975,15 @@ namespace AstBomReport
 				if (fullXPath.IndexOf("../MGroup") > -1)
 					fullXPath = "../MName";
 				// find the relative part
-				int nPastLatelRelativeXPath = fullXPath.LastIndexOf("../");
-				if (nPastLatelRelativeXPath > -1)
-					fullXPath = fullXPath.Substring(nPastLatelRelativeXPath + 1);
+				int nLastRelativeXPath = fullXPath.LastIndexOf("../");
+				if (nLastRelativeXPath > -1)
+					fullXPath = fullXPath.Substring(nLastRelativeXPath + 1);
 			}
 
 			System.Data.DataRowCollection tokens = null;
 			BomDbAccess.LoadTokensFromAstorProject(false, ref tokens);
-			string choosenToken = BomDbAccess.GetTokenDisplayString(fullXPath, ref tokens);
 
-			groupingRunname = choosenToken;
+			groupingRunname = BomDbAccess.GetTokenDisplayString(fullXPath, ref tokens);
 			groupingXPath = currentSection.DataField;
 			return (int)Constants.eBomResult.kBomOkay;
 		}
@@ -2060,8 +2049,7 @@ namespace AstBomReport
 			// The template is renamed in place. Pending edits are saved first so the rename does
 			// not carry unsaved changes under the old name.
 			frmRenameTemplate renameTemplate = new frmRenameTemplate(this.m_BomTemplate.Location, this.m_BomTemplate.getTemplate().sRunName);
-			DialogResult result = renameTemplate.ShowDialog();
-			if (result == DialogResult.OK)
+			if (renameTemplate.ShowDialog() == DialogResult.OK)
 			{
 				// first save the current template if it is modified
 				if (m_bTemplateIsDirty)

@@ -27,10 +27,10 @@ namespace AstBomReport
             cmbFormat.SetBounds(10, 10, 400, 24);
             cmbFormat.SelectedIndexChanged += new EventHandler(cmbFormat_SelectedIndexChanged);
             txtFile.SetBounds(10, 40, 400, 24);
-            btnExport.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnExport.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnExport.SetBounds(240, 75, 80, 26);
             btnExport.Click += new EventHandler(btnExport_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(330, 75, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { cmbFormat, txtFile, btnExport, btnCancel });

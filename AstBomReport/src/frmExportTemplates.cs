@@ -40,10 +40,10 @@ namespace AstBomReport
             btnBrowse.Text = "...";
             btnBrowse.SetBounds(340, 329, 70, 26);
             btnBrowse.Click += new EventHandler(btnBrowse_Click);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(240, 366, 80, 26);
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(330, 366, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { treeTemplates, txtFile, btnBrowse, btnOK, btnCancel });

@@ -43,8 +43,8 @@ namespace AstBomReport
 			label1.Text= BomDbAccess.getPrompt(27082, "Output format");
 			this.Text = BomDbAccess.getPrompt(27010, "Content of the field");
 
-			btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
-			btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+			btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
+			btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
 		}
 
         /// <summary>
@@ -310,15 +310,15 @@ namespace AstBomReport
 
             foreach (DataRow dr in this.m_tokenCollection)
             {
-                string mappRunName = dr["RunName"].ToString();
-                string srhRunName = dr["DataField"].ToString();
+                string tokenRunName = dr["RunName"].ToString();
+                string srhDataPath = dr["DataField"].ToString();
                 string srhField = "";
-                if (srhRunName.LastIndexOf("/") > -1)
-                    srhField = srhRunName.Substring(srhRunName.LastIndexOf("/") + 1);
+                if (srhDataPath.LastIndexOf("/") > -1)
+                    srhField = srhDataPath.Substring(srhDataPath.LastIndexOf("/") + 1);
                 else
-                    srhField = srhRunName;
+                    srhField = srhDataPath;
 
-                int itemLine = TokenList.Items.Add(mappRunName);
+                int itemLine = TokenList.Items.Add(tokenRunName);
 
                 if (bIsUserToken)
                 {
@@ -339,18 +339,18 @@ namespace AstBomReport
             {
                 // The same '#' to "XXX" replacement as setValuesToMappingField keeps the stored
                 // path comparable here.
-                string mappRunName = oMapping.strValue.Replace("#", "XXX");
-                string srhRunName = "";
-                if (mappRunName.LastIndexOf("/") > -1)
-                    srhRunName = mappRunName.Substring(mappRunName.LastIndexOf("/") + 1);
+                string mappDataField = oMapping.strValue.Replace("#", "XXX");
+                string srhMappField = "";
+                if (mappDataField.LastIndexOf("/") > -1)
+                    srhMappField = mappDataField.Substring(mappDataField.LastIndexOf("/") + 1);
                 else
-                    srhRunName = mappRunName;
+                    srhMappField = mappDataField;
 
                 int itemLine = TokenList.Items.Add(oMapping.strRunname);
 
                 if (bIsUserToken)
                 {
-                    if (srhDataField == srhRunName)
+                    if (srhDataField == srhMappField)
                         TokenList.SelectedIndex = itemLine;
                 }
             }

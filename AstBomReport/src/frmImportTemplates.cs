@@ -39,10 +39,10 @@ namespace AstBomReport
                 cmbDestination.Items.Add(eReportLocation.kProject);
             cmbDestination.SelectedItem = eReportLocation.kUser;
             cmbDestination.SetBounds(10, 290, 400, 24);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(240, 326, 80, 26);
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(330, 326, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { listTemplates, cmbDestination, btnOK, btnCancel });

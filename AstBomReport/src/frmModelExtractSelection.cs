@@ -30,10 +30,10 @@ namespace AstBomReport
                 listExtracts.Items[0].Selected = true;
             listExtracts.SetBounds(10, 10, 440, 205);
             listExtracts.DoubleClick += delegate { if (listExtracts.SelectedIndices.Count > 0) DialogResult = DialogResult.OK; };
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(280, 225, 80, 26);
             btnOK.DialogResult = DialogResult.OK;
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(370, 225, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { listExtracts, btnOK, btnCancel });

@@ -24,10 +24,10 @@ namespace AstBomReport
             txtName.Text = strRunName;
             txtName.SetBounds(10, 10, 340, 24);
             lblMessage.SetBounds(10, 40, 340, 20);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(180, 66, 80, 26);
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(270, 66, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { txtName, lblMessage, btnOK, btnCancel });

@@ -37,10 +37,10 @@ namespace AstBomReport
             txtSumBeam.SetBounds(120, 290, 200, 24);
             lblSumPlate.SetBounds(10, 323, 110, 20);
             txtSumPlate.SetBounds(120, 320, 200, 24);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(150, 365, 80, 26);
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(240, 365, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { listItems, lblSumBeam, txtSumBeam, lblSumPlate, txtSumPlate, btnOK, btnCancel });

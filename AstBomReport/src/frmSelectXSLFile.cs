@@ -32,11 +32,11 @@ namespace AstBomReport
             listFiles.SelectedItem = string.IsNullOrEmpty(strXSLFileName) ? None : strXSLFileName;
             listFiles.Enabled = bEditable;
             listFiles.SetBounds(10, 10, 340, 200);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(180, 218, 80, 26);
             btnOK.DialogResult = DialogResult.OK;
             btnOK.Enabled = bEditable;
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(270, 218, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { listFiles, btnOK, btnCancel });

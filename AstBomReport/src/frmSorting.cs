@@ -61,10 +61,10 @@ namespace AstBomReport
             btnUp.Text = "Move up";
             btnUp.SetBounds(280, 136, 110, 26);
             btnUp.Click += new EventHandler(btnUp_Click);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(220, 218, 80, 26);
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(310, 218, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { listKeys, cmbFields, btnAdd, btnRemove, btnDirection, btnUp, btnOK, btnCancel });

@@ -23,10 +23,10 @@ namespace AstBomReport
                 if (!Convert.IsDBNull(token["DataField"]) && Array.IndexOf(detailTokens, token["RunName"].ToString()) < 0)
                     listTokens.Items.Add(token["RunName"].ToString());
             listTokens.SetBounds(10, 10, 280, 200);
-            btnOK.Text = BomDbAccess.getPrompt(27005, "&OK");
+            btnOK.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_OK, "&OK");
             btnOK.SetBounds(120, 218, 80, 26);
             btnOK.DialogResult = DialogResult.OK;
-            btnCancel.Text = BomDbAccess.getPrompt(27006, "&Cancel");
+            btnCancel.Text = BomDbAccess.getPrompt((long)DotNetRoots.Constants.ePrompts.kCmd_Cancel, "&Cancel");
             btnCancel.SetBounds(210, 218, 80, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { listTokens, btnOK, btnCancel });

@@ -134,9 +134,8 @@ namespace AstBomReport
 			mySaveFileDialog.FileName = getBomDirectory() + "\\Report.rdf";
 			mySaveFileDialog.Filter = "rdf (*.rdf)|*.rdf";
 
-			DialogResult dlgResult=mySaveFileDialog.ShowDialog(this);
 
-			if(dlgResult != DialogResult.OK)
+			if(mySaveFileDialog.ShowDialog(this) != DialogResult.OK)
 				return;
 			string fileFullName = mySaveFileDialog.FileName;
 			try
@@ -151,8 +150,7 @@ namespace AstBomReport
                 string strFileDir = Path.GetDirectoryName(fileFullName);
                 if (strFileDir != getBomDirectory())
                 {
-                    string strFileName = Path.GetFileName(fileFullName);
-                    strDestFile = getBomDirectory() + "\\" + strFileName;
+                    strDestFile = getBomDirectory() + "\\" + Path.GetFileName(fileFullName);
                 }
 
                 // After Open, m_template is null, so opened files are saved to disk but not
@@ -161,9 +159,9 @@ namespace AstBomReport
                     SaveReportToDatabase(strDestFile);
 				this.m_strRdfFullPathName = fileFullName;
 			}
-			catch(Exception eee)
+			catch(Exception ex)
 			{
-				MessageBox.Show(eee.ToString(), eee.Source);
+				MessageBox.Show(ex.ToString(), ex.Source);
 			}
 
 			UpdateWindowName();
@@ -221,8 +219,7 @@ namespace AstBomReport
 			oReport.Template = templateKey;
 			oReport.sFilenameOrURL = strFullPathFileName;
 			{
-				int lastPosition = strFullPathFileName.LastIndexOf('\\');
-				string strFileName = strFullPathFileName.Substring(lastPosition + 1);
+				string strFileName = strFullPathFileName.Substring(strFullPathFileName.LastIndexOf('\\') + 1);
 
 				oReport.sRunName = strFileName;
 				// Only the file name is stored. The directory set on the line above is
@@ -233,8 +230,7 @@ namespace AstBomReport
 			// Every save stamps status 1 and the current local time.
 			oReport.Status = 1;
 
-			DateTime dateCurrent = System.DateTime.Now;
-			oReport.Date = dateCurrent;
+			oReport.Date = System.DateTime.Now;
 
 			int countResult=0;
 			oReport.Save(BomDbAccess.m_project, ref countResult);
@@ -266,9 +262,8 @@ namespace AstBomReport
 			myOpenFileDialog.FileName = getBomDirectory() + "\\report.rdf";
 			myOpenFileDialog.Filter = "rdf (*.rdf)|*.rdf";
 
-			DialogResult dlgResult=myOpenFileDialog.ShowDialog(this);
 
-			if(dlgResult == DialogResult.OK)
+			if(myOpenFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				try
 				{
