@@ -21,7 +21,7 @@ namespace ASBaseLibrary
         /// </summary>
         internal static void Initialise(AstSTEELAUTOMATIONLib.Joint JointObject)
         {
-            m_Joint = (AstSTEELAUTOMATIONLib.Joint)JointObject;
+            m_Joint = JointObject;
         }
 
         /// <summary>

@@ -40,7 +40,6 @@ namespace ASBaseLibrary
                         var fs = new System.IO.FileStream(AdvanceSteelRegistryDatabaseConfiguration_file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         ds.ReadXml(fs);
                         {
-                            var withBlock = NewConnection;
                             int i = 0;
                             int loopTo = ds.Tables[0].Rows.Count - 1;
                             for (i = 0; i <= loopTo; i++)
@@ -51,15 +50,15 @@ namespace ASBaseLibrary
                                 {
                                     if (Operators.CompareString(ds.Tables[0].Rows[i]["Name"].ToString(), "AstorRules", false) == 0)
                                     {
-                                        withBlock.ConnectionString = ds.Tables[0].Rows[i]["Value"].ToString();
+                                        NewConnection.ConnectionString = ds.Tables[0].Rows[i]["Value"].ToString();
                                         break;
                                     }
                                 }
                             }
                             // With no matching row the connection string stays empty, so a fixed
                             // rules database path is used instead.
-                            if (Operators.CompareString(withBlock.ConnectionString, "", false) == 0)
-                                withBlock.ConnectionString = "DRIVER={Advance ODBC Driver};UID=;PWD=;DBQ=C:\\Documents and Settings\\All Users\\Application Data\\Graitec\\AdvanceSteel\\8.1\\Steel\\Data\\AstorRules.mdb";
+                            if (Operators.CompareString(NewConnection.ConnectionString, "", false) == 0)
+                                NewConnection.ConnectionString = "DRIVER={Advance ODBC Driver};UID=;PWD=;DBQ=C:\\Documents and Settings\\All Users\\Application Data\\Graitec\\AdvanceSteel\\8.1\\Steel\\Data\\AstorRules.mdb";
                         }
 
                         fs.Close();
@@ -75,8 +74,7 @@ namespace ASBaseLibrary
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
-                    throw ex2;
+                    throw ex;
                 }
 
                 return ConnectionReturn;
@@ -104,8 +102,7 @@ namespace ASBaseLibrary
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                throw ex2;
+                throw ex;
             }
 
             return GetColumnsReturn;

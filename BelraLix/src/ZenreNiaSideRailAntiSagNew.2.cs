@@ -21,9 +21,9 @@ namespace BelraLix
             double dist1, dist2;
             Point3d intPt = new Point3d();
             Axis thisAxis;
-            Point3d refPt;
-            Vector3d tmp;
-            refPt = new Point3d ();
+            Point3d newRefPt;
+            Vector3d zOffset;
+            newRefPt = new Point3d ();
             thisAxis = new Axis ();
             // Distance to Web
             thisAxis = new Axis(thisCS.YAxis, refPoint);
@@ -31,16 +31,16 @@ namespace BelraLix
             // overwritten.
             thisAxis.IntersectWithBeam(thisRail, ref intPt, eBodyContext.kNormal, true, false);
             dist1 = refPoint.DistanceTo(intPt);
-            refPt.setFrom(refPoint);
-            tmp = new Vector3d();
-            tmp.setFrom(thisCS.ZAxis);
+            newRefPt.setFrom(refPoint);
+            zOffset = new Vector3d();
+            zOffset.setFrom(thisCS.ZAxis);
             // Normalizing first makes the offset exactly dist, whatever the length of the Z axis.
-            tmp.Normalize();
-            tmp.Multiply(dist);
-            refPt.Add(tmp);
-            thisAxis = new Axis(thisCS.YAxis, refPt);
+            zOffset.Normalize();
+            zOffset.Multiply(dist);
+            newRefPt.Add(zOffset);
+            thisAxis = new Axis(thisCS.YAxis, newRefPt);
             thisAxis.IntersectWithBeam(thisRail, ref intPt, eBodyContext.kNormal, true, false);
-            dist2 = refPt.DistanceTo(intPt);
+            dist2 = newRefPt.DistanceTo(intPt);
             if (Math.Abs(dist1 - dist2) < EPS)
             {
                 return true;

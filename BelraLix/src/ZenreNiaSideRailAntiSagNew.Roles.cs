@@ -11,7 +11,7 @@ namespace BelraLix
         Role m_ClampPlateRole;
         Role m_CounterFormPlateRole;
         Role m_DiagonalBraceRole;
-        Role m_DiagonalBraceHeaRole;
+        Role m_DiagonalBraceHeavyRole;
         Role m_EavesBraceCleatRole;
         Role m_EavesHangerStrutRole;
         Role m_EavesStiffenerCleatRole;

@@ -32,8 +32,8 @@ namespace BelraLix
             this.m_DiagonalBraceRole = ConstructionHelpers.ConstructRole(this.DiagonalBraceRoleName + "#4", eClassType.eClassBeam);
             ASBaseLibrary.RoofAntiSagBase1.EnableBeamAttributes(ref this.m_DiagonalBraceRole);
             //Diagonal Brace Heavy
-            this.m_DiagonalBraceHeaRole = ConstructionHelpers.ConstructRole(this.DiagonalBraceHeavyRoleName + "#5", eClassType.eClassBeam);
-            ASBaseLibrary.RoofAntiSagBase1.EnableBeamAttributes(ref this.m_DiagonalBraceHeaRole);
+            this.m_DiagonalBraceHeavyRole = ConstructionHelpers.ConstructRole(this.DiagonalBraceHeavyRoleName + "#5", eClassType.eClassBeam);
+            ASBaseLibrary.RoofAntiSagBase1.EnableBeamAttributes(ref this.m_DiagonalBraceHeavyRole);
             //Eaves Brace Cleat
             this.m_EavesBraceCleatRole = ConstructionHelpers.ConstructRole(this.EavesBraceCleatRoleName + "#6", eClassType.eClassBeam);
             ASBaseLibrary.RoofAntiSagBase1.EnableBeamAttributes(ref this.m_EavesBraceCleatRole);

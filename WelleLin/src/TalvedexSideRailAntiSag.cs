@@ -18,7 +18,7 @@ namespace WelleLin
 		private bool CheckRailFlange(CS3d thisCS, StraightBeam thisRail, Point3d refPoint, double dist, double EPS = 3)
 		{
 			double d1, d2;
-			Point3d moveRefpt = new Point3dClass();
+			Point3d intPt = new Point3dClass();
 			Axis thisAxis;
 			Point3d newRefPt;
 			Vector3d thisVect = new Vector3dClass();
@@ -26,8 +26,8 @@ namespace WelleLin
 			thisAxis = new Axis();
 
 			thisAxis = new Axis(thisCS.YAxis, refPoint);
-			thisAxis.IntersectWithBeam(thisRail, ref moveRefpt);
-			d1 = refPoint.DistanceTo(moveRefpt);
+			thisAxis.IntersectWithBeam(thisRail, ref intPt);
+			d1 = refPoint.DistanceTo(intPt);
 
 			newRefPt.setFrom(refPoint);
 			thisVect.setFrom(thisCS.ZAxis);
@@ -36,8 +36,8 @@ namespace WelleLin
 			newRefPt.Add(thisVect);
 
 			thisAxis = new Axis(thisCS.YAxis, newRefPt);
-			thisAxis.IntersectWithBeam(thisRail, ref moveRefpt);
-			d2 = newRefPt.DistanceTo(moveRefpt);
+			thisAxis.IntersectWithBeam(thisRail, ref intPt);
+			d2 = newRefPt.DistanceTo(intPt);
 
 			// Example: d1 = 50, d2 = 52 gives a difference of 2, under the default EPS of 3.
 			if (Math.Abs(d1 - d2) < EPS) {

@@ -1,4 +1,4 @@
-// Host commands for the bill of materials (004): the host creates AsAccess, as its start does, and
+// Host commands for the bill of materials: the host creates AsAccess, as its start does, and
 // calls the job asked for on a model extract, a report file or the databases given; design calls
 // AsAccess.DesignBomAs and drives the template designer and its dialogs as their user does.
 using System;

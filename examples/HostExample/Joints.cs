@@ -1,4 +1,4 @@
-// Host commands for the joint-design modules (001): the host loads the model, creates the module,
+// Host commands for the joint-design modules: the host loads the model, creates the module,
 // hands it the joint and calls it, as it does when a joint is checked, presized or edited.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Host commands for ASBaseLibrary and the side-rail anti-sag joints (002, 003).
+// Host commands for ASBaseLibrary and the side-rail anti-sag joints (WelleLin, BelraLix).
 using System;
 using System.Linq;
 using ASBaseLibrary;
