@@ -1,3 +1,2 @@
-// The host example does the host's part of AsAccess.CreateBomAs until AsAccess builds, which
-// includes removing the stale processed XML at BomUtils.GetProcessXMLFullPath.
+// The host example prints where the report wrote its processed XML, BomUtils.GetProcessXMLFullPath.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("HostExample")]
