@@ -49,6 +49,8 @@ namespace Program.Tests
         {
             Assert.Contains("DesignBomAs: 0, commCode 32 (template 2, location 0)", Design("2", "0", "0", Extract, "button:btnUse"));
             Assert.Contains("DesignBomAs: 0, commCode -1", Design("2", "0", "0", Extract, "button:button1"));
+            // Sorting with nothing selected sorts the Detail section.
+            Assert.Contains("closed: Sorting", Design("2", "0", "0", Extract, "context:Sorting", "close", "button:button1"));
         }
 
         [Fact]
