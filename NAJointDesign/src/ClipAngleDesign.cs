@@ -388,6 +388,19 @@ namespace NAJointDesign
         #endregion
 
         #region Private methods
+        /// <summary>
+        /// The thickness the angle's bolts bear on in the main beam: its web when the main beam is
+        /// rotated, otherwise its flange.
+        /// </summary>
+        private double getMainBeamBearingThickness()
+        {
+            bool bIsRotated;
+            Utils.isMainBeamRotated((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1], out bIsRotated, true);
+            if(bIsRotated)
+                return ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
+            else
+                return ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfFlange);
+        }
         private AstSTEELAUTOMATIONLib.eJointStatus checkBoltsOnMain(JointDesignReport Report, RectangularBoltPattern BoltPattern)
         {
             AstSTEELAUTOMATIONLib.eJointStatus status;
@@ -396,13 +409,7 @@ namespace NAJointDesign
             double[] dfThicknesses = new double[2];
 
             dfThicknesses[0] = m_dfAngleThickness;
-            bool bIsRotated;
-            Utils.isMainBeamRotated((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1], out bIsRotated, true);
-            // On a rotated main beam the angle bears on its web; otherwise it bears on its flange.
-            if(bIsRotated)
-                dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
-            else
-                dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfFlange);
+            dfThicknesses[1] = getMainBeamBearingThickness();
             dfFus[0] = m_AngleMaterial.Fu;
             dfFus[1] = m_MainBeamMaterial.Fu;
 
@@ -1451,15 +1458,7 @@ namespace NAJointDesign
             dfThicknesses[0] = m_dfAngleThickness;
             dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1]).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
             if(bBoltsOnMain)
-            {
-                bool bIsRotated;
-                Utils.isMainBeamRotated((AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[0],(AstSTEELAUTOMATIONLib.IBeam)m_joint.InputObjects[1], out bIsRotated, true);
-                // On a rotated main beam the angle bears on its web; otherwise it bears on its flange.
-                if(bIsRotated)
-                    dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfWeb);
-                else
-                    dfThicknesses[1] = ((AstSTEELAUTOMATIONLib.IBeam)(m_joint.InputObjects[0])).getProfType().getGeometricalData(AstSTEELAUTOMATIONLib.eProfCommonData.eProfFlange);
-            }
+                dfThicknesses[1] = getMainBeamBearingThickness();
             dfFus[0] = m_AngleMaterial.Fu;
             if(bBoltsOnMain)
                 dfFus[1] = m_MainBeamMaterial.Fu;

@@ -646,6 +646,25 @@ namespace NAJointDesign
             return dAngle;
         }
 
+        /// <summary>
+        /// The thickness the angle's bolts bear on in the main member: its web when the main member
+        /// is rotated, else its flange.
+        /// </summary>
+        private double getMainBeamBearingThickness()
+        {
+            bool bIsRotated;
+            Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bIsRotated, true);
+
+            if (bIsRotated == true)
+            {
+                return ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
+            }
+            else
+            {
+                return ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tf);
+            }
+        }
+
         private eJointStatus checkBoltsOnMain(JointDesignReport Report, RectangularBoltPattern BoltPattern)
         {
             eJointStatus status;
@@ -653,21 +672,9 @@ namespace NAJointDesign
             double[] dfFn = new double[2];
             double[] dfThickn = new double[2];
 
-            // Index 0 is the angle and index 1 is the main member part the bolts bear on. That
-            // part is the web when the main member is rotated, else the flange.
+            // Index 0 is the angle and index 1 is the main member part the bolts bear on.
             dfThickn[0] = m_dfAngleThickness;
-
-            bool bIsRotated;
-            Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bIsRotated, true);
-
-            if (bIsRotated == true)
-            {
-                dfThickn[1] = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tw);
-            }
-            else
-            {
-                dfThickn[1] = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(eProfCommonData.PROFCD_tf);
-            }
+            dfThickn[1] = getMainBeamBearingThickness();
 
             dfFn[0] = m_AngleMaterial.Fu;
             dfFn[1] = m_MainBeamMaterial.Fu;
@@ -2013,11 +2020,7 @@ namespace NAJointDesign
             if (bBoltsOnMain == true)
             {
                 dfFu[1] = m_MainBeamMaterial.Fu;
-                // As in checkBoltsOnMain, the bolts bear on the main member's web when it is
-                // rotated, else on its flange.
-                bool bIsRotated;
-                Utils.isMainBeamRotated((IBeam)m_joint.InputObjects[0], (IBeam)m_joint.InputObjects[1], out bIsRotated, true);
-                dfThickn[1] = ((IBeam)m_joint.InputObjects[0]).getProfType().getGeometricalData(bIsRotated ? eProfCommonData.PROFCD_tw : eProfCommonData.PROFCD_tf);
+                dfThickn[1] = getMainBeamBearingThickness();
             }
             else
             {
