@@ -49,6 +49,12 @@ namespace Program.Tests
             Assert.Contains("parameter PlateThickness = 12", output);
             Assert.Contains("parameter WeldThicknessEndPlateWeb = 6.96", output);
             Assert.Contains("parameter WeldThicknessEndPlateFlangeTop = 6.96", output);
+            // A 6 mm plate is thickened once; the pass after that ends the presize.
+            string thin = Path.Combine(Path.GetTempPath(), "gablewall-thin.xml");
+            File.WriteAllText(thin, File.ReadAllText(TestHost.Model("gablewall-heavy.xml")).Replace("\"PlateThickness\" value=\"12.0\"", "\"PlateThickness\" value=\"6.0\""));
+            var presize = System.Threading.Tasks.Task.Run(() => TestHost.Run("joint", "GableWallEPDesign", "presize", thin));
+            Assert.True(presize.Wait(60000));
+            Assert.Contains("parameter PlateThickness = 7", presize.Result.Output);
         }
 
         [Fact]
