@@ -658,12 +658,12 @@ namespace NAJointDesign
 			nULFType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "UFLType", nULFType);
 
             strElectrode = (string)Utils.getJointNSAModuleSpecificData(m_joint, this,"WeldElectrode",strElectrode);
-            // Unlike the other settings, the thread condition and bolt check method ignore the
-            // configuration and default to 0.
+            // Unlike the other settings, the thread condition has no configured value and
+            // defaults to 0.
             nBoltThread = (int)Utils.getJointNSAModuleSpecificData(m_joint, this,"BoltThreadCondition",0);
             nMomentType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this,"MomentType",nMomentType);
 
-            nBoltCheckMethod = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", 0);
+            nBoltCheckMethod = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", nBoltCheckMethod);
             m_nBoltCheckMethod = nBoltCheckMethod;
 
             //set the bolt thread condition

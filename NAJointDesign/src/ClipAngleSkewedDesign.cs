@@ -1652,7 +1652,7 @@ namespace NAJointDesign
 
             // Thread condition 0 is N (threads included). Any other value is X.
             nBoltThreadCondition = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltThreadCondition", 0);
-            m_nBoltCheckMethod = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", 0);
+            m_nBoltCheckMethod = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", m_nBoltCheckMethod);
 
 
             if (nBoltThreadCondition == 0)

@@ -47,7 +47,7 @@ namespace NAJointDesign
             Bind(m_LoadSource, "AutomaticValues", 1);
             Bind(m_UniformLoad, "DefaultUniformLoad", uniformLoad);
             Bind(m_UFLType, "UFLType", uflType);
-            Bind(m_BoltCheckMethod, "BoltCheckMethod", 0);
+            Bind(m_BoltCheckMethod, "BoltCheckMethod", boltCheckMethod);
             Bind(m_MomentType, "MomentType", momentType);
             m_Electrode.SelectedItem = (string)Utils.getJointNSAModuleSpecificData(module.Joint, module, "WeldElectrode", electrode);
             m_Electrode.SelectedIndexChanged += (s, e) => module.Joint.SetJointNSAModuleSpecificData(module, "WeldElectrode", (string)m_Electrode.SelectedItem);

@@ -559,7 +559,7 @@ namespace NAJointDesign
 			// 0 selects thread condition N. Any other value selects X.
 			int nDefaultThreadCondition = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltThreadCondition", 0);
 			nMomentType = (int)Utils.getJointNSAModuleSpecificData(m_joint, this, "MomentType", nMomentType);
-			m_nBoltCheckMethod = (int) Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", 0);
+			m_nBoltCheckMethod = (int) Utils.getJointNSAModuleSpecificData(m_joint, this, "BoltCheckMethod", m_nBoltCheckMethod);
 
 			if (nDefaultThreadCondition == (int)eBoltThreadCondition.N)
 				m_BoltThreadCondition = eBoltThreadCondition.N;

@@ -41,6 +41,32 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TheConfiguredBoltCheckMethodHoldsWhereTheJointStoresNone()
+        {
+            using (var database = new System.Data.Odbc.OdbcConnection("DRIVER=SQLite3;Database=" + System.IO.Path.Combine(TestHost.Root, "data", "NAJointDesign.db")))
+            {
+                database.Open();
+                object configured = new System.Data.Odbc.OdbcCommand("SELECT Value FROM Defaults WHERE Name = 'BoltCheckMethod'", database).ExecuteScalar();
+                var configure = new System.Data.Odbc.OdbcCommand("UPDATE Defaults SET Value = ? WHERE Name = 'BoltCheckMethod'", database);
+                configure.Parameters.AddWithValue("value", "1");
+                configure.ExecuteNonQuery();
+                try
+                {
+                    foreach (var (module, model) in new[] { ("ClipAngleDesign", "clipangle-light"), ("ClipAngleSkewedDesign", "clipangleskewed-light"), ("SpliceJointDesign", "splice-bolted") })
+                    {
+                        TestHost.Run("joint", module, "check", TestHost.Model(model + ".xml"));
+                        Assert.Contains("Bolt shear strength, elastic method", System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "JointDesign", model + ".html")));
+                    }
+                }
+                finally
+                {
+                    configure.Parameters[0].Value = configured;
+                    configure.ExecuteNonQuery();
+                }
+            }
+        }
+
+        [Fact]
         public void ReportKeepsTheGoverningCapacityAndFailsALoadAboveIt()
         {
             var report = NewReport();
