@@ -2402,7 +2402,7 @@ namespace NAJointDesign
 					//no projections exist for column flange situation
 					if(dfProjTop > -1E-6 || Math.Abs(dfProjTop) < dfProfileFlangeHeight)
 					{
-						if(dfProjBottom > -1E-6 || ( (sType == "T") && (!bTBeamWebIsCenteredToFlange) ) || Math.Abs(dfProjTop) < dfProfileFlangeHeight)
+						if(dfProjBottom > -1E-6 || ( (sType == "T") && (!bTBeamWebIsCenteredToFlange) ) || Math.Abs(dfProjBottom) < dfProfileFlangeHeight)
 						{
 							if(sType != "T")
 								dWeldLengthOnWeb += dfBeamHeightAccordingToPlateDir - (2 * dfProfileFlangeHeight);

@@ -29,6 +29,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void APartialPlateEndingAboveTheBottomFlangeIsWeldedOnlyAlongItsHeight()
+        {
+            // Plate type 1, flush with the top and its bottom 30 mm above the beams' bottom.
+            string partial = Path.Combine(Path.GetTempPath(), "frontplatesplice-partial.xml");
+            File.WriteAllText(partial, File.ReadAllText(TestHost.Model("frontplatesplice-light.xml")).Replace("frontplatesplice-light", "frontplatesplice-partial")
+                .Replace("\"PlateType\" value=\"0\"", "\"PlateType\" value=\"1\"").Replace("<param name=\"PlateHeight\" value=\"429.0\" />", "<param name=\"ProjTop\" value=\"0\" /><param name=\"ProjBottom\" value=\"-30\" />"));
+            TestHost.Run("joint", "FrontPlateSpliceDesign", "check", partial);
+            Assert.Contains("x 3.536 mm x 660.4 mm = 676.13 kN", File.ReadAllText(Report("frontplatesplice-partial", ".html")));
+        }
+
+        [Fact]
         public void RowsBeyondTheBeamsDepthAreCheckedForTheFlangeForce()
         {
             var (code, output) = TestHost.Run("joint", "FrontPlateSpliceDesign", "check", TestHost.Model("frontplatesplice-extended.xml"));
