@@ -3227,7 +3227,7 @@ namespace NAJointDesign
             }
             else
             {
-                dfWidth = dfEdgeDist1 + dfEdgeDist2 + dfDistance + (nNoBoltsPerSide - 1) * dfIntermedDist;
+                dfWidth = dfEdgeDist1 + dfEdgeDist2 + dfDistance + 2 * (nNoBoltsPerSide - 1) * dfIntermedDist;
             }
 
             double dfMaxEdgeDist = Math.Max(dfEdgeDist1, dfEdgeDist2);
