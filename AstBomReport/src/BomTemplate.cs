@@ -232,6 +232,7 @@ namespace AstBomReport
 				xnl = xmlDoc.SelectNodes("//ObjectNames/Object");
 				if (xnl.Count > 0)
 				{
+					BomDbAccess.SteelObjectNames = new string[(int)eSteelObjects.kLast];
 					for (int i = 0; i < xnl.Count; i++)
 					{
 						XmlAttribute attr = BomUtils.FindAttributeByName(
