@@ -274,12 +274,10 @@ namespace NAJointDesign
             RectangularBoltPattern BoltPattern;
             SetPresizeValues(out BoltPattern);
 
-            // The flag must be cleared before each pass. Only presizePlate sets it to true, so
-            // without this reset a previous pass or run could force an extra pass.
-            m_bRedoAllChecking = false;
-
             do
             {
+                // The flag must be cleared before each pass. Only presizePlate sets it to true, so
+                // without this reset a previous pass or run could force an extra pass.
                 m_bRedoAllChecking = false;
                 JointDesignReport Report = new JointDesignReport(new UnitsManager(m_joint.Units));
                 Report.Name = Prompts.Instance["GableWallEP_ReportTitle"];
